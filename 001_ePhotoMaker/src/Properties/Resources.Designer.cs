@@ -1,0 +1,252 @@
+namespace ePhotoMaker.Properties {
+    using System.Runtime.CompilerServices;
+    
+    
+    /// <summary>
+    ///   一个强类型的资源类，用于查找本地化的字符串等。
+    /// </summary>
+    // 此类是由 StronglyTypedResourceBuilder
+    // 类通过类似于 ResGen 或 Visual Studio 的工具自动生成的。
+    // 若要添加或移除成员，请编辑 .ResX 文件，然后重新运行 ResGen
+    // (以 /str 作为命令选项)，或重新生成 VS 项目。
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal Resources() {
+        }
+        
+        /// <summary>
+        ///   返回此类使用的缓存的 ResourceManager 实例。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        /// <summary>
+        ///   使用此强类型资源类，为所有资源查找
+        ///   重写当前线程的 CurrentUICulture 属性。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set {
+            }
+        }
+        
+        internal static System.Drawing.Bitmap check {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap CopyIcon {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap CutIcon {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap DownIcon {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap FontIcon {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Size1024First {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Size1024Second {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Size480First {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Size480Second {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Size640First {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Size640Second {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Size800First {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Size800Second {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap paste {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap resize {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap rotate {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap screen {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap shanchu {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap toumingdu {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap uncheck {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap UpIcon {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SelectRightIcon {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap zhidi {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap zhiding {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SelectLeftIcon {
+            [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,110 @@
+namespace DataLoading
+{
+    using ICSharpCode.SharpZipLib.Zip;
+    using System;
+    using System.Data;
+    using System.IO;
+    using System.Security.Cryptography;
+    using System.Text;
+    using System.Xml;
+
+    internal class DataSetLoader
+    {
+        private string _fileName;
+        private string _entryName;
+        private DataSet _dataSet;
+
+        public DataSetLoader(string fileName)
+        {
+            this._fileName = fileName;
+        }
+
+        private bool IsZipFile(string path)
+        {
+            byte[] array = new byte[3];
+            using (FileStream stream = new FileStream(this._fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                if (stream.Length != 0L)
+                {
+                    stream.Read(array, 0, array.Length);
+                }
+            }
+            if (array[0].Equals(80) && array[1].Equals(0x4b))
+            {
+                return array[2].Equals(3);
+            }
+            return false;
+        }
+
+        public DataSet GetDataSet()
+        {
+            DataSet set2;
+            using (FileStream stream = new FileStream(this._fileName, FileMode.Open, FileAccess.Read))
+            {
+                MemoryStream mStream = this.ReadToMemory(stream);
+                set2 = this.ReadDataSet(mStream);
+            }
+            return set2;
+        }
+
+        private DataSet ReadDataSet(MemoryStream source)
+        {
+            DataSet set;
+            using (ZipInputStream stream = new ZipInputStream(source))
+            {
+                ZipEntry entry = stream.GetNextEntry();
+                this._entryName = entry.Name;
+                byte[] buffer = new byte[entry.Size];
+                int offset = 0;
+                while (offset < buffer.Length)
+                {
+                    int size = stream.Read(buffer, offset, buffer.Length - offset);
+                    if (size > 0)
+                    {
+                        offset += size;
+                    }
+                    else
+                    {
+                        break;
+                    }
+                }
+                stream.Close();
+                XmlDocument document = new XmlDocument();
+                document.XmlResolver = null;
+                using (MemoryStream stream2 = new MemoryStream(buffer, 0, offset))
+                {
+                    document.Load(stream2);
+                }
+                if (this._entryName.ToLower().Equals(ComputeHash(buffer).ToLower()))
+                {
+                    this._dataSet = new DataSet();
+                    this._dataSet.ReadXml(new StringReader(document.InnerXml));
+                }
+                set = this._dataSet;
+            }
+            return set;
+        }
+
+        private MemoryStream ReadToMemory(FileStream source)
+        {
+            byte[] buffer = new byte[(int) source.Length];
+            source.Read(buffer, 0, buffer.Length);
+            MemoryStream stream = new MemoryStream(buffer);
+            return stream;
+        }
+
+        private static string ComputeHash(byte[] data)
+        {
+            using (MD5 md5 = MD5.Create())
+            {
+                byte[] hash = md5.ComputeHash(data);
+                StringBuilder builder = new StringBuilder();
+                foreach (byte num in hash)
+                {
+                    builder.Append(num.ToString("x2"));
+                }
+                return builder.ToString();
+            }
+        }
+    }
+}

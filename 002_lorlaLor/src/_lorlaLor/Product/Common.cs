@@ -1,0 +1,16 @@
+/*
+ * Keeps one process-wide MessageResult, starting at Cancel, that any code may read or overwrite.
+ */
+using _fenmeVikDB.Model;
+using _lorlaLor.Project;
+using System.Windows.Forms;
+using _fenmeVikDB.Logic;
+using _fenmeVikDB.BLL;
+
+namespace _lorlaLor.Product
+{
+    public class Common
+    {
+        public static MessageResult msgResult = MessageResult.Cancel;
+    }
+}

@@ -1,0 +1,142 @@
+/*
+ * Holds one background or page image entry. The constructor fills the file name, thumbnail and
+ * width/height proportion, while the paths, size, check hash and usage count are set afterwards
+ * through properties. Setting OrigPath also sets RealPath to the directory of that path. The class
+ * declares two change events for thumbnail and photo-book updates.
+ */
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using _lorlaLor.Builder;
+using System.Runtime.CompilerServices;
+namespace _lorlaLor.Project
+{
+    /// <summary>
+    /// 底图對象的類
+    /// </summary>
+    public class PhotoPage
+    {
+        #region 屬性定義方式
+        private string _CheckHashCode;
+        private string _OrigPath;//源文件完整路徑－路徑＋文件名＋文件類型
+        private string _RealName;//文件名
+        private string _RealPath;//文件路徑
+        private Image _PageImage;//缩略图
+
+        /// <summary>
+        /// Holds whatever value the caller passes; GetHmProportion yields width divided by height,
+        /// so 600×800 gives 0.75.
+        /// </summary>
+        private float _HmProportion;//輔助判斷用
+
+        //擴展特性
+        private Size _Size;//圖片大小
+        #endregion
+
+        #region 事件方法定義
+        //隊列數量的標記
+        private int _PageCount;
+        /// <summary>
+        /// 有圖像在當前PHOTOBOOK上的計數
+        /// </summary>
+        public int PageUsingCount
+        {
+            get { return _PageCount; }
+            set { _PageCount = value; }
+        }
+        /// <summary>
+        /// Hwpropor 的定義
+        /// </summary>
+        public float HWProportion
+        {
+            get { return _HmProportion; }
+            set { _HmProportion = value; }
+        }
+        /// <summary>
+        /// ThumbImageChanged事件委托
+        /// </summary>
+        public event EventHandler ThumbImageChanged;
+        /// <summary>
+        /// PhotoBookChanged事件委托
+        /// </summary>
+        public event EventHandler PhotoBookChanged;
+        #endregion
+
+        #region _Size定義
+
+        /// <summary>
+        /// 圖片大小的獲得方式
+        /// </summary>
+        public Size Size
+        {
+            get { return _Size; }
+            set { _Size = value; }
+
+        }
+        #endregion
+
+        #region 方法定義
+        /// <summary>
+        /// MyPhoto對象種的校驗HASHCODE
+        /// </summary>
+        public string CheckHashCode
+        {
+            get { return _CheckHashCode; }
+            set { _CheckHashCode = value; }
+        }
+        /// <summary>
+        /// image的源文件整的完整的絕對路徑
+        /// </summary>
+        public string OrigPath
+        {
+            get { return _OrigPath; }
+            // Path.GetDirectoryName turns "photos\a.jpg" into "photos"; setting null leaves
+            // RealPath unchanged, and RealName is never derived from the path.
+            set { _OrigPath = value; if (value != null) RealPath = Path.GetDirectoryName(value); }
+        }
+        //文件名的獲得+文件名的設置屬性
+        /// <summary>
+        /// image的文件名
+        /// </summary>
+        public string RealName
+        {
+            get { return _RealName; }
+            set { _RealName = value; }
+        }
+        /// <summary>
+        /// image的源文件的完整路徑
+        /// </summary>
+        public string RealPath
+        {
+            get { return _RealPath; }
+            set { _RealPath = value; }
+        }
+        /// <summary>
+        /// Image對象
+        /// </summary>
+        public Image ThumbImage
+        {
+            get { return _PageImage; }
+            set { _PageImage = value; }
+        }
+        #endregion
+        #region
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="_RealName">文件名</param>
+        /// <param name="thumbimage">缩略图</param>
+        /// <param name="hmpropor">圖片比例值</param>
+        public PhotoPage(string _RealName, Image thumbimage, float hmpropor)
+        {
+            // The parameter has the same name as the field, so this. is needed to assign the
+            // field.
+            this._RealName = _RealName;
+            // The thumbnail is kept by reference, and this class never disposes it.
+            this._PageImage = thumbimage;
+            this._HmProportion = hmpropor;
+        }
+        #endregion
+    }
+}

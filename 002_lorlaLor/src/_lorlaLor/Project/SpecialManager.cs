@@ -1,0 +1,50 @@
+/*
+ * Loads the special settings through DBTemplateSet.GetSpecialList when it is constructed.
+ * GetCompleteCustomSource then splits the value of the row named CustomSource on ';' through
+ * MyFunctions.GetSplitSyntax, or returns null when no such row exists. Each new instance queries
+ * the database again, so every GetList call in TemplateSetManager loads the settings afresh.
+ */
+using System.Collections.Generic;
+using _fenmeVikDB.Model;
+using _fenmeVikDB;
+using System.Data;
+using System.Linq;
+using System.Runtime.CompilerServices;
+namespace _lorlaLor.Project
+{
+    /// <summary>
+    /// 特殊軟件
+    /// </summary>
+    public class SpecialManager 
+    {
+        List<TBLSPECIAL> _spiceManager;
+        DataSet ds;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public SpecialManager()
+        {
+            ds =   DBTemplateSet.GetSpecialList();
+            _spiceManager  = ds.Tables[0].ToList<TBLSPECIAL>();
+        }
+        /// <summary>
+        /// 特殊設定中可用的模板包
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public  string[] GetCompleteCustomSource()
+        {
+            string ExpressString = null;
+
+            foreach (TBLSPECIAL tls in _spiceManager)
+            {
+                // When several rows are named CustomSource, the last one in the table wins.
+                if (tls.name == "CustomSource")
+                    ExpressString = tls.value;
+            }
+            if (ExpressString != null)
+            {
+                return MyFunctions.GetSplitSyntax(ExpressString, ';');
+            }
+            return null;
+        }
+
+    }
+}

@@ -1,0 +1,47 @@
+namespace _lorlaLor.Project
+{
+    using _fenmeVikDB.BLL;
+    using _fenmeVikDB.Model;
+    using _lorlaLor;
+    using _lorlaLor.Builder;
+    using System;
+    using System.Collections.Generic;
+
+    public class TemplateCateManager : List<string>
+    {
+        private CategoryListBuilder _builder;
+        public List<TBLSPECIAL> SpecialList;
+        private string _sProperty;
+
+        public List<string> GetSpecial2(int I_Property)
+        {
+            List<string> list = new List<string>();
+            if (this.SpecialList != null)
+            {
+                foreach (TBLSPECIAL tblspecial in this.SpecialList.FindAll(new Predicate<TBLSPECIAL>(this.MatchesProperty)))
+                {
+                    list.Add(tblspecial.SP_CONTENT);
+                }
+            }
+            return list;
+        }
+
+        public List<string> GetSpecial(int I_Property)
+        {
+            List<string> list = new List<string>();
+            if (this.SpecialList != null)
+            {
+                foreach (TBLSPECIAL tblspecial in this.SpecialList.FindAll(new Predicate<TBLSPECIAL>(this.MatchesProperty)))
+                {
+                    list.Add(tblspecial.SP_CONTENT);
+                }
+            }
+            return list;
+        }
+
+        private bool MatchesProperty(Template_Set e)
+        {
+            return (e.I_SPROPERTY == this._sProperty);
+        }
+    }
+}
