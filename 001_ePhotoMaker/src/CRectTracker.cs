@@ -9,7 +9,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using DOL.GB.Collections;
 
 namespace ePhotoMaker
 {

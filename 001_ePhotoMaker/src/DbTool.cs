@@ -7,7 +7,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using DOL.GB.PersistentLayer;
 
 namespace ePhotoMaker
 {

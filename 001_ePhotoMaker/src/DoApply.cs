@@ -2,12 +2,6 @@
  * Base type for applying a photo action to an element list; ApplyPhotoAction is virtual and its
  * base body does nothing, so subclasses supply the work.
  */
-using ImageLib;
-using ImageLib.util;
-using ImageLib.process;
-using ImageLib.info;
-using ImageLib.bufferedimage;
-using ImageLib.imageop;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 

@@ -9,10 +9,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using ImgTone;
-using ImgPain;
-using PhotoMakerLib.Tools;
-using Skin_VS2013;
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
 

@@ -8,13 +8,10 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using _fenmeVikDB.BLL;
 using _fenmeVikDB.DBUtility;
-using _fenmeVikDB.Data;
 using _fenmeVikDB.Model;
 using _lorlaLor.PackageInstall;
 using _lorlaLor.Product;
-using _fenmeVikDB.Logic;
 
 namespace PackageImport
 {

@@ -59,7 +59,9 @@ namespace _fenmeVik_Configuration
 
         public static WindowConfig CreateWindowConfig()
         {
-            return null;
+            if (instance == null)
+                instance = new WindowConfig();
+            return instance;
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace _pelroRo
         /// <summary>
         /// Scroll事件
         /// </summary>
-        public event EventHandler Scroll;
+        public new event EventHandler Scroll;
         /// <summary>
         /// ValueChanged事件
         /// </summary>
@@ -462,6 +462,38 @@ namespace _pelroRo
                 moAutoSize = true;
                 Invalidate();
             }
+        }
+        #endregion
+
+        #region 事件处理区
+        private void OnHScrollbarMouseDown(object sender, MouseEventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void OnHScrollbarMouseMove(object sender, MouseEventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void OnHScrollbarMouseLeave(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void OnHScrollbarMouseUp(object sender, MouseEventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void OnHScrollbarResize(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void OnTimerTick(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
         }
         #endregion
     }

@@ -3,10 +3,8 @@
  * null before enumerating or counting the result.
  */
 using System.Collections.Generic;
-using _fenmeVikDB.Logic;
 using _fenmeVikDB.Model;
 using _lorlaLor.Product;
-using _fenmeVikDB.Data;
 using _fenmeVikDB.DBUtility;
 using System.Windows.Forms;
 using _lorlaLor.Project;

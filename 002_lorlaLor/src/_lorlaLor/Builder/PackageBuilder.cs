@@ -6,12 +6,11 @@
  * and then swaps in the set record itself. The built package is kept in a field as well as
  * returned.
  */
-using _lorlaLor.Package;
 using System.Data.SqlClient;
 using System.Data;
 using _fenmeVikDB;
 using _fenmeVikDB.DAL;
-using _fenmeVikDB.Model;
+using _fenmeVikDB.Model; using TBLTEMPLATE_SET = _fenmeVikDB.Model.TBLTEMPLATE_SET; using TBLTEMPLATE_SET_DETAIL = _fenmeVikDB.Model.TBLTEMPLATE_SET_DETAIL; using TBLTEMPLATE = _fenmeVikDB.Model.TBLTEMPLATE;
 using _lorlaLor.Handle;
 
 namespace _lorlaLor.Builder

@@ -9,11 +9,10 @@
  * it.
  */
 using System;
-using _lorlaLor.Package;
 using System.Data.SqlClient;
 using _fenmeVikDB;
 using _fenmeVikDB.DAL;
-using _fenmeVikDB.Model;
+using _fenmeVikDB.Model; using TBLTEMPLATE_SET = _fenmeVikDB.Model.TBLTEMPLATE_SET; using TBLTEMPLATE_SET_DETAIL = _fenmeVikDB.Model.TBLTEMPLATE_SET_DETAIL; using TBLTEMPLATE = _fenmeVikDB.Model.TBLTEMPLATE;
 using _lorlaLor.Handle;
 
 namespace _lorlaLor.Builder

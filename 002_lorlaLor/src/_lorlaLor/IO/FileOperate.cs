@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using CDownload;
-using DownLoad5Dfly;
 
 namespace _lorlaLor.IO
 {

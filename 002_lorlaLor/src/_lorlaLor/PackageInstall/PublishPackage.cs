@@ -2,9 +2,6 @@
  * Declares a package publisher whose only member is a public parameterless constructor that does
  * nothing, so creating one has no side effects.
  */
-using _fenmeVikDB.BLL;
-using _fenmeVikDB.Logic;
-using _fenmeVikDB.Data;
 using _fenmeVikDB.Model;
 using _fenmeVikDB;
 using _fenmeVikDB.DBUtility;

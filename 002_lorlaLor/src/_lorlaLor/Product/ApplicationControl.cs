@@ -2,7 +2,6 @@ namespace _lorlaLor.Product
 {
     using _lorlaLor;
     using _lorlaLor.Project;
-    using AirPhoto;
     using ePhotoMaker;
     using System;
     using System.ComponentModel;
@@ -12,7 +11,9 @@ namespace _lorlaLor.Product
     using System.Runtime.InteropServices;
     using System.Threading;
     using System.Windows.Forms;
-    using PowerPoint;
+    using Microsoft.Office.Interop.PowerPoint;
+    using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+    using Office = Microsoft.Office.Core;
 
     [ToolboxBitmap(typeof(ApplicationControl), "AppControl.bmp")]
     public class ApplicationControl : Panel

@@ -4,8 +4,6 @@
 using _fenmeVikDB.Model;
 using _lorlaLor.Project;
 using System.Windows.Forms;
-using _fenmeVikDB.Logic;
-using _fenmeVikDB.BLL;
 
 namespace _lorlaLor.Product
 {

@@ -14,10 +14,7 @@ using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using _lorlaLor.Product;
-using _fenmeVikDB.BLL;
-using _fenmeVikDB.Logic;
 using _fenmeVikDB.Model;
-using _fenmeVikDB.Data;
 
 
 namespace _lorlaLor.Product

@@ -30,6 +30,21 @@ namespace _lorlaLor.ProjFile
             SetEnvironment();
         }
 
+        public static string AppPath_pages
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public static string AppPath_soucreImages
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public static string AppPath_ThumbImages
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
         public static void Set()
         {
             paraTable.Clear();

@@ -20,7 +20,7 @@ namespace _lorlaLor.ProjFile
         {   }
         private static int CompareProj(ProjectObject a, ProjectObject b)
         {
-            if (MyFileOperator.FilterFileName(a.FullName) == MyFileOperator.FilterFileName(b.FullName)) return 1;
+            if (MyFileOperator.FilterFileName(a.ProjectFullName) == MyFileOperator.FilterFileName(b.ProjectFullName)) return 1;
             return 0;
         }
     }

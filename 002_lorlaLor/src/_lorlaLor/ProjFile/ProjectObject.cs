@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using _lorlaLor.Product;
 using _lorlaLor.ProjFile;
 using _lorlaLor.Project;
-using _fenmeVikDB.Data;
 
 namespace _lorlaLor.ProjFile
 {

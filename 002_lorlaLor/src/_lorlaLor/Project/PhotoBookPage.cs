@@ -42,6 +42,11 @@ namespace _lorlaLor.Project
 
         public string ViewName { get; set; }
 
+        /// <summary>
+        /// 页面Xml的类型
+        /// </summary>
+        public XMLType PageXmlType { get; set; }
+
 
         /// <summary>
         /// 获得一个 System.String ，表示本页属于哪个相册。

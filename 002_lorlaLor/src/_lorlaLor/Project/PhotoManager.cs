@@ -15,7 +15,6 @@ using System.Drawing;
 using System.ComponentModel;
 using DataLoading;
 using _lorlaLor.IO;
-using YonApp;
 
 namespace _lorlaLor.Project
 {
@@ -61,6 +60,30 @@ namespace _lorlaLor.Project
         }
 
         #endregion
+
+        private List<float> hwProportionGap = new List<float>();
+        private PhotoPageManager pageManager = new PhotoPageManager();
+
+        /// <summary>
+        /// 照片寬高比的分界
+        /// </summary>
+        public List<float> HWProportionGap
+        {
+            get { return hwProportionGap; }
+        }
+
+        /// <summary>
+        /// 擁有本管理器的主窗口
+        /// </summary>
+        public object Owner { get; set; }
+
+        /// <summary>
+        /// 套用模板的頁面
+        /// </summary>
+        public PhotoPageManager PageManager
+        {
+            get { return pageManager; }
+        }
 
         public PhotoPage HidePage
         {
@@ -360,7 +383,7 @@ namespace _lorlaLor.Project
                 // own image; an existing key is overwritten with the new thumbnail.
                 Image img = GetThumbnail(photoPage.PhotoSourceImage.Clone() as Image);
                 if (imageList.Images.ContainsKey(photoPage.PhotoSourceNativePath))
-                    imageList.Images[photoPage.PhotoSourceNativePath] = img;
+                    imageList.Images[imageList.Images.IndexOfKey(photoPage.PhotoSourceNativePath)] = img;
                 else
                 {
                     if (!pages.Contains(photoPage)) pages.Add(photoPage);

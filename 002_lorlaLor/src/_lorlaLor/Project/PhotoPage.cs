@@ -5,10 +5,13 @@
  * declares two change events for thumbnail and photo-book updates.
  */
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using _lorlaLor.Builder;
+using ePhotoMaker;
 using System.Runtime.CompilerServices;
 namespace _lorlaLor.Project
 {
@@ -136,6 +139,53 @@ namespace _lorlaLor.Project
             // The thumbnail is kept by reference, and this class never disposes it.
             this._PageImage = thumbimage;
             this._HmProportion = hmpropor;
+        }
+
+        public PhotoPage()
+        {
+            throw new NotImplementedException();
+        }
+
+        public PhotoPage(PageObject pageObject)
+        {
+            throw new NotImplementedException();
+        }
+
+        public PhotoPage(TemplatePhotoBuilder builder)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+
+        #region 工程照片與模板頁
+        private ArrayList _BoxVirtarWidth = new ArrayList();
+        private List<int> _TemplateIndexList = new List<int>();
+
+        public string PhotoSourceNativePath { get; set; }
+        public string PhotoThumbNativePath { get; set; }
+        public Image PhotoSourceImage { get; set; }
+        public PageObject pPageObject { get; set; }
+        public List<PageObject> pPageSet { get; set; }
+        public PhotoEditorCtrl PhotoEC_Control { get; set; }
+        public string Package_ID { get; set; }
+        public int Index { get; set; }
+        public int Sort_Index { get; set; }
+        public bool Selected { get; set; }
+        public bool PageType_Left { get; set; }
+
+        public ArrayList BoxVirtarWidth
+        {
+            get { return _BoxVirtarWidth; }
+        }
+
+        public List<int> TemplateIndexList
+        {
+            get { return _TemplateIndexList; }
+        }
+
+        public void LoadCompletePicture()
+        {
+            throw new NotImplementedException();
         }
         #endregion
     }

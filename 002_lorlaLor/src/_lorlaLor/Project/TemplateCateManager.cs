@@ -1,6 +1,5 @@
 namespace _lorlaLor.Project
 {
-    using _fenmeVikDB.BLL;
     using _fenmeVikDB.Model;
     using _lorlaLor;
     using _lorlaLor.Builder;
@@ -39,7 +38,7 @@ namespace _lorlaLor.Project
             return list;
         }
 
-        private bool MatchesProperty(Template_Set e)
+        private bool MatchesProperty(TBLSPECIAL e)
         {
             return (e.I_SPROPERTY == this._sProperty);
         }

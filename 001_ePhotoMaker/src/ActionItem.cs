@@ -1,0 +1,9 @@
+/*
+ * One action applied to a photo.
+ */
+namespace ePhotoMaker
+{
+    public class ActionItem
+    {
+    }
+}

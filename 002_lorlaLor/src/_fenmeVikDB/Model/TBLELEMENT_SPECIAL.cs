@@ -1,0 +1,13 @@
+/*
+ * One row of the TBLELEMENT_SPECIAL table: the special an element belongs to.
+ */
+using System;
+using System.Data;
+using System.Drawing;
+
+namespace _fenmeVikDB.Model
+{
+    public class TBLELEMENT_SPECIAL
+    {
+    }
+}

@@ -1,0 +1,66 @@
+/*
+ * One row of the TBLTEMPLATE table: a page template of a template set.
+ */
+using System;
+using System.Data;
+using System.Drawing;
+
+namespace _fenmeVikDB.Model
+{
+    public class TBLTEMPLATE
+    {
+        public int I_Template_ID { get; set; }
+        public int I_Template_Set_ID { get; set; }
+        public DateTime T_Create_Date { get; set; }
+        public int I_AnimateEffect { get; set; }
+        public int I_Produce_Time { get; set; }
+        public string I_Template_File_Name { get; set; }
+        public string Str_Remark { get; set; }
+        public string I_Template_Image { get; set; }
+        public int I_Used_Count { get; set; }
+        public int I_Template_Width { get; set; }
+        public int I_Template_Height { get; set; }
+        public int I_PPngW { get; set; }
+        public int I_PPngH { get; set; }
+        public int I_Template_Count { get; set; }
+        public int I_Side_Horizontal { get; set; }
+        public int I_Sidy_Vertical { get; set; }
+        public int I_Left_Flag { get; set; }
+        public string Str_Template_Path { get; set; }
+
+        public void UzIHuWsla6KyOIzfwH(string value)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void jSbPO9wxV7OLrbbPRo(string value)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void tNK6koYDifGtnLoo51(string value)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void ZxDWpGKVyjHiAb0AHw(string value)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void X8P1FsYD3kHx8zLun4(string value)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void yt52GStPBXGtsYMXL(string value)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void XyPaIyoboE7Qj7mDwW(string value)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

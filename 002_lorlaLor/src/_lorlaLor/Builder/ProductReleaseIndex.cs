@@ -1,0 +1,10 @@
+/*
+ * The kind of product a page is converted for.
+ */
+namespace _lorlaLor.Builder
+{
+    public enum ProductReleaseIndex
+    {
+        HMCreateSimple
+    }
+}

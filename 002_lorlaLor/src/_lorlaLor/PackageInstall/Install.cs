@@ -1,0 +1,10 @@
+/*
+ * Installing a template package: the handler that hears how the install goes.
+ */
+namespace _lorlaLor.PackageInstall
+{
+    public class Install
+    {
+        public delegate void InstallEventHandler();
+    }
+}

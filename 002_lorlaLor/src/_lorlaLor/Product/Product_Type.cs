@@ -1,0 +1,13 @@
+/*
+ * The product the program is sold as.
+ */
+namespace _lorlaLor.Product
+{
+    public enum Product_Type
+    {
+        AirPhoto,
+        AirPhotoPHB,
+        GuangFPhotoPHB,
+        GiftPhotoPHB
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * Gives the image of an album page.
+ */
+using System.Drawing;
+
+namespace _lorlaLor.Project
+{
+    public delegate Image GetImage(PhotoBookPage page);
+}

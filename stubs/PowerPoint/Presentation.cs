@@ -1,0 +1,9 @@
+/*
+ * Stand-in for PowerPoint's Presentation.
+ */
+namespace Microsoft.Office.Interop.PowerPoint
+{
+    public class Presentation : _Presentation
+    {
+    }
+}
