@@ -3,6 +3,7 @@
  * and the project log.
  */
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace _lorlaLor
@@ -23,9 +24,19 @@ namespace _lorlaLor
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// 写入工程日志：Log\project.log，在程序数据目录下
+        /// </summary>
         public static void SaveProjectLog(string message)
         {
-            throw new NotImplementedException();
+            WriteLog("project.log", message);
+        }
+
+        internal static void WriteLog(string fileName, string message)
+        {
+            string dir = ApplicationDataPath + @"\Log";
+            Directory.CreateDirectory(dir);
+            File.AppendAllText(dir + @"\" + fileName, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message + Environment.NewLine);
         }
     }
 }

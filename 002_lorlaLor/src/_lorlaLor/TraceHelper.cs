@@ -1,5 +1,5 @@
 /*
- * Writes the program's trace log.
+ * Writes the program's trace log: Log\trace.log in the application data folder.
  */
 namespace _lorlaLor
 {
@@ -7,7 +7,7 @@ namespace _lorlaLor
     {
         public static void WriteTraceLog(string message)
         {
-            throw new System.NotImplementedException();
+            Default.WriteLog("trace.log", message);
         }
     }
 }
