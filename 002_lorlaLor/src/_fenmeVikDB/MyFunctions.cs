@@ -15,9 +15,16 @@ namespace _fenmeVikDB
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// The small images of a list view, in the order given.
+        /// </summary>
         public static ImageList AppMiniUI(List<Image> images)
         {
-            throw new NotImplementedException();
+            ImageList list = new ImageList();
+            list.ColorDepth = ColorDepth.Depth32Bit;
+            list.ImageSize = new Size(32, 32);
+            list.Images.AddRange(images.ToArray());
+            return list;
         }
     }
 }

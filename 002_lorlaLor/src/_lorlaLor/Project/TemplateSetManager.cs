@@ -49,6 +49,13 @@ namespace _lorlaLor.Project
                 _SetItemCollection = new List<Template_Set>(); 
             }
         }
+        /// <summary>
+        /// The manager LoadOnlineTplSetList returns, holding the DataSet of the online list.
+        /// </summary>
+        internal TemplateSetManager(DataSet OnlineSet) : this()
+        {
+            ds = OnlineSet;
+        }
         ImageList MyIList;
         ImageEffects MyEffects;
         VirtualSortOrder MyOrder;
@@ -226,6 +233,8 @@ namespace _lorlaLor.Project
                 foreach (var it in Template_Set_Dic)
                 {
                     ListViewItem lvi = new ListViewItem();
+                    foreach (string sub in new string[] { "Name_EN", "Thumb_FileName", "Thumb_FilePath", "InstallPresent", "Template_Qty", "Update_Date", "File_Size", "File_Path", "File_Category", "SortTime", "DownUrl", "PhotoQty" })
+                        lvi.SubItems.Add("").Name = sub;
                     lvi.Text = ((Template_Set)it.Value).name;
                     lvi.Tag = ((Template_Set)it.Value);
                     setview.Add(it.Key, lvi);
