@@ -10,9 +10,12 @@ namespace _fenmeVikDB
 {
     public class MyFunctions
     {
+        /// <summary>
+        /// The parts of a list written with a separator, empty parts left out.
+        /// </summary>
         public static string[] GetSplitSyntax(string text, char separator)
         {
-            throw new NotImplementedException();
+            return text.Split(new char[] { separator }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public static ImageList AppMiniUI(List<Image> images)

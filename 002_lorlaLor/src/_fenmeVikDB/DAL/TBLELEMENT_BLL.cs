@@ -1,7 +1,7 @@
 /*
  * Business rules over the TBLELEMENT table: look-up by fields.
  */
-using System;
+using _fenmeVikDB.DBUtility;
 
 namespace _fenmeVikDB.DAL
 {
@@ -9,7 +9,7 @@ namespace _fenmeVikDB.DAL
     {
         public void ZA3RXieI7waScwc7G0(string[] fields, string[] values)
         {
-            throw new NotImplementedException();
+            this.WTNHJXIr2q1uXVUBf = DbHelperOleDb.QueryByFields("TBLELEMENT", fields, values).Tables[0].Rows;
         }
     }
 }

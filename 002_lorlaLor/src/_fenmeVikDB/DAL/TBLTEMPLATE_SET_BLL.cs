@@ -1,8 +1,8 @@
 /*
  * Business rules over the TBLTEMPLATE_SET table: look-up by fields and insert.
  */
-using System;
 using System.Collections.Generic;
+using _fenmeVikDB.DBUtility;
 
 namespace _fenmeVikDB.DAL
 {
@@ -10,12 +10,15 @@ namespace _fenmeVikDB.DAL
     {
         public List<Model.TBLTEMPLATE_SET> OPTgQ1XKACQkuhIVW(string[] fields, string[] values)
         {
-            throw new NotImplementedException();
+            return DbHelperOleDb.QueryByFields("TBLTEMPLATE_SET", fields, values).Tables[0].ToList<Model.TBLTEMPLATE_SET>();
         }
 
+        /// <summary>
+        /// Inserts the set; the model then holds the id the table gave it.
+        /// </summary>
         public void XYNznOnJ6pLcFoYrZ(Model.TBLTEMPLATE_SET model)
         {
-            throw new NotImplementedException();
+            model.I_Template_Set_ID = (int)DbHelperOleDb.Insert("TBLTEMPLATE_SET", model);
         }
     }
 }

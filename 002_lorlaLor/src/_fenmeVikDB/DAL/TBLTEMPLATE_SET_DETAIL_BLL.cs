@@ -1,7 +1,7 @@
 /*
  * Business rules over the TBLTEMPLATE_SET_DETAIL table: the details of one set, and insert.
  */
-using System;
+using _fenmeVikDB.DBUtility;
 
 namespace _fenmeVikDB.DAL
 {
@@ -9,12 +9,14 @@ namespace _fenmeVikDB.DAL
     {
         public Model.TBLTEMPLATE_SET_DETAIL IRQM5Xm05wQtjNEFm(string templateSetId)
         {
-            throw new NotImplementedException();
+            Model.TBLTEMPLATE_SET_DETAIL details = new Model.TBLTEMPLATE_SET_DETAIL();
+            details.WTNHJXIr2q1uXVUBf = DbHelperOleDb.Query("select * from TBLTEMPLATE_SET_DETAIL where I_Template_Set_ID=@p0 order by I_Sequence", templateSetId).Tables[0].Rows;
+            return details;
         }
 
         public void XYNznOnJ6pLcFoYrZ(Model.TBLTEMPLATE_SET_DETAIL model)
         {
-            throw new NotImplementedException();
+            DbHelperOleDb.Insert("TBLTEMPLATE_SET_DETAIL", model);
         }
     }
 }

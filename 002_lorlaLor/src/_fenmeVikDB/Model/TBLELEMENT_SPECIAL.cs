@@ -9,5 +9,7 @@ namespace _fenmeVikDB.Model
 {
     public class TBLELEMENT_SPECIAL
     {
+        public string ElementID { get; set; }
+        public string name { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 /*
- * One row of the TBLTEMPLATE table: a page template of a template set.
+ * One row of the TBLTEMPLATE table: a page template of a template set. Str_Template_Path is the
+ * image path found for it, the element values are those of a package; neither is a column.
  */
 using System;
 using System.Data;
@@ -28,39 +29,50 @@ namespace _fenmeVikDB.Model
         public int I_Left_Flag { get; set; }
         public string Str_Template_Path { get; set; }
 
+        /// <summary>
+        /// What a package carries for a template made from an element (PackageBuilder).
+        /// </summary>
+        public string ElementID { get; set; }
+        public string OwnerNativePath { get; set; }
+        public string ElementType { get; set; }
+        public string ElementStatus { get; set; }
+        public string ElementText { get; set; }
+        public string TemplateSetGuid { get; set; }
+        public string ObjectName { get; set; }
+
         public void UzIHuWsla6KyOIzfwH(string value)
         {
-            throw new NotImplementedException();
+            this.ElementID = value;
         }
 
         public void jSbPO9wxV7OLrbbPRo(string value)
         {
-            throw new NotImplementedException();
+            this.OwnerNativePath = value;
         }
 
         public void tNK6koYDifGtnLoo51(string value)
         {
-            throw new NotImplementedException();
+            this.ElementType = value;
         }
 
         public void ZxDWpGKVyjHiAb0AHw(string value)
         {
-            throw new NotImplementedException();
+            this.ElementStatus = value;
         }
 
         public void X8P1FsYD3kHx8zLun4(string value)
         {
-            throw new NotImplementedException();
+            this.ElementText = value;
         }
 
         public void yt52GStPBXGtsYMXL(string value)
         {
-            throw new NotImplementedException();
+            this.TemplateSetGuid = value;
         }
 
         public void XyPaIyoboE7Qj7mDwW(string value)
         {
-            throw new NotImplementedException();
+            this.ObjectName = value;
         }
     }
 }

@@ -4,11 +4,14 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 
 namespace _fenmeVikDB.Model
 {
     public class TBLTEMPLATE_SET
     {
+        public int I_Template_Set_ID { get; set; }
         public string Sz_Template_Set_Name { get; set; }
         public string name { get; set; }
         public string name_en { get; set; }
@@ -22,35 +25,51 @@ namespace _fenmeVikDB.Model
         public DateTime SortTime { get; set; }
         public string BLM { get; set; }
         public string XLM { get; set; }
+        public string SubCategoryId { get; set; }
+        public string UserId { get; set; }
+        public string Ani { get; set; }
+        /// <summary>
+        /// The set's preview image, as PNG.
+        /// </summary>
+        public byte[] ReImage { get; set; }
 
         public void BY46UUCIc28RkcddTn6(string value)
         {
-            throw new NotImplementedException();
+            this.Ani = value;
         }
 
         public void qJ567encuQXyGcx6F1(string value)
         {
-            throw new NotImplementedException();
+            this.Sz_Template_Set_Name = value;
+            this.name = value;
+            this.name_en = value;
         }
 
         public void Ei0WZinnFuNV6oXY5(_lorlaLor.Handle.LocalUser user)
         {
-            throw new NotImplementedException();
+            this.UserId = user.WTNHJXIr2q1uXVUBf;
         }
 
         public void GfOWJdnl6QBf9KMml(Image image)
         {
-            throw new NotImplementedException();
+            using (MemoryStream stream = new MemoryStream())
+            {
+                image.Save(stream, ImageFormat.Png);
+                this.ReImage = stream.ToArray();
+            }
         }
 
         public void Stw4mVn3EqAwqNPKU(string value)
         {
-            throw new NotImplementedException();
+            this.SubCategoryId = value;
         }
 
+        /// <summary>
+        /// The set's id, given by the table when the set is inserted.
+        /// </summary>
         public string yt52GStPBXGtsYMXL()
         {
-            throw new NotImplementedException();
+            return this.I_Template_Set_ID.ToString();
         }
     }
 }

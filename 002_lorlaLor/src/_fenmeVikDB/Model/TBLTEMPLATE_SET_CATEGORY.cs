@@ -9,5 +9,7 @@ namespace _fenmeVikDB.Model
 {
     public class TBLTEMPLATE_SET_CATEGORY
     {
+        public string CategoryId { get; set; }
+        public string CategoryName { get; set; }
     }
 }

@@ -9,5 +9,7 @@ namespace _fenmeVikDB.Model
 {
     public class TBLTEMPLATE_SPECIAL
     {
+        public int I_Template_ID { get; set; }
+        public string name { get; set; }
     }
 }

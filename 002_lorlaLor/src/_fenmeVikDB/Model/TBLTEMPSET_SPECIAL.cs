@@ -9,5 +9,7 @@ namespace _fenmeVikDB.Model
 {
     public class TBLTEMPSET_SPECIAL
     {
+        public int I_Template_Set_ID { get; set; }
+        public string name { get; set; }
     }
 }
