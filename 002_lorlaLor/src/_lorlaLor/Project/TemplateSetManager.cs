@@ -39,6 +39,13 @@ namespace _lorlaLor.Project
         /// </summary>
         DataSet ds;
         public Dictionary<string, Template_Set> Template_Set_Dic;
+        /// <summary>
+        /// The sets added through Add, in the order SortList left them.
+        /// </summary>
+        public List<Template_Set> SetItemCollection
+        {
+            get { return _SetItemCollection; }
+        }
         public string SearchCategory { get; set; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TemplateSetManager()
