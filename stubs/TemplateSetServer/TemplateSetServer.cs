@@ -1,8 +1,9 @@
 /*
  * Stand-in for the template-set server, which can't be had. It serves, from the files of one
  * folder, at the address of the program's TemplateSetServer setting (on 127.0.0.1):
- *   GET TemplateSetList?category=C  the rows of sets.xml (a DataSet written with its schema) whose
- *                                   category is C, or all rows when C is empty, as DataSet XML;
+ *   GET TemplateSetList?category=C  the rows of sets.xml (DataSet XML, one element a set) whose
+ *                                   category is C, or all rows when C is empty, as DataSet XML
+ *                                   with its schema;
  *   GET any/other/path              that file of the folder, such as a thumbnail.
  * Start: TemplateSetServer.exe FOLDER [ADDRESS]; tests start it in-process.
  */
