@@ -110,6 +110,17 @@ namespace ePhotoMaker.Tests
         }
 
         [Fact]
+        public void XmlPackageItemTakesTheDownloadKeyOfItsSet()
+        {
+            TemplateSetManager manager = new TemplateSetManager();
+            manager.Add(new Template_Set { name = "mine", name_en = "Mine.xml", thumb_filename = "Mine.xml" });
+            ListView view = new ListView();
+            manager.BindListView(view);
+            manager.ChangeListViewBackImage(new Template_Set { name_en = "Mine", file_size = "12" });
+            Assert.EndsWith("%12%Mine", view.Items[0].SubItems["DownUrl"].Text);
+        }
+
+        [Fact]
         public void SortMenuOrdersTheOnlineSetsByName()
         {
             Local("");
