@@ -1,8 +1,9 @@
 /*
- * Both menu-list queries return null for every call instead of a list, so a caller must check for
- * null before enumerating or counting the result.
+ * The lists of the template menu: the specials that name its categories, and the template sets
+ * filed under those categories.
  */
 using System.Collections.Generic;
+using _fenmeVikDB;
 using _fenmeVikDB.Model;
 using _lorlaLor.Product;
 using _fenmeVikDB.DBUtility;
@@ -15,7 +16,7 @@ namespace _lorlaLor.Builder
     {
         public List<TBLSPECIAL> GetMenuCateSpecials()
         {
-            return null;
+            return DbHelperOleDb.Query("select * from TBLSPECIAL where SP_CONTENT is not null").Tables[0].ToList<TBLSPECIAL>();
         }
 
         /// <summary>
@@ -24,7 +25,7 @@ namespace _lorlaLor.Builder
         /// <returns></returns>
         public List<Template_Set> GetMenuSubCateSpecials()
         {
-            return null;
+            return DbHelperOleDb.Query("select * from TBLTEMPLATE_SET where category in (select SP_CONTENT from TBLSPECIAL) order by name").Tables[0].ToList<Template_Set>();
         }
     }
 }

@@ -12,9 +12,16 @@ namespace _lorlaLor.Project
         public List<TBLSPECIAL> SpecialList;
         private string _sProperty;
 
+        public TemplateCateManager()
+        {
+            this._builder = new CategoryListBuilder();
+            this.SpecialList = this._builder.GetMenuCateSpecials();
+        }
+
         public List<string> GetSpecial2(int I_Property)
         {
             List<string> list = new List<string>();
+            this._sProperty = I_Property.ToString();
             if (this.SpecialList != null)
             {
                 foreach (TBLSPECIAL tblspecial in this.SpecialList.FindAll(new Predicate<TBLSPECIAL>(this.MatchesProperty)))
@@ -28,6 +35,7 @@ namespace _lorlaLor.Project
         public List<string> GetSpecial(int I_Property)
         {
             List<string> list = new List<string>();
+            this._sProperty = I_Property.ToString();
             if (this.SpecialList != null)
             {
                 foreach (TBLSPECIAL tblspecial in this.SpecialList.FindAll(new Predicate<TBLSPECIAL>(this.MatchesProperty)))

@@ -84,11 +84,11 @@ namespace _lorlaLor.Project
             }
             if (pageindex > this.GetPageCount(Key))
             {
+                pageindex = (uint) this.GetPageCount(Key);
                 try
                 {
                     if ((Key != null) || ShowAll)
                     {
-                        pageindex = (uint) this.GetPageCount(Key);
                         this._DataSet = new TBLTEMPLATE().GetListByPage(Key + str, pageindex, pagecount);
                     }
                     else
@@ -145,6 +145,7 @@ namespace _lorlaLor.Project
             {
                 MyView.VirtualListSize = 0;
             }
+            MyView.SmallImageList = this._myImagelist;
             int num = 0;
             string sPath = "";
             foreach (TemplateData data in this)
@@ -205,7 +206,7 @@ namespace _lorlaLor.Project
             }
             try
             {
-                return Convert.ToInt32(this._mydal.GetListByAllRecords(key + str2).Tables[0].Rows[0][0]);
+                return this._mydal.GetListByAllRecords(key + str2).Tables[0].Rows.Count;
             }
             catch
             {
