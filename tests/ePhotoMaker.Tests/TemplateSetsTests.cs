@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using _fenmeVikDB.DBUtility;
 using _fenmeVikDB.Model;
@@ -105,6 +106,30 @@ namespace ePhotoMaker.Tests
                     Assert.Equal(2, list.SmallImageList.Images.Count);
                     Assert.Equal("婚纱", list.Items[0].SubItems["File_Category"].Text);
                     Assert.Equal(new[] { "婚纱:Wedding", "儿童:Baby,Custom.xml" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text + ":" + string.Join(",", n.Nodes.Cast<TreeNode>().Select(c => c.Name))));
+                });
+            }
+        }
+
+        [Fact]
+        public void ChoosingALocalSetInTheListOrTreeShowsItsTemplates()
+        {
+            Local("", LocalSet("Wedding", "婚纱"));
+            Directory.CreateDirectory(TemplatePathAgent.TemplateDirectory);
+            new Bitmap(8, 6).Save(TemplatePathAgent.GetImageStr("t.png"));
+            DbHelperOleDb.Insert("TBLTEMPLATE", new TemplateData { I_Template_Set_ID = 1, I_Template_Image = "t.png", I_Template_File_Name = "t.xml" });
+            using (Serve(new object[] { "Baby", "儿童", 1, "baby.png" }))
+            {
+                InMainWindow((window, list, tree) =>
+                {
+                    ListView templates = (ListView)typeof(MainWindow).GetField("templatesList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                    window.Show();
+                    list.Items[0].Selected = true;
+                    Assert.Empty(templates.Items);
+                    list.Items[1].Selected = true;
+                    Assert.Single(templates.Items);
+                    templates.Items.Clear();
+                    tree.SelectedNode = tree.Nodes[1].Nodes[0];
+                    Assert.Single(templates.Items);
                 });
             }
         }
