@@ -19,7 +19,6 @@ namespace ePhotoMaker
         partial void InitializeTemplateSets()
         {
             this.templateSetsKey = new TextBox();
-            this.templateSetsKey.Name = "templateSetsKey";
             this.templateSetsKey.Dock = DockStyle.Top;
             this.templateSetsKey.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) SearchTemplateSets(this.templateSetsKey.Text); };
             this.templateSetsTree = new TreeView();
@@ -40,7 +39,6 @@ namespace ePhotoMaker
             ToolStripMenuItem sortMenu = new ToolStripMenuItem("模板套系排序");
             sortMenu.DropDownItems.Add("按名称", null, (s, e) => SortTemplateSets(SetSortState.AsName, VirtualSortOrder.IsNames));
             sortMenu.DropDownItems.Add("按更新时间", null, (s, e) => SortTemplateSets(SetSortState.AsSetTime, VirtualSortOrder.IsDates));
-            sortMenu.DropDownItems.Add("按安装状态", null, (s, e) => SortTemplateSets(SetSortState.AsTexts, VirtualSortOrder.IsNames));
             this.templateMenu.DropDownItems.Add(sortMenu);
             SearchTemplateSets("");
         }
