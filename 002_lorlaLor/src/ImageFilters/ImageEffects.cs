@@ -1,11 +1,13 @@
 /*
  * Groups image-to-image operations on an instance class: grayscale, sepia, background creation,
- * rendering onto a template set state with a page sequence number, and preview. Each method
- * declares a result variable set to null and returns it without assigning anything else, so every
- * call currently yields null whatever it is given. Callers must therefore handle a null image, and
- * the arguments, including the template set state and pageSeq, have no effect on the result.
+ * rendering onto a template set state, and preview. Each returns a new image and leaves the one it
+ * is given untouched. pageSeq, the page's place in the template set, is kept for setting template
+ * colours per page and does not change the result yet.
  */
+using System;
 using System.Drawing;
+using System.Drawing.Imaging;
+using _lorlaLor.Builder;
 
 
 namespace ImageFilters
@@ -18,15 +20,40 @@ namespace ImageFilters
 
         public Image ToGrayscale(Image image)
         {
-            Image newImage = null;
+            Image newImage = DrawWithMatrix(image, new float[][] {
+                new float[] { 0.299f, 0.299f, 0.299f, 0, 0 },
+                new float[] { 0.587f, 0.587f, 0.587f, 0, 0 },
+                new float[] { 0.114f, 0.114f, 0.114f, 0, 0 },
+                new float[] { 0, 0, 0, 1, 0 },
+                new float[] { 0, 0, 0, 0, 1 } });
 
             return newImage;
         }
 
         public Image ToSepia(Image image)
         {
-            Image newImage = null;
+            Image newImage = DrawWithMatrix(image, new float[][] {
+                new float[] { 0.393f, 0.349f, 0.272f, 0, 0 },
+                new float[] { 0.769f, 0.686f, 0.534f, 0, 0 },
+                new float[] { 0.189f, 0.168f, 0.131f, 0, 0 },
+                new float[] { 0, 0, 0, 1, 0 },
+                new float[] { 0, 0, 0, 0, 1 } });
 
+            return newImage;
+        }
+
+        /// <summary>
+        /// 以颜色矩阵重绘图像
+        /// </summary>
+        private static Bitmap DrawWithMatrix(Image image, float[][] matrix)
+        {
+            Bitmap newImage = new Bitmap(image.Width, image.Height);
+            using (Graphics g = Graphics.FromImage(newImage))
+            using (ImageAttributes attributes = new ImageAttributes())
+            {
+                attributes.SetColorMatrix(new ColorMatrix(matrix));
+                g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
+            }
             return newImage;
         }
 
@@ -37,8 +64,14 @@ namespace ImageFilters
         /// <returns></returns>
         public Image CreateBackground(Image image)
         {
-            Image newImage = null;
-
+            // 四周加上PhotoBackWide宽的白色底边
+            int back = ThumbnailHelper.PhotoBackWide;
+            Image newImage = new Bitmap(image.Width + 2 * back, image.Height + 2 * back);
+            using (Graphics g = Graphics.FromImage(newImage))
+            {
+                g.Clear(Color.White);
+                g.DrawImage(image, back, back, image.Width, image.Height);
+            }
             return newImage;
         }
 
@@ -52,8 +85,19 @@ namespace ImageFilters
         /// <returns></returns>
         public Bitmap RenderToTemplate(Image image, _lorlaLor.Builder.TemplateSetState tempateSetState, int pageSeq)
         {
-            Bitmap newImage = null;
-
+            // 照片按比例缩放，调好色调、加上底边，居中放在页面上，四周至少留两个底边宽
+            Size page = tempateSetState.PageSize;
+            int back = ThumbnailHelper.PhotoBackWide;
+            float scale = Math.Min((page.Width - 4f * back) / image.Width, (page.Height - 4f * back) / image.Height);
+            Bitmap newImage = new Bitmap(page.Width, page.Height);
+            using (Image fitted = new Bitmap(image, Math.Max(1, (int)(image.Width * scale)), Math.Max(1, (int)(image.Height * scale))))
+            using (Image toned = tempateSetState.Grayscale ? ToGrayscale(fitted) : tempateSetState.Sepia ? ToSepia(fitted) : (Image)fitted.Clone())
+            using (Image framed = CreateBackground(toned))
+            using (Graphics g = Graphics.FromImage(newImage))
+            {
+                g.Clear(tempateSetState.BackColor);
+                g.DrawImage(framed, (page.Width - framed.Width) / 2, (page.Height - framed.Height) / 2, framed.Width, framed.Height);
+            }
             return newImage;
         }
 
@@ -65,7 +109,8 @@ namespace ImageFilters
         /// <returns></returns>
         public Image Preview(Image image, _lorlaLor.Builder.TemplateSetState tempateSetState)
         {
-            Image newImage = null;
+            // 缩成模板套页面的预览大小
+            Image newImage = new Bitmap(image, tempateSetState.PreviewSize);
 
             return newImage;
         }

@@ -30,19 +30,22 @@ namespace _lorlaLor.ProjFile
             SetEnvironment();
         }
 
+        /// <summary>
+        /// 工程的文件夹，在程序数据目录的 Project 下：各页（照片与页面图像）、照片副本、缩略图
+        /// </summary>
         public static string AppPath_pages
         {
-            get { throw new System.NotImplementedException(); }
+            get { return Default.ApplicationDataPath + @"\Project\pages"; }
         }
 
         public static string AppPath_soucreImages
         {
-            get { throw new System.NotImplementedException(); }
+            get { return Default.ApplicationDataPath + @"\Project\source"; }
         }
 
         public static string AppPath_ThumbImages
         {
-            get { throw new System.NotImplementedException(); }
+            get { return Default.ApplicationDataPath + @"\Project\thumb"; }
         }
 
         public static void Set()

@@ -1,5 +1,6 @@
 /*
- * A photo-book project: its pages, held by MyPager and pPageSet.
+ * A photo-book project: its pages, held by MyPager and pPageSet. Each page is made from one of the
+ * project's photos; its files lie in the project's folders (AppInfo.AppPath_*).
  */
 using System;
 using System.Collections.Generic;
@@ -8,8 +9,13 @@ namespace _lorlaLor.Project
 {
     public class FlyProject
     {
-        private Pager myPager = new Pager();
         private List<PageObject> pageSet = new List<PageObject>();
+        private Pager myPager;
+
+        public FlyProject()
+        {
+            myPager = new Pager(pageSet);
+        }
 
         public Pager MyPager
         {
@@ -21,9 +27,13 @@ namespace _lorlaLor.Project
             get { return pageSet; }
         }
 
+        /// <summary>
+        /// 为制作模板套载入各页：照片存入页面文件夹，绘出并存下各页的图像与版面
+        /// </summary>
         public void LoadForTemplateSet()
         {
-            throw new NotImplementedException();
+            using (PhotoBookManager book = new PhotoBookManager())
+                book.Load(this);
         }
 
         public static void CopyTemplateFiles(string templateName, string path)

@@ -11,6 +11,7 @@ using System.Xml;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows;
+using _lorlaLor.Builder;
 using _lorlaLor.Product;
 using _fenmeVikDB.DBUtility;
 using ImageFilters;
@@ -22,7 +23,26 @@ namespace _lorlaLor.Project
     /// </summary>
     public class PhotoBookPage : PhotoPage
     {
-        private ImageEffects _imageEffects;
+        private ImageEffects _imageEffects = new ImageEffects();
+
+        /// <summary>
+        /// 工程的一页
+        /// </summary>
+        public PhotoBookPage(PageObject pageObject) : base(pageObject)
+        {
+            PageName = pageObject.PageName;
+        }
+
+        /// <summary>
+        /// 把本页的照片绘到模板套的页面上，作为本页的图像
+        /// </summary>
+        public void RenderPage(TemplateSetState state)
+        {
+            PaintThumbImage = _imageEffects.RenderToTemplate(PhotoSourceImage, state, SortIndex);
+            Width = PaintThumbImage.Width;
+            Height = PaintThumbImage.Height;
+        }
+
         /// <summary>
         /// 已经被套用的模板张数
         /// </summary>
@@ -295,7 +315,7 @@ namespace _lorlaLor.Project
             }
 
             //取得前一字符串
-            private string GoPrevious(ref bool HavRet)
+            public string GoPrevious(ref bool HavRet)
             {
                 string sXmlInner = null;
                 // Mirrors GoNext backwards but raises no event.

@@ -61,15 +61,14 @@ namespace _lorlaLor.Project
 
         #endregion
 
-        private List<float> hwProportionGap = new List<float>();
         private PhotoPageManager pageManager = new PhotoPageManager();
 
         /// <summary>
-        /// 照片寬高比的分界
+        /// 照片寬高比的分界：各頁照片的寬高比，按頁序
         /// </summary>
         public List<float> HWProportionGap
         {
-            get { return hwProportionGap; }
+            get { return pages.ConvertAll(page => page.HWProportion); }
         }
 
         /// <summary>
@@ -114,6 +113,8 @@ namespace _lorlaLor.Project
             pages = new List<PhotoPage>();
             pageDic = new Dictionary<string, PhotoPage>();
             imageList = new ImageList();
+            imageList.ImageSize = new Size(100, 100);
+            imageList.ColorDepth = ColorDepth.Depth24Bit;
             sourceImagesPath = AppPath_soucreImages;
             thumbImagesPath = AppPath_ThumbImages;
             fileHashCode = new FileHashCode();
@@ -191,10 +192,11 @@ namespace _lorlaLor.Project
         public void Remove(PhotoPage Page)
         {
             // The page leaves the list first; when its path is not in the dictionary, the method
-            // returns early without touching the thumbnail or the files.
+            // returns early without touching the page set, the thumbnail or the files.
             pages.Remove(Page);
             if (pageDic.ContainsKey(Page.PhotoSourceNativePath)) pageDic.Remove(Page.PhotoSourceNativePath);
             else return;
+            ActivePage.pPageSet.Remove(Page.pPageObject);
             RemovePageImage(Page, true);
 
         }
@@ -245,10 +247,10 @@ namespace _lorlaLor.Project
         /// </summary>
         public void LoadPhotoManager()
         {
-            // Registers the hidden page and then rebuilds; the rebuild's Clear empties the
-            // dictionary again.
-            AddHidePhoto();
+            // Rebuilds and then registers the hidden page, which the rebuild's Clear would
+            // otherwise drop from the dictionary again.
             InitProjectPhotos();
+            AddHidePhoto();
 
         }
         #endregion

@@ -2,7 +2,10 @@
  * Holds one background or page image entry. The constructor fills the file name, thumbnail and
  * width/height proportion, while the paths, size, check hash and usage count are set afterwards
  * through properties. Setting OrigPath also sets RealPath to the directory of that path. The class
- * declares two change events for thumbnail and photo-book updates.
+ * declares two change events for thumbnail and photo-book updates. A PhotoPage is also one page
+ * of the project: a new page joins pPageSet when its PhotoSourceNativePath is set to a photo, and
+ * a page made from a PageObject keeps its photo copy and thumbnail in the project's folders, which
+ * LoadCompletePicture fills.
  */
 using System;
 using System.Collections;
@@ -11,6 +14,8 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using _lorlaLor.Builder;
+using _lorlaLor.IO;
+using _lorlaLor.ProjFile;
 using ePhotoMaker;
 using System.Runtime.CompilerServices;
 namespace _lorlaLor.Project
@@ -141,14 +146,21 @@ namespace _lorlaLor.Project
             this._HmProportion = hmpropor;
         }
 
+        /// <summary>
+        /// 新页：设PhotoSourceNativePath时照片加入pPageSet
+        /// </summary>
         public PhotoPage()
         {
-            throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// 工程的一页：照片副本在源文件夹的Guid子目录，缩略图在缩略图文件夹
+        /// </summary>
         public PhotoPage(PageObject pageObject)
         {
-            throw new NotImplementedException();
+            pPageObject = pageObject;
+            PhotoSourceNativePath = AppInfo.AppPath_soucreImages + @"\" + pageObject.Guid + @"\" + pageObject.FileName;
+            PhotoThumbNativePath = AppInfo.AppPath_ThumbImages + @"\" + pageObject.Guid + ".jpg";
         }
 
         public PhotoPage(TemplatePhotoBuilder builder)
@@ -161,7 +173,25 @@ namespace _lorlaLor.Project
         private ArrayList _BoxVirtarWidth = new ArrayList();
         private List<int> _TemplateIndexList = new List<int>();
 
-        public string PhotoSourceNativePath { get; set; }
+        private string _PhotoSourceNativePath;
+
+        /// <summary>
+        /// 照片在工程中的副本。新页（有pPageSet而无pPageObject）设为照片的原路径时，
+        /// 生成本页的PageObject并加入pPageSet
+        /// </summary>
+        public string PhotoSourceNativePath
+        {
+            get { return _PhotoSourceNativePath; }
+            set
+            {
+                _PhotoSourceNativePath = value;
+                if (pPageObject != null || pPageSet == null) return;
+                int sequence = 0;
+                foreach (PageObject o in pPageSet) sequence = Math.Max(sequence, o.PageSequenceId);
+                pPageObject = new PageObject { Guid = System.Guid.NewGuid().ToString("N"), PageName = MyFileOperator.FilterFileName(value), PageSequenceId = sequence + 1, OrigPath = value, FileName = Path.GetFileName(value) };
+                pPageSet.Add(pPageObject);
+            }
+        }
         public string PhotoThumbNativePath { get; set; }
         public Image PhotoSourceImage { get; set; }
         public PageObject pPageObject { get; set; }
@@ -183,9 +213,34 @@ namespace _lorlaLor.Project
             get { return _TemplateIndexList; }
         }
 
+        /// <summary>
+        /// 载入照片：缺少的文件依次补上（页面文件夹中的照片取自原路径，副本取自页面文件夹，
+        /// 缩略图取自副本），照片从内存载入，不锁住磁盘文件
+        /// </summary>
         public void LoadCompletePicture()
         {
-            throw new NotImplementedException();
+            string pagePhoto = pPageObject.GetPagePath(@"\" + pPageObject.FileName);
+            CopyFile(pPageObject.OrigPath, pagePhoto);
+            CopyFile(pagePhoto, PhotoSourceNativePath);
+            PhotoSourceImage = MyFileOperator.ReadImage(PhotoSourceNativePath);
+            HWProportion = ThumbnailHelper.GetHmProportion(PhotoSourceImage, ref _Size);
+            OrigPath = pPageObject.OrigPath;
+            RealName = pPageObject.FileName;
+            if (!File.Exists(PhotoThumbNativePath))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(PhotoThumbNativePath));
+                int height = Math.Max(1, (int)(ThumbnailHelper.ThumbSizeWide / HWProportion));
+                using (Bitmap thumb = new Bitmap(PhotoSourceImage, ThumbnailHelper.ThumbSizeWide, height))
+                    MyFileOperator.SaveImage(thumb, PhotoThumbNativePath);
+            }
+            ThumbImage = MyFileOperator.ReadImage(PhotoThumbNativePath);
+        }
+
+        private static void CopyFile(string source, string target)
+        {
+            if (File.Exists(target)) return;
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(source, target);
         }
         #endregion
     }
