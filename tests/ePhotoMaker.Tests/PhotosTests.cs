@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using _fenmeVikDB.DBUtility;
 using _lorlaLor;
 using _lorlaLor.Builder;
 using _lorlaLor.ProjFile;
@@ -132,6 +133,9 @@ namespace ePhotoMaker.Tests
             Assert.Equal(2, ThumbnailHelper.GetXmlImageCount(xml));
             Assert.Equal(-1, ThumbnailHelper.GetXmlImageCount("not xml"));
             Assert.Equal(new[] { "f1" }, ThumbnailHelper.GetXmlElements("<element><data><mybehavior>f1</mybehavior></data></element>"));
+            DbHelperOleDb.Insert("TBLELEMENT", new _fenmeVikDB.Model.TBLELEMENT { ElementID = "e1" });
+            Assert.True(ThumbnailHelper.IsElementIn("e1"));
+            Assert.False(ThumbnailHelper.IsElementIn("e2"));
 
             // Photos of proportions 4.0, 1.33 and 0.5, in this order: each band stops elsewhere.
             PhotoManager manager = Manager(new FlyProject());

@@ -7,6 +7,7 @@
  */
 using System.Collections.Generic;
 using System.Windows.Forms;
+using _fenmeVikDB.DAL;
 using _lorlaLor.Project;
 using System.Xml;
 using System.Drawing;
@@ -311,8 +312,10 @@ namespace _lorlaLor.Builder
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsElementIn(string element_id)
         {
-            // Returns true for every element_id, including null.
-            return true;
+            // True when the element is installed, that is, TBLELEMENT has a row with this id.
+            TBLELEMENT_BLL elements = new TBLELEMENT_BLL();
+            elements.ZA3RXieI7waScwc7G0(new string[] { "ElementID" }, new string[] { element_id });
+            return elements.WTNHJXIr2q1uXVUBf.Count > 0;
         }
     }
 }
