@@ -2,8 +2,9 @@
  * Represents one album page: its size, sort position, a lazily loaded thumbnail and the layout XML
  * with a linear undo/redo history. Assigning XmlInner records the text in the nested InnerXmlStack
  * and moves its cursor onto the new entry, while SetXmlInnerUnChangeNeedSave changes only the
- * text. The stack holds XML snapshots and a cursor, and reports each state change through
- * CanRedoOrUnDo.
+ * text. The stack holds XML snapshots and a cursor, GoPrevious and GoNext step back and forth
+ * through them (undo, redo), and it reports each state change through CanRedoOrUnDo. A page is made
+ * from a page of the project; RenderPage draws its photo onto the template set's page.
  */
 using System;
 using System.Collections.Generic;
