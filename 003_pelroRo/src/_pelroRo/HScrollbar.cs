@@ -91,6 +91,7 @@ namespace _pelroRo
             // Wheel input goes to the same handler as mouse movement, not to a separate wheel
             // handler.
             base.MouseWheel += new MouseEventHandler(this.OnHScrollbarMouseMove);
+            base.MouseMove += new MouseEventHandler(this.OnHScrollbarMouseMove);
             base.MouseLeave += new EventHandler(this.OnHScrollbarMouseLeave);
             base.MouseUp += new MouseEventHandler(this.OnHScrollbarMouseUp);
             base.Resize += new EventHandler(this.OnHScrollbarResize);
@@ -466,34 +467,102 @@ namespace _pelroRo
         #endregion
 
         #region 事件处理区
+        /// <summary>
+        /// 按在滑块上开始拖动，按在滑块两侧的色条上按LargeChange移动，按住时由计时器继续移动
+        /// </summary>
         private void OnHScrollbarMouseDown(object sender, MouseEventArgs e)
         {
-            throw new NotImplementedException();
+            if (e.Button != MouseButtons.Left)
+                return;
+            // 滑块画在左端24像素之后，见Value属性中的Width - 48
+            int nThumbLeft = 24 + moThumbTop;
+            mbLargeDecPressed = e.X < nThumbLeft;
+            mbLargeIncPressed = e.X >= nThumbLeft + mnThumbSize;
+            mbThumbPressed = !mbLargeDecPressed && !mbLargeIncPressed;
+            OnTimerTick(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// 拖动滑块时按鼠标位置设置Value，滚轮按SmallChange移动
+        /// </summary>
         private void OnHScrollbarMouseMove(object sender, MouseEventArgs e)
         {
-            throw new NotImplementedException();
+            if (e.Delta != 0)
+                Value = Math.Max(moMinimum, moValue - Math.Sign(e.Delta) * moSmallChange);
+            else if (mbThumbPressed)
+                Value = Math.Max(moMinimum, moMinimum + e.X - 24 - mnThumbSize / 2);
         }
 
         private void OnHScrollbarMouseLeave(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            OnHScrollbarMouseUp(sender, null);
         }
 
         private void OnHScrollbarMouseUp(object sender, MouseEventArgs e)
         {
-            throw new NotImplementedException();
+            mbLargeDecPressed = false;
+            mbLargeIncPressed = false;
+            mbThumbPressed = false;
         }
 
+        /// <summary>
+        /// 滑块宽度取滑块图片的宽度（未设置时11像素），并按新的宽度重新放置滑块
+        /// </summary>
         private void OnHScrollbarResize(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            mnThumbSize = 11;
+            if (moThumbMiddleImage != null)
+                mnThumbSize = moThumbMiddleImage.Width + (moThumbTopImage == null ? 0 : moThumbTopImage.Width) + (moThumbBottomImage == null ? 0 : moThumbBottomImage.Width);
+            Value = moValue;
         }
 
+        /// <summary>
+        /// 按住色条时每次再移动一个LargeChange，直到两端
+        /// </summary>
         private void OnTimerTick(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            if (mbLargeDecPressed && moValue > moMinimum)
+                Value = Math.Max(moMinimum, moValue - moLargeChange);
+            else if (mbLargeIncPressed && moValue < moMaximum)
+                Value = moValue + moLargeChange;
+        }
+        #endregion
+
+        #region 绘制
+        /// <summary>
+        /// 画色条和滑块：设置了皮肤图片时用图片，否则用ChannelColor
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Graphics g = e.Graphics;
+            int nTrackHeight = moTrackSpanImage == null ? 5 : moTrackSpanImage.Height;
+            Rectangle rcTrack = new Rectangle(24, (base.Height - nTrackHeight) / 2, base.Width - 48, nTrackHeight);
+            Rectangle rcThumb = new Rectangle(24 + moThumbTop, 0, mnThumbSize, base.Height);
+            if (moTrackSpanImage != null)
+                DrawSkin(g, rcTrack, moTrackTopImage, moTrackSpanImage, moTrackBottomImage);
+            else
+                using (SolidBrush brush = new SolidBrush(moChannelColor))
+                    g.FillRectangle(brush, rcTrack);
+            if (moThumbMiddleImage != null)
+                DrawSkin(g, rcThumb, moThumbTopImage, moThumbMiddleImage, moThumbBottomImage);
+            else
+                using (SolidBrush brush = new SolidBrush(ControlPaint.Dark(moChannelColor)))
+                    g.FillRectangle(brush, rcThumb);
+        }
+
+        /// <summary>
+        /// 左右两端图片按原宽度画，中间图片拉伸补齐
+        /// </summary>
+        private static void DrawSkin(Graphics g, Rectangle rc, Image left, Image middle, Image right)
+        {
+            int nLeft = left == null ? 0 : left.Width;
+            int nRight = right == null ? 0 : right.Width;
+            if (left != null)
+                g.DrawImage(left, rc.X, rc.Y, nLeft, rc.Height);
+            g.DrawImage(middle, rc.X + nLeft, rc.Y, rc.Width - nLeft - nRight, rc.Height);
+            if (right != null)
+                g.DrawImage(right, rc.Right - nRight, rc.Y, nRight, rc.Height);
         }
         #endregion
     }

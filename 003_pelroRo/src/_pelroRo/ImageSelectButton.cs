@@ -1,6 +1,5 @@
 /*
- * A Label that holds a checked flag and two image properties. The image constructor ignores its
- * arguments, so the images must be set through the properties.
+ * A Label that holds a checked flag and two image properties. A click toggles the flag.
  */
 using System;
 using System.Windows.Forms;
@@ -27,6 +26,9 @@ namespace _pelroRo
         /// <param name="buttonText">按钮上数据</param>
         public ImageSelectButton(Image BackImage,Image FontImage,string buttonText)
         {
+            this.BackImage = BackImage;
+            this.FontImage = FontImage;
+            this.Text = buttonText;
         }
 
         /// <summary>
@@ -55,10 +57,12 @@ namespace _pelroRo
         }
 
         /// <summary>
-        /// The override does not call the base method, so Click subscribers are never notified.
+        /// 单击时切换选中状态
         /// </summary>
         protected override void OnClick(EventArgs e)
         {
+            Check = !Check;
+            base.OnClick(e);
         }
     }
 }

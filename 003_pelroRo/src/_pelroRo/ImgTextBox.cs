@@ -1,9 +1,10 @@
 /*
  * A borderless TextBox that overlays a child PictureBox after each paint. On every WM_PAINT it
  * builds a bitmap the size of the client area and fills it with a pale color. on_Pic then paints
- * over it with a LightSkyBlue gradient fill and a one-pixel border. The bitmap becomes the
- * PictureBox background, the PictureBox is placed 4 pixels right and 1 pixel up, and WM_PRINT asks
- * it to render its client area and background.
+ * over it with a LightSkyBlue gradient fill and a one-pixel border, and the box's text is drawn on
+ * it, since the PictureBox covers the text box. The bitmap becomes the PictureBox background, the
+ * PictureBox is placed 4 pixels right and 1 pixel up, and WM_PRINT asks it to render its client
+ * area and background.
  */
 using System;
 using System.Windows.Forms;
@@ -60,6 +61,8 @@ namespace _pelroRo
                         Graphics gpr = Graphics.FromImage(imageout);
                         gpr.FillRectangle(mybrush, new Rectangle(0, 0, imageout.Width, imageout.Height));
                         on_Pic(this, ref imageout);
+                        // 图片框盖住了文本框，文字画在渐变图片上，与文本框的文字对齐
+                        TextRenderer.DrawText(gpr, Text, Font, new Point(1 - pic.Left, -pic.Top), ForeColor, TextFormatFlags.NoPadding);
                         pic.BackgroundImage = imageout;
                         pic.BackgroundImageLayout = ImageLayout.Center;
                         Controls.Add(pic);

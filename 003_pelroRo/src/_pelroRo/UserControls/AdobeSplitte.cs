@@ -1,9 +1,10 @@
 /*
- * A Splitter that suppresses its own painting and, when its dock changes, works out a color and a
- * pair of gradient points from its parent.
+ * A Splitter that, when its parent or its dock changes, works out a color and a pair of gradient
+ * points from its parent, and paints itself with that gradient.
  */
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using _fenmeVikSkin;
 
@@ -17,7 +18,23 @@ namespace _pelroRo.UserControls
         Point pt_up, pt_down;
         protected override void OnPaint(PaintEventArgs e)
         {
-
+            // 停靠之前没有算出渐变起止点，不画
+            if (pt_up == pt_down)
+            {
+                return;
+            }
+            using (LinearGradientBrush brush = new LinearGradientBrush(pt_up, pt_down, spliteColor, ControlPaint.Dark(spliteColor)))
+            {
+                e.Graphics.FillRectangle(brush, base.ClientRectangle);
+            }
+        }
+        /// <summary>
+        /// 分隔条默认停靠在左侧，加入父容器时也按父容器算出颜色
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            OnDockChanged(e);
         }
         protected override void OnDockChanged(EventArgs e)
         {

@@ -1,0 +1,179 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using _fenmeVikSkin;
+using _pelroRo;
+using _pelroRo.UserControls;
+using _pelroRo.UserControls.BaseControls;
+using Xunit;
+
+namespace ePhotoMaker.Tests
+{
+    public class ControlsTests
+    {
+        private const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Hidden).GetValue(owner);
+        }
+
+        /// <summary>Calls a protected On* method of Control, as Windows Forms does for an input.</summary>
+        private static void Raise(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, Hidden).Invoke(control, new object[] { e });
+        }
+
+        private static Color Pixel(Control control, int x, int y)
+        {
+            using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
+            {
+                control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
+                return bitmap.GetPixel(x, y);
+            }
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            for (int waited = 0; waited < milliseconds; waited += 10)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        [Fact]
+        public void SplittersResizeThePanesAndPaintTheSkinColours()
+        {
+            Ui.Run(() =>
+            {
+                using (MainWindow window = new MainWindow())
+                {
+                    window.Show();
+                    AdobeSplitte left = Field<AdobeSplitte>(window, "leftSplitter");
+                    AdobeSplitte right = Field<AdobeSplitte>(window, "rightSplitter");
+                    left.SplitPosition = 300;
+                    right.SplitPosition = 200;
+                    Assert.Equal(300, Field<Panel>(window, "leftPanel").Width);
+                    Assert.Equal(200, Field<Panel>(window, "rightPanel").Width);
+                    Assert.InRange(Pixel(left, 0, 10).R, ControlPaint.Dark(EnumStyle.LeftSplitterColor).R, EnumStyle.LeftSplitterColor.R);
+                    Assert.InRange(Pixel(right, 0, 10).R, ControlPaint.Dark(EnumStyle.RightSplitterColor).R, EnumStyle.RightSplitterColor.R);
+                }
+            });
+        }
+
+        [Fact]
+        public void ImageSelectButtonKeepsItsImagesAndTogglesOnClick()
+        {
+            Ui.Run(() =>
+            {
+                Bitmap back = new Bitmap(4, 4), font = new Bitmap(4, 4);
+                ImageSelectButton button = new ImageSelectButton(back, font, "相册");
+                int clicks = 0;
+                button.Click += (s, e) => clicks++;
+                Raise(button, "OnClick", EventArgs.Empty);
+                Assert.True(button.IsChecked);
+                Raise(button, "OnClick", EventArgs.Empty);
+                Assert.False(button.IsChecked);
+                Assert.Equal(2, clicks);
+                Assert.Same(back, button.BackImage);
+                Assert.Same(font, button.FontImage);
+                Assert.Equal("相册", button.Text);
+            });
+        }
+
+        [Fact]
+        public void ItemComparerSortsByTheColumnTagAndReversesColumnOne()
+        {
+            Type comparerType = typeof(HScrollbar).Assembly.GetType("Sorting.ItemComparer");
+            ListViewItem a = new ListViewItem(new[] { "a", "x" }), b = new ListViewItem(new[] { "b", "y" });
+            foreach (ListViewItem item in new[] { a, b })
+                foreach (ListViewItem.ListViewSubItem sub in item.SubItems)
+                    sub.Tag = sub.Text;
+            IComparer byName = (IComparer)Activator.CreateInstance(comparerType, 0);
+            IComparer bySecond = (IComparer)Activator.CreateInstance(comparerType, 1);
+            Assert.True(byName.Compare(a, b) < 0);
+            Assert.True(bySecond.Compare(a, b) > 0);
+            Assert.Equal(0, bySecond.Compare(a, a));
+        }
+
+        [Fact]
+        public void FormReDrawReleasesItsComponents()
+        {
+            Ui.Run(() =>
+            {
+                FormReDraw form = new FormReDraw();
+                Container components = new Container();
+                bool released = false;
+                components.Add(new Component());
+                components.Components[0].Disposed += (s, e) => released = true;
+                typeof(FormReDraw).GetField("components", Hidden).SetValue(form, components);
+                form.Dispose();
+                Assert.True(released);
+            });
+        }
+
+        [Fact]
+        public void SliderMovesWhileTheTrackIsHeldAndFollowsTheThumb()
+        {
+            Ui.Run(() =>
+            {
+                using (Form form = new Form())
+                {
+                    form.Show();
+                    HScrollbar slider = new HScrollbar();
+                    slider.ChannelColor = Color.Green;
+                    slider.Maximum = 100;
+                    slider.LargeChange = 10;
+                    slider.Width = 300;
+                    form.Controls.Add(slider);
+                    Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 200, 8, 0));
+                    Assert.Equal(10, slider.Value);
+                    Pump(400);
+                    Raise(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 200, 8, 0));
+                    int held = slider.Value;
+                    Assert.True(held > 20, "held at " + held);
+                    Pump(300);
+                    Assert.Equal(held, slider.Value);
+                    Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 24 + held + 2, 8, 0));
+                    Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 24 + 40 + 5, 8, 0));
+                    Assert.Equal(40, slider.Value);
+                    Raise(slider, "OnMouseLeave", EventArgs.Empty);
+                    Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 150, 8, 0));
+                    Assert.Equal(40, slider.Value);
+                    Assert.Equal(ControlPaint.Dark(Color.Green).ToArgb(), Pixel(slider, 24 + 40 + 5, 2).ToArgb());
+                    Assert.Equal(Color.Green.ToArgb(), Pixel(slider, 24 + 60, 8).ToArgb());
+                }
+            });
+        }
+
+        [Fact]
+        public void SliderClampsWhenMinimumMaximumAndValueCross()
+        {
+            Ui.Run(() =>
+            {
+                HScrollbar slider = new HScrollbar();
+                slider.Maximum = 50;
+                slider.LargeChange = 40;
+                slider.Value = 45;
+                slider.Minimum = 80;
+                Assert.Equal(50, slider.Minimum);
+                Assert.Equal(50, slider.Value);
+                Assert.Equal(0, slider.LargeChange);
+                slider.Maximum = 20;
+                Assert.Equal(50, slider.Maximum);
+                slider.Maximum = 100;
+                slider.Value = 200;
+                Assert.Equal(100, slider.Value);
+                slider.Value = 10;
+                Assert.Equal(50, slider.Value);
+                slider.Value = -1;
+                Assert.Equal(50, slider.Value);
+            });
+        }
+    }
+}
