@@ -39,6 +39,13 @@ namespace _lorlaLor.Project
         /// </summary>
         DataSet ds;
         public Dictionary<string, Template_Set> Template_Set_Dic;
+        /// <summary>
+        /// The sets added through Add, in the order SortList left them.
+        /// </summary>
+        public List<Template_Set> SetItemCollection
+        {
+            get { return _SetItemCollection; }
+        }
         public string SearchCategory { get; set; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TemplateSetManager()
@@ -48,6 +55,13 @@ namespace _lorlaLor.Project
             {
                 _SetItemCollection = new List<Template_Set>(); 
             }
+        }
+        /// <summary>
+        /// The manager LoadOnlineTplSetList returns, holding the DataSet of the online list.
+        /// </summary>
+        internal TemplateSetManager(DataSet OnlineSet) : this()
+        {
+            ds = OnlineSet;
         }
         ImageList MyIList;
         ImageEffects MyEffects;
@@ -226,6 +240,8 @@ namespace _lorlaLor.Project
                 foreach (var it in Template_Set_Dic)
                 {
                     ListViewItem lvi = new ListViewItem();
+                    foreach (string sub in new string[] { "Name_EN", "Thumb_FileName", "Thumb_FilePath", "InstallPresent", "Template_Qty", "Update_Date", "File_Size", "File_Path", "File_Category", "SortTime", "DownUrl", "PhotoQty" })
+                        lvi.SubItems.Add("").Name = sub;
                     lvi.Text = ((Template_Set)it.Value).name;
                     lvi.Tag = ((Template_Set)it.Value);
                     setview.Add(it.Key, lvi);
