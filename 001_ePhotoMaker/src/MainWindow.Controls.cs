@@ -1,6 +1,7 @@
 /*
- * The controls of the window's layout from the control library: the splitters between the panes,
- * the search box of the template sets and the slider that moves between the album pages.
+ * The controls of the window's layout from the control library: the splitters between the panes
+ * and the slider that moves between the album pages. The search box of the template sets is the
+ * library's ImgTextBox (MainWindow.TemplateSets.cs).
  */
 using System.Windows.Forms;
 using _pelroRo.UserControls;

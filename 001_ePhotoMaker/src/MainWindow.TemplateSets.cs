@@ -18,7 +18,7 @@ namespace ePhotoMaker
 
         partial void InitializeTemplateSets()
         {
-            this.templateSetsKey = new TextBox();
+            this.templateSetsKey = new _pelroRo.ImgTextBox();
             this.templateSetsKey.Dock = DockStyle.Top;
             this.templateSetsKey.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) SearchTemplateSets(this.templateSetsKey.Text); };
             this.templateSetsTree = new TreeView();

@@ -2,10 +2,15 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using _fenmeVikDB.DBUtility;
+using _fenmeVikDB.Model;
 using _fenmeVikSkin;
+using _lorlaLor;
 using _pelroRo;
 using _pelroRo.UserControls;
 using _pelroRo.UserControls.BaseControls;
@@ -62,6 +67,31 @@ namespace ePhotoMaker.Tests
                     Assert.Equal(200, Field<Panel>(window, "rightPanel").Width);
                     Assert.InRange(Pixel(left, 0, 10).R, ControlPaint.Dark(EnumStyle.LeftSplitterColor).R, EnumStyle.LeftSplitterColor.R);
                     Assert.InRange(Pixel(right, 0, 10).R, ControlPaint.Dark(EnumStyle.RightSplitterColor).R, EnumStyle.RightSplitterColor.R);
+                }
+            });
+        }
+
+        [Fact]
+        public void SearchBoxOfTheTemplateSetsShowsTheKeyAndSearchesOnEnter()
+        {
+            Default.ApplicationDataPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            DbHelperOleDb.Insert("TBLTEMPLATE_SET", new TBLTEMPLATE_SET { name = "Graduation", name_en = "Graduation", category = "校园", thumb_filename = "g.png", thumb_filepath = "thumbs" });
+            Ui.Run(() =>
+            {
+                using (MainWindow window = new MainWindow())
+                {
+                    window.Show();
+                    ImgTextBox box = Field<ImgTextBox>(window, "templateSetsKey");
+                    ListView sets = Field<ListView>(window, "templateSetsList");
+                    box.Text = "none";
+                    Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    Assert.Empty(sets.Items);
+                    box.Text = "Grad";
+                    Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    Assert.Equal("Graduation", sets.Items.Cast<ListViewItem>().Single().Text);
+                    box.Refresh();
+                    Bitmap shown = (Bitmap)box.Controls.OfType<PictureBox>().Single().BackgroundImage;
+                    Assert.Contains(Enumerable.Range(0, 30 * shown.Height), i => shown.GetPixel(i / shown.Height, i % shown.Height).GetBrightness() < 0.3);
                 }
             });
         }
