@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -40,6 +41,14 @@ namespace ePhotoMaker.Tests
                 control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
                 return bitmap.GetPixel(x, y);
             }
+        }
+
+        private static Bitmap Filled(Color color, int width, int height)
+        {
+            Bitmap bitmap = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(bitmap))
+                g.Clear(color);
+            return bitmap;
         }
 
         private static void Pump(int milliseconds)
@@ -148,35 +157,42 @@ namespace ePhotoMaker.Tests
         }
 
         [Fact]
-        public void SliderMovesWhileTheTrackIsHeldAndFollowsTheThumb()
+        public void SliderUnderThePagesMovesBetweenThemWhileHeldAndDragged()
         {
+            Default.ApplicationDataPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(Default.ApplicationDataPath);
+            string[] photos = Enumerable.Range(0, 4).Select(i => Path.Combine(Default.ApplicationDataPath, i + ".png")).ToArray();
+            foreach (string photo in photos)
+                new Bitmap(40, 30).Save(photo, ImageFormat.Png);
             Ui.Run(() =>
             {
-                using (Form form = new Form())
+                // Mono starts a timer only on a thread that already has a message queue.
+                Application.DoEvents();
+                using (MainWindow window = new MainWindow())
                 {
-                    form.Show();
-                    HScrollbar slider = new HScrollbar();
-                    slider.ChannelColor = Color.Green;
-                    slider.Maximum = 100;
-                    slider.LargeChange = 10;
-                    slider.Width = 300;
-                    form.Controls.Add(slider);
-                    Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 200, 8, 0));
-                    Assert.Equal(10, slider.Value);
-                    Pump(400);
-                    Raise(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 200, 8, 0));
-                    int held = slider.Value;
-                    Assert.True(held > 20, "held at " + held);
-                    Pump(300);
-                    Assert.Equal(held, slider.Value);
-                    Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 24 + held + 2, 8, 0));
-                    Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 24 + 40 + 5, 8, 0));
-                    Assert.Equal(40, slider.Value);
+                    window.Show();
+                    window.AddPhotos(photos);
+                    window.SelectPage(0);
+                    HScrollbar slider = Field<HScrollbar>(window, "pageSlider");
+                    int step = slider.LargeChange;
+                    Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
+                    Assert.Equal("1", window.CurrentPage.PageName);
+                    Pump(500);
+                    Raise(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
+                    Assert.Equal("3", window.CurrentPage.PageName);
+                    Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 24 + slider.Value + 2, 8, 0));
+                    Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 24 + step + 10, 8, 0));
+                    Assert.Equal("1", window.CurrentPage.PageName);
+                    Assert.Equal(step, slider.Value);
                     Raise(slider, "OnMouseLeave", EventArgs.Empty);
-                    Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 150, 8, 0));
-                    Assert.Equal(40, slider.Value);
-                    Assert.Equal(ControlPaint.Dark(Color.Green).ToArgb(), Pixel(slider, 24 + 40 + 5, 2).ToArgb());
-                    Assert.Equal(Color.Green.ToArgb(), Pixel(slider, 24 + 60, 8).ToArgb());
+                    Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 24 + 3 * step, 8, 0));
+                    Assert.Equal("1", window.CurrentPage.PageName);
+                    Assert.Equal(ControlPaint.Dark(SystemColors.ControlDark).ToArgb(), Pixel(slider, 24 + step + 5, 2).ToArgb());
+                    Assert.Equal(SystemColors.ControlDark.ToArgb(), Pixel(slider, 24 + 2 * step, 8).ToArgb());
+                    slider.TrackSpanImage = Filled(Color.Blue, 8, 5);
+                    slider.ThumbMiddleImage = Filled(Color.Red, 11, 17);
+                    Assert.Equal(Color.Red.ToArgb(), Pixel(slider, 24 + step + 5, 2).ToArgb());
+                    Assert.Equal(Color.Blue.ToArgb(), Pixel(slider, 24 + 2 * step, 8).ToArgb());
                 }
             });
         }
