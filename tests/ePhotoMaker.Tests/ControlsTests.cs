@@ -1,0 +1,225 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using _fenmeVikDB.DBUtility;
+using _fenmeVikDB.Model;
+using _fenmeVikSkin;
+using _lorlaLor;
+using _pelroRo;
+using _pelroRo.UserControls;
+using _pelroRo.UserControls.BaseControls;
+using Xunit;
+
+namespace ePhotoMaker.Tests
+{
+    public class ControlsTests
+    {
+        private const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Hidden).GetValue(owner);
+        }
+
+        /// <summary>Calls a protected On* method of Control, as Windows Forms does for an input.</summary>
+        private static void Raise(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, Hidden).Invoke(control, new object[] { e });
+        }
+
+        private static Color Pixel(Control control, int x, int y)
+        {
+            using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
+            {
+                control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
+                return bitmap.GetPixel(x, y);
+            }
+        }
+
+        private static Bitmap Filled(Color color, int width, int height)
+        {
+            Bitmap bitmap = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(bitmap))
+                g.Clear(color);
+            return bitmap;
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            for (int waited = 0; waited < milliseconds; waited += 10)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        [Fact]
+        public void SplittersResizeThePanesAndPaintTheSkinColours()
+        {
+            Ui.Run(() =>
+            {
+                using (MainWindow window = new MainWindow())
+                {
+                    window.Show();
+                    AdobeSplitte left = Field<AdobeSplitte>(window, "leftSplitter");
+                    AdobeSplitte right = Field<AdobeSplitte>(window, "rightSplitter");
+                    left.SplitPosition = 300;
+                    right.SplitPosition = 200;
+                    Assert.Equal(300, Field<Panel>(window, "leftPanel").Width);
+                    Assert.Equal(200, Field<Panel>(window, "rightPanel").Width);
+                    Assert.InRange(Pixel(left, 0, 10).R, ControlPaint.Dark(EnumStyle.LeftSplitterColor).R, EnumStyle.LeftSplitterColor.R);
+                    Assert.InRange(Pixel(right, 0, 10).R, ControlPaint.Dark(EnumStyle.RightSplitterColor).R, EnumStyle.RightSplitterColor.R);
+                }
+            });
+        }
+
+        [Fact]
+        public void SearchBoxOfTheTemplateSetsShowsTheKeyAndSearchesOnEnter()
+        {
+            Default.ApplicationDataPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            DbHelperOleDb.Insert("TBLTEMPLATE_SET", new TBLTEMPLATE_SET { name = "Graduation", name_en = "Graduation", category = "校园", thumb_filename = "g.png", thumb_filepath = "thumbs" });
+            Ui.Run(() =>
+            {
+                using (MainWindow window = new MainWindow())
+                {
+                    window.Show();
+                    ImgTextBox box = Field<ImgTextBox>(window, "templateSetsKey");
+                    ListView sets = Field<ListView>(window, "templateSetsList");
+                    box.Text = "none";
+                    Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    Assert.Empty(sets.Items);
+                    box.Text = "Grad";
+                    Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    Assert.Equal("Graduation", sets.Items.Cast<ListViewItem>().Single().Text);
+                    box.Refresh();
+                    Bitmap shown = (Bitmap)box.Controls.OfType<PictureBox>().Single().BackgroundImage;
+                    Assert.Contains(Enumerable.Range(0, 30 * shown.Height), i => shown.GetPixel(i / shown.Height, i % shown.Height).GetBrightness() < 0.3);
+                }
+            });
+        }
+
+        [Fact]
+        public void ImageSelectButtonKeepsItsImagesAndTogglesOnClick()
+        {
+            Ui.Run(() =>
+            {
+                Bitmap back = new Bitmap(4, 4), font = new Bitmap(4, 4);
+                ImageSelectButton button = new ImageSelectButton(back, font, "相册");
+                int clicks = 0;
+                button.Click += (s, e) => clicks++;
+                Raise(button, "OnClick", EventArgs.Empty);
+                Assert.True(button.IsChecked);
+                Raise(button, "OnClick", EventArgs.Empty);
+                Assert.False(button.IsChecked);
+                Assert.Equal(2, clicks);
+                Assert.Same(back, button.BackImage);
+                Assert.Same(font, button.FontImage);
+                Assert.Equal("相册", button.Text);
+            });
+        }
+
+        [Fact]
+        public void ItemComparerSortsByTheColumnTagAndReversesColumnOne()
+        {
+            Type comparerType = typeof(HScrollbar).Assembly.GetType("Sorting.ItemComparer");
+            ListViewItem a = new ListViewItem(new[] { "a", "x" }), b = new ListViewItem(new[] { "b", "y" });
+            foreach (ListViewItem item in new[] { a, b })
+                foreach (ListViewItem.ListViewSubItem sub in item.SubItems)
+                    sub.Tag = sub.Text;
+            IComparer byName = (IComparer)Activator.CreateInstance(comparerType, 0);
+            IComparer bySecond = (IComparer)Activator.CreateInstance(comparerType, 1);
+            Assert.True(byName.Compare(a, b) < 0);
+            Assert.True(bySecond.Compare(a, b) > 0);
+            Assert.Equal(0, bySecond.Compare(a, a));
+        }
+
+        [Fact]
+        public void FormReDrawReleasesItsComponents()
+        {
+            Ui.Run(() =>
+            {
+                FormReDraw form = new FormReDraw();
+                Container components = new Container();
+                bool released = false;
+                components.Add(new Component());
+                components.Components[0].Disposed += (s, e) => released = true;
+                typeof(FormReDraw).GetField("components", Hidden).SetValue(form, components);
+                form.Dispose();
+                Assert.True(released);
+            });
+        }
+
+        [Fact]
+        public void SliderUnderThePagesMovesBetweenThemWhileHeldAndDragged()
+        {
+            Default.ApplicationDataPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(Default.ApplicationDataPath);
+            string[] photos = Enumerable.Range(0, 4).Select(i => Path.Combine(Default.ApplicationDataPath, i + ".png")).ToArray();
+            foreach (string photo in photos)
+                new Bitmap(40, 30).Save(photo, ImageFormat.Png);
+            Ui.Run(() =>
+            {
+                // Mono starts a timer only on a thread that already has a message queue.
+                Application.DoEvents();
+                using (MainWindow window = new MainWindow())
+                {
+                    window.Show();
+                    window.AddPhotos(photos);
+                    window.SelectPage(0);
+                    HScrollbar slider = Field<HScrollbar>(window, "pageSlider");
+                    int step = slider.LargeChange;
+                    Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
+                    Assert.Equal("1", window.CurrentPage.PageName);
+                    Pump(500);
+                    Raise(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
+                    Assert.Equal("3", window.CurrentPage.PageName);
+                    Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 24 + slider.Value + 2, 8, 0));
+                    Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 24 + step + 10, 8, 0));
+                    Assert.Equal("1", window.CurrentPage.PageName);
+                    Assert.Equal(step, slider.Value);
+                    Raise(slider, "OnMouseLeave", EventArgs.Empty);
+                    Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 24 + 3 * step, 8, 0));
+                    Assert.Equal("1", window.CurrentPage.PageName);
+                    Assert.Equal(ControlPaint.Dark(SystemColors.ControlDark).ToArgb(), Pixel(slider, 24 + step + 5, 2).ToArgb());
+                    Assert.Equal(SystemColors.ControlDark.ToArgb(), Pixel(slider, 24 + 2 * step, 8).ToArgb());
+                    slider.TrackSpanImage = Filled(Color.Blue, 8, 5);
+                    slider.ThumbMiddleImage = Filled(Color.Red, 11, 17);
+                    Assert.Equal(Color.Red.ToArgb(), Pixel(slider, 24 + step + 5, 2).ToArgb());
+                    Assert.Equal(Color.Blue.ToArgb(), Pixel(slider, 24 + 2 * step, 8).ToArgb());
+                }
+            });
+        }
+
+        [Fact]
+        public void SliderClampsWhenMinimumMaximumAndValueCross()
+        {
+            Ui.Run(() =>
+            {
+                HScrollbar slider = new HScrollbar();
+                slider.Maximum = 50;
+                slider.LargeChange = 40;
+                slider.Value = 45;
+                slider.Minimum = 80;
+                Assert.Equal(50, slider.Minimum);
+                Assert.Equal(50, slider.Value);
+                Assert.Equal(0, slider.LargeChange);
+                slider.Maximum = 20;
+                Assert.Equal(50, slider.Maximum);
+                slider.Maximum = 100;
+                slider.Value = 200;
+                Assert.Equal(100, slider.Value);
+                slider.Value = 10;
+                Assert.Equal(50, slider.Value);
+                slider.Value = -1;
+                Assert.Equal(50, slider.Value);
+            });
+        }
+    }
+}
