@@ -1,15 +1,16 @@
 /*
  * A photo object that can be copied onto another page.
  */
-using System;
-
 namespace ePhotoMaker
 {
     public class ExPhotoObject : CXQPKhAJUacLKlpBqx
     {
+        /// <summary>
+        /// A copy with the same picture, place, size and sequence; the picture itself is shared.
+        /// </summary>
         public ExPhotoObject Clone()
         {
-            throw new NotImplementedException();
+            return (ExPhotoObject)MemberwiseClone();
         }
     }
 }

@@ -7,7 +7,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
+using _lorlaLor;
 
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
@@ -29,17 +32,48 @@ namespace ePhotoMaker
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
+            this.components = new Container();
+            this.photoEditorCtrl1 = new PhotoEditorCtrl();
+            this.picBox = new PictureBox();
+            this.btn = new Button();
+            this.SuspendLayout();
+            this.photoEditorCtrl1.Location = new Point(8, 8);
+            this.photoEditorCtrl1.Size = new Size(480, 360);
+            this.photoEditorCtrl1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.photoEditorCtrl1.OperatingOver += new EventHandler<PhotoChangedEventArgs>(this.OnPhotoChanged);
+            this.picBox.Location = new Point(496, 8);
+            this.picBox.Size = new Size(240, 180);
+            this.picBox.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.picBox.BorderStyle = BorderStyle.FixedSingle;
+            this.picBox.SizeMode = PictureBoxSizeMode.Zoom;
+            this.btn.Location = new Point(496, 340);
+            this.btn.Size = new Size(96, 28);
+            this.btn.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.btn.Text = "保存预览";
+            this.btn.Click += new EventHandler(this.defaultSave_Click);
+            this.ClientSize = new Size(744, 376);
+            this.Controls.Add(this.photoEditorCtrl1);
+            this.Controls.Add(this.picBox);
+            this.Controls.Add(this.btn);
+            this.Text = "FormTest";
+            this.MouseWheel += new MouseEventHandler(this.FormTest_MouseWheel);
+            this.ResumeLayout(false);
         }
        
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FormTest()
         {
-            
+            InitializeComponent();
         }
 
 
@@ -80,6 +114,15 @@ namespace ePhotoMaker
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void defaultSave_Click(object sender, EventArgs e)
         {
+            // 预览保存到程序数据目录下的 preview.png
+            if (picBox.Image != null)
+            {
+                Directory.CreateDirectory(Default.ApplicationDataPath);
+                using (FileStream file = File.Create(Default.ApplicationDataPath + @"\preview.png"))
+                {
+                    picBox.Image.Save(file, ImageFormat.Png);
+                }
+            }
         }
 
 
@@ -96,6 +139,9 @@ namespace ePhotoMaker
         [MethodImpl(MethodImplOptions.NoInlining)]
         void FormTest_MouseWheel(object sender, EventArgs e)
         {
+            // 滚轮缩放预览
+            int step = ((MouseEventArgs)e).Delta / 12;
+            picBox.Size = new Size(Math.Max(40, picBox.Width + step), Math.Max(30, picBox.Height + step * 3 / 4));
         }
     }
 }

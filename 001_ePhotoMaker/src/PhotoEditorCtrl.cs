@@ -1,9 +1,12 @@
 /*
  * The page editor: shows one page's photo objects, lays them out from template XML and renders the
- * page into m_BmpShow.
+ * page into m_BmpShow. The mouse selects, moves, resizes and turns the selected photo through a
+ * CRectTracker on the canvas; after each change the editor raises OperatingOver.
  */
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using _lorlaLor.Project;
@@ -15,6 +18,36 @@ namespace ePhotoMaker
         public Bitmap m_BmpShow;
         public bool isSelected;
         private PageObject pageObject = new PageObject();
+        private Canvas canvas = new Canvas();
+        private CRectTracker tracker = new CRectTracker();
+
+        /// <summary>
+        /// The template's places for photos, in page units; those no photo fills are drawn empty.
+        /// </summary>
+        private List<Rectangle> slots = new List<Rectangle>();
+        private int selectedIndex = -1;
+        private float scale = 1;
+        private bool dragged;
+
+        /// <summary>
+        /// 照片有变化（加入、删除、排版、移动、缩放、旋转）
+        /// </summary>
+        public event EventHandler<PhotoChangedEventArgs> OperatingOver;
+
+        public PhotoEditorCtrl()
+        {
+            PageSize = new Size(800, 600);
+            canvas.Dock = DockStyle.Fill;
+            canvas.BackColor = Color.Gray;
+            canvas.MouseDown += new MouseEventHandler(canvas_MouseDown);
+            canvas.MouseMove += new MouseEventHandler(canvas_MouseMove);
+            canvas.MouseUp += new MouseEventHandler(canvas_MouseUp);
+            canvas.Paint += new PaintEventHandler(canvas_Paint);
+            canvas.Resize += new EventHandler(canvas_Resize);
+            Controls.Add(canvas);
+            tracker.Create();
+            ShowPage();
+        }
 
         public PageObject PageObject
         {
@@ -23,29 +56,231 @@ namespace ePhotoMaker
 
         public int TemplateIndex { get; set; }
 
+        /// <summary>
+        /// The page's size in its own units, the template's.
+        /// </summary>
+        public Size PageSize { get; private set; }
+
+        public int SelectedIndex
+        {
+            get { return selectedIndex; }
+        }
+
         public object InsertObject(CXQPKhAJUacLKlpBqx obj, int index)
         {
-            throw new NotImplementedException();
+            CXQPKhAJUacLKlpBqx box = obj ?? new ExPhotoObject();
+            List<object> list = pageObject.objectsEX_list;
+            if (index < 0 || index > list.Count)
+            {
+                index = list.Count;
+            }
+            list.Insert(index, box);
+            box.Owner = this;
+            selectObject(index);
+            PhotoChanged();
+            return box;
         }
 
         public void delObject(int index)
         {
-            throw new NotImplementedException();
+            pageObject.objectsEX_list.RemoveAt(index);
+            if (index == selectedIndex)
+            {
+                selectObject(-1);
+            }
+            PhotoChanged();
         }
 
         public void selectObject(int index)
         {
-            throw new NotImplementedException();
+            selectedIndex = index >= 0 && index < pageObject.objectsEX_list.Count ? index : -1;
+            isSelected = selectedIndex >= 0;
+            if (isSelected)
+            {
+                CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)pageObject.objectsEX_list[selectedIndex];
+                ElementItem item = new ElementItem();
+                item.Bounds = box.Bounds;
+                item.Angle = box.Angle;
+                tracker.Scale = scale;
+                tracker.InitFirstRegionExist(box.Image == null ? Size.Empty : box.Image.Size, item);
+            }
+            else
+            {
+                tracker.Destroy();
+            }
+            canvas.Invalidate();
         }
 
         public void ClearSelectArea()
         {
-            throw new NotImplementedException();
+            tracker.Destroy();
+            canvas.Invalidate();
         }
 
+        /// <summary>
+        /// Lays the page's photos, in order, into the places of the template: every
+        /// template/page/image of the nodes, with imgpos "x,y" and imgsize "w,h" (a missing imgpos
+        /// puts the places side by side). The template's size "w,h" is the page's. A left page
+        /// takes the first page of the template, a right page its last, the others all of them.
+        /// </summary>
         public void setObject(PaperType paperType, XmlNode[] nodes)
         {
-            throw new NotImplementedException();
+            slots.Clear();
+            foreach (XmlNode node in nodes)
+            {
+                XmlElement template = node.SelectSingleNode("template") as XmlElement;
+                if (template != null && template.HasAttribute("size"))
+                {
+                    PageSize = ParseSize(template.GetAttribute("size"));
+                }
+                XmlNodeList pages = node.SelectNodes("template/page");
+                for (int p = 0; p < pages.Count; p++)
+                {
+                    if ((paperType == PaperType.Left_Page && p != 0) || (paperType == PaperType.Right_Page && p != pages.Count - 1))
+                    {
+                        continue;
+                    }
+                    XmlNodeList images = pages[p].SelectNodes("image");
+                    for (int i = 0; i < images.Count; i++)
+                    {
+                        XmlElement image = (XmlElement)images[i];
+                        Size size = ParseSize(image.GetAttribute("imgsize"));
+                        Size pos = image.HasAttribute("imgpos") ? ParseSize(image.GetAttribute("imgpos")) : new Size(PageSize.Width * i / images.Count, (PageSize.Height - size.Height) / 2);
+                        slots.Add(new Rectangle(new Point(pos), size));
+                    }
+                }
+            }
+            List<object> list = pageObject.objectsEX_list;
+            for (int i = 0; i < list.Count && i < slots.Count; i++)
+            {
+                CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)list[i];
+                box.I_Sequence = i;
+                box.Location = slots[i].Location;
+                box.Virtarwidth = slots[i].Width;
+                box.Virtarheight = slots[i].Height;
+                box.Angle = 0;
+            }
+            PhotoChanged();
+        }
+
+        private static Size ParseSize(string text)
+        {
+            MatchCollection numbers = Regex.Matches(text, @"-?\d+");
+            return numbers.Count < 2 ? Size.Empty : new Size(int.Parse(numbers[0].Value), int.Parse(numbers[1].Value));
+        }
+
+        /// <summary>
+        /// Renders the page again and tells the listeners that its photos changed.
+        /// </summary>
+        internal void PhotoChanged()
+        {
+            ShowPage();
+            selectObject(selectedIndex);
+            if (OperatingOver != null)
+            {
+                OperatingOver(this, new PhotoChangedEventArgs());
+            }
+        }
+
+        private void ShowPage()
+        {
+            scale = Math.Min(canvas.Width / (float)PageSize.Width, canvas.Height / (float)PageSize.Height);
+            if (scale <= 0)
+            {
+                scale = 1;
+            }
+            Bitmap bmp = new Bitmap(Math.Max(1, (int)(PageSize.Width * scale)), Math.Max(1, (int)(PageSize.Height * scale)));
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                for (int i = pageObject.objectsEX_list.Count; i < slots.Count; i++)
+                {
+                    Rectangle r = slots[i];
+                    g.FillRectangle(Brushes.Gainsboro, r.X * scale, r.Y * scale, r.Width * scale, r.Height * scale);
+                }
+                foreach (CXQPKhAJUacLKlpBqx box in pageObject.objectsEX_list)
+                {
+                    box.Draw(g, scale);
+                }
+            }
+            Bitmap old = m_BmpShow;
+            m_BmpShow = bmp;
+            canvas.Image = bmp;
+            if (old != null)
+            {
+                old.Dispose();
+            }
+        }
+
+        private int HitObject(Point point)
+        {
+            for (int i = pageObject.objectsEX_list.Count - 1; i >= 0; i--)
+            {
+                if (((CXQPKhAJUacLKlpBqx)pageObject.objectsEX_list[i]).Contains(new PointF(point.X / scale, point.Y / scale)))
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        private void canvas_MouseDown(object sender, MouseEventArgs e)
+        {
+            dragged = false;
+            selectObject(selectedIndex);
+            tracker.StartPoint(canvas, e);
+            if (tracker.ActivationPinPosition2 == -1)
+            {
+                selectObject(HitObject(e.Location));
+                tracker.StartPoint(canvas, e);
+            }
+        }
+
+        private void canvas_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (isSelected)
+            {
+                tracker.TrackRubberBand(canvas, e);
+                dragged |= e.Button == MouseButtons.Left && tracker.ActivationPinPosition2 != -1;
+            }
+        }
+
+        /// <summary>
+        /// Takes the tracker's box back into the selected photo, in page units, after a drag.
+        /// </summary>
+        private void canvas_MouseUp(object sender, MouseEventArgs e)
+        {
+            tracker.EndPoint(canvas, e);
+            if (!dragged)
+            {
+                return;
+            }
+            dragged = false;
+            CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)pageObject.objectsEX_list[selectedIndex];
+            box.Virtarwidth = Distance(tracker.Point1, tracker.Point2) / scale;
+            box.Virtarheight = Distance(tracker.Point2, tracker.Point3) / scale;
+            box.Location = new Point((int)Math.Round(tracker.OriginPoint.X / scale - box.Virtarwidth / 2), (int)Math.Round(tracker.OriginPoint.Y / scale - box.Virtarheight / 2));
+            box.Angle = tracker.Angle;
+            PhotoChanged();
+        }
+
+        private static double Distance(Point a, Point b)
+        {
+            return Math.Sqrt((double)(a.X - b.X) * (a.X - b.X) + (double)(a.Y - b.Y) * (a.Y - b.Y));
+        }
+
+        private void canvas_Paint(object sender, PaintEventArgs e)
+        {
+            if (isSelected)
+            {
+                tracker.DrawRubberBand(canvas, e);
+            }
+        }
+
+        private void canvas_Resize(object sender, EventArgs e)
+        {
+            ShowPage();
+            selectObject(selectedIndex);
         }
     }
 }
