@@ -79,9 +79,9 @@ namespace _lorlaLor.Builder
                 templateDocument.XmlResolver = null;
                 templateDocument.LoadXml(this._xml);
                 XmlNode templateNode = templateDocument.DocumentElement;
+                count = this.manager.PageManager.FindIndex(page => page.PhotoEC_Control == this.PhotoEC_Control);
                 if (this._imagelist.Count < this._TempImageCount)
                 {
-                    count = this._imagelist.Count;
                     if ((this.manager.PageManager.Pages.Count + this._imagelist.Count) == this._TempImageCount)
                     {
                         flag = true;
@@ -97,7 +97,6 @@ namespace _lorlaLor.Builder
                 }
                 else
                 {
-                    count = this._TempImageCount;
                     flag = false;
                 }
                 bool flag2 = false;
@@ -125,7 +124,7 @@ namespace _lorlaLor.Builder
                         {
                             flag = true;
                         }
-                        else if ((item.Index == this.manager.PageManager.PageCount) && !flag)
+                        if ((item.Index == this.manager.PageManager.PageCount) && !flag)
                         {
                             num = this._imagelist.Count - 1;
                             while (num >= 0)
@@ -166,7 +165,6 @@ namespace _lorlaLor.Builder
                                 }
                                 num--;
                             }
-                            this._imagelist.Clear();
                         }
                         else
                         {
@@ -209,7 +207,6 @@ namespace _lorlaLor.Builder
                                 }
                                 num--;
                             }
-                            this._imagelist.Clear();
                         }
                         item.PhotoEC_Control.ClearSelectArea();
                         item.PhotoEC_Control.isSelected = false;
@@ -217,6 +214,7 @@ namespace _lorlaLor.Builder
                         {
                             item.PhotoEC_Control.setObject(PaperType.Flip_Book, new XmlNode[] { templateNode });
                             this.manager.PageManager.delPage(1);
+                            break;
                         }
                         else
                         {
@@ -244,7 +242,7 @@ namespace _lorlaLor.Builder
                             {
                                 item.PhotoEC_Control.setObject(PaperType.Both_Page, new XmlNode[] { templateNode });
                             }
-                            if (item.PhotoEC_Control.PageObject.objectsEX_list.Count == this._TempImageCount)
+                            if ((item.PhotoEC_Control.PageObject.objectsEX_list.Count == this._TempImageCount) && (this._imagelist.Count == 0))
                             {
                                 break;
                             }
@@ -265,7 +263,7 @@ namespace _lorlaLor.Builder
                             }
                             if (this._imagelist.Count == 0)
                             {
-                                if ((this._imagelist.Count + item.PhotoEC_Control.PageObject.objectsEX_list.Count) == this._TempImageCount)
+                                if ((this._imagelist.Count + item.PhotoEC_Control.PageObject.objectsEX_list.Count) <= this._TempImageCount)
                                 {
                                     break;
                                 }
@@ -273,7 +271,7 @@ namespace _lorlaLor.Builder
                             }
                             if (!(flag2 && (item.PhotoEC_Control.PageObject.objectsEX_list.Count == 0)))
                             {
-                                if (!flag && (this.manager.PageManager.PageCount == 1))
+                                if (this._imagelist.Count != 0)
                                 {
                                     TemplatePhotoBuilder builder = new TemplatePhotoBuilder(this.manager, this._xml, this._imagelist);
                                     builder._I_Temp_ID = this._I_Temp_ID;

@@ -151,14 +151,19 @@ namespace _lorlaLor.Project
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// 套用模板时新增的页：页面编辑器由模板生成器填入照片
+        /// </summary>
         public PhotoPage(TemplatePhotoBuilder builder)
         {
-            throw new NotImplementedException();
+            this.PhotoEC_Control = new PhotoEditorCtrl();
+            builder.PhotoEC_Control = this.PhotoEC_Control;
+            this.Package_ID = builder.TempName;
+            this.Builder = builder;
         }
         #endregion
 
         #region 工程照片與模板頁
-        private ArrayList _BoxVirtarWidth = new ArrayList();
         private List<int> _TemplateIndexList = new List<int>();
 
         public string PhotoSourceNativePath { get; set; }
@@ -166,16 +171,35 @@ namespace _lorlaLor.Project
         public Image PhotoSourceImage { get; set; }
         public PageObject pPageObject { get; set; }
         public List<PageObject> pPageSet { get; set; }
-        public PhotoEditorCtrl PhotoEC_Control { get; set; }
+        public PhotoEditorCtrl PhotoEC_Control { get; private set; }
+        internal TemplatePhotoBuilder Builder { get; private set; }
         public string Package_ID { get; set; }
         public int Index { get; set; }
         public int Sort_Index { get; set; }
         public bool Selected { get; set; }
-        public bool PageType_Left { get; set; }
 
+        /// <summary>
+        /// Pages are numbered from 1, the first a right page, so even pages are left pages.
+        /// </summary>
+        public bool PageType_Left
+        {
+            get { return Index % 2 == 0; }
+        }
+
+        /// <summary>
+        /// "sequence,width,height" of each photo box on the page, in the editor's order.
+        /// </summary>
         public ArrayList BoxVirtarWidth
         {
-            get { return _BoxVirtarWidth; }
+            get
+            {
+                ArrayList boxes = new ArrayList();
+                foreach (CXQPKhAJUacLKlpBqx box in PhotoEC_Control.PageObject.objectsEX_list)
+                {
+                    boxes.Add(box.I_Sequence + "," + (int)box.Virtarwidth + "," + (int)box.Virtarheight);
+                }
+                return boxes;
+            }
         }
 
         public List<int> TemplateIndexList

@@ -1,7 +1,6 @@
 /*
  * The pages that a template is applied to, in order.
  */
-using System;
 using System.Collections.Generic;
 
 namespace _lorlaLor.Project
@@ -18,9 +17,16 @@ namespace _lorlaLor.Project
             get { return this; }
         }
 
+        /// <summary>
+        /// Removes the page at this place, when there is one, with its editor.
+        /// </summary>
         public void delPage(int index)
         {
-            throw new NotImplementedException();
+            if (index < Count)
+            {
+                this[index].PhotoEC_Control.Dispose();
+                RemoveAt(index);
+            }
         }
     }
 }
