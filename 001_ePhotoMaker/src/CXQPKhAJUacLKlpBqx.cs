@@ -5,6 +5,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using _lorlaLor.IO;
 
 namespace ePhotoMaker
 {
@@ -42,10 +43,7 @@ namespace ePhotoMaker
 
         public void setImageFileName(string fileName, bool fit)
         {
-            using (Image image = Image.FromFile(fileName))
-            {
-                this.Image = new Bitmap(image);
-            }
+            this.Image = MyFileOperator.ReadImage(fileName);
             this.FileName = fileName;
             this.Fit = fit;
             if (Virtarwidth <= 0 || Virtarheight <= 0)

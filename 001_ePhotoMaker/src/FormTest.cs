@@ -7,10 +7,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using _lorlaLor;
+using _lorlaLor.IO;
 
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
@@ -114,14 +114,11 @@ namespace ePhotoMaker
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void defaultSave_Click(object sender, EventArgs e)
         {
-            // 预览保存到程序数据目录下的 preview.png
+            // 预览保存到程序数据目录下的 preview.jpg
             if (picBox.Image != null)
             {
                 Directory.CreateDirectory(Default.ApplicationDataPath);
-                using (FileStream file = File.Create(Default.ApplicationDataPath + @"\preview.png"))
-                {
-                    picBox.Image.Save(file, ImageFormat.Png);
-                }
+                MyFileOperator.SaveImage(picBox.Image, Default.ApplicationDataPath + @"\preview.jpg");
             }
         }
 

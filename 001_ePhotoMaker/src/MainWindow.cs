@@ -103,7 +103,10 @@ namespace ePhotoMaker
         /// </summary>
         public void fManager_onPageAdd(int pageCount)
         {
-            throw new NotImplementedException();
+            PhotoPage page = this.photoManager.PageManager[pageCount - 1];
+            page.Index = pageCount;
+            ShowEditorPage(page);
+            page.Builder.SetTempToControl();
         }
     }
 }

@@ -6,9 +6,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
+using _lorlaLor.Builder;
 using _lorlaLor.Project;
 
 namespace ePhotoMaker
@@ -131,7 +131,7 @@ namespace ePhotoMaker
                 XmlElement template = node.SelectSingleNode("template") as XmlElement;
                 if (template != null && template.HasAttribute("size"))
                 {
-                    PageSize = ParseSize(template.GetAttribute("size"));
+                    PageSize = ThumbnailHelper.Chkformat(template.GetAttribute("size"));
                 }
                 XmlNodeList pages = node.SelectNodes("template/page");
                 for (int p = 0; p < pages.Count; p++)
@@ -144,8 +144,8 @@ namespace ePhotoMaker
                     for (int i = 0; i < images.Count; i++)
                     {
                         XmlElement image = (XmlElement)images[i];
-                        Size size = ParseSize(image.GetAttribute("imgsize"));
-                        Size pos = image.HasAttribute("imgpos") ? ParseSize(image.GetAttribute("imgpos")) : new Size(PageSize.Width * i / images.Count, (PageSize.Height - size.Height) / 2);
+                        Size size = ThumbnailHelper.Chkformat(image.GetAttribute("imgsize"));
+                        Size pos = image.HasAttribute("imgpos") ? ThumbnailHelper.Chkformat(image.GetAttribute("imgpos")) : new Size(PageSize.Width * i / images.Count, (PageSize.Height - size.Height) / 2);
                         slots.Add(new Rectangle(new Point(pos), size));
                     }
                 }
@@ -163,19 +163,13 @@ namespace ePhotoMaker
             PhotoChanged();
         }
 
-        private static Size ParseSize(string text)
-        {
-            MatchCollection numbers = Regex.Matches(text, @"-?\d+");
-            return numbers.Count < 2 ? Size.Empty : new Size(int.Parse(numbers[0].Value), int.Parse(numbers[1].Value));
-        }
-
         /// <summary>
         /// Renders the page again and tells the listeners that its photos changed.
         /// </summary>
         internal void PhotoChanged()
         {
             ShowPage();
-            selectObject(selectedIndex);
+            ShowSelection();
             if (OperatingOver != null)
             {
                 OperatingOver(this, new PhotoChangedEventArgs());
@@ -227,9 +221,9 @@ namespace ePhotoMaker
         private void canvas_MouseDown(object sender, MouseEventArgs e)
         {
             dragged = false;
-            selectObject(selectedIndex);
+            ShowSelection();
             tracker.StartPoint(canvas, e);
-            if (tracker.ActivationPinPosition2 == -1)
+            if (!isSelected || tracker.ActivationPinPosition2 == -1)
             {
                 selectObject(HitObject(e.Location));
                 tracker.StartPoint(canvas, e);
@@ -280,7 +274,18 @@ namespace ePhotoMaker
         private void canvas_Resize(object sender, EventArgs e)
         {
             ShowPage();
-            selectObject(selectedIndex);
+            ShowSelection();
+        }
+
+        /// <summary>
+        /// Sets the tracker on the selected photo again, as the page is now drawn.
+        /// </summary>
+        private void ShowSelection()
+        {
+            if (isSelected)
+            {
+                selectObject(selectedIndex);
+            }
         }
     }
 }

@@ -134,7 +134,7 @@ namespace ePhotoMaker.Tests
                 form.Close();
                 main.Dispose();
             });
-            Assert.True(File.Exists(Path.Combine(data, "preview.png")));
+            Assert.True(File.Exists(Path.Combine(data, "preview.jpg")));
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace _lorlaLor.Builder
         /// <summary>
         /// imgsize的寬、高：文本中的前兩個數，如 "300,400"、"300*400"、"300x400"；不足兩個數時為(0, 0)
         /// </summary>
-        private static Size Chkformat(string sizeText)
+        internal static Size Chkformat(string sizeText)
         {
             MatchCollection numbers = Regex.Matches(sizeText, @"\d+(\.\d+)?");
             if (numbers.Count < 2) return Size.Empty;

@@ -1,0 +1,94 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using _fenmeVikDB.DAL;
+using _fenmeVikDB.DBUtility;
+using _lorlaLor;
+using _lorlaLor.Builder;
+using _lorlaLor.Project;
+using Xunit;
+
+namespace ePhotoMaker.Tests
+{
+    public class ApplyTemplateTests
+    {
+        const string FourPlaces = "<element><template size=\"800,600\"><page><image imgsize=\"300,200\" imgpos=\"50,50\"/><image imgsize=\"300,200\" imgpos=\"450,50\"/><image imgsize=\"300,200\" imgpos=\"50,350\"/><image imgsize=\"300,200\" imgpos=\"450,350\"/></page></template></element>";
+
+        public ApplyTemplateTests()
+        {
+            Default.ApplicationDataPath = Path.Combine(Path.GetTempPath(), "apply-" + Guid.NewGuid().ToString("N"));
+        }
+
+        static string[] Files(PhotoPage page)
+        {
+            return page.PhotoEC_Control.PageObject.objectsEX_list.Cast<CXQPKhAJUacLKlpBqx>().Select(b => b.FileName).ToArray();
+        }
+
+        static T Field<T>(MainWindow window, string name)
+        {
+            return (T)typeof(MainWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+        }
+
+        [Fact]
+        public void DoubleClickingATemplateLaysTheSelectedPhotosIntoTheEditorPage()
+        {
+            Directory.CreateDirectory(TemplatePathAgent.TemplateDirectory);
+            File.WriteAllText(TemplatePathAgent.GetImageStr("four.xml"), FourPlaces);
+            new Bitmap(8, 6).Save(TemplatePathAgent.GetImageStr("four.png"));
+            _fenmeVikDB.Model.TBLTEMPLATE_SET set = new _fenmeVikDB.Model.TBLTEMPLATE_SET();
+            set.qJ567encuQXyGcx6F1("Four");
+            new TBLTEMPLATE_SET_BLL().XYNznOnJ6pLcFoYrZ(set);
+            DbHelperOleDb.Insert("TBLTEMPLATE", new TemplateData { I_Template_Set_ID = set.I_Template_Set_ID, I_Template_Image = "four.png", I_Template_File_Name = "four.xml" });
+            Ui.Run(() =>
+            {
+                MainWindow window = new MainWindow();
+                window.Show();
+                window.AddPhotos(new[] { EditorTests.MakePhoto(Color.Red), EditorTests.MakePhoto(Color.Blue), EditorTests.MakePhoto(Color.Green) });
+                ListView photos = Field<ListView>(window, "photosList");
+                photos.Items[0].Selected = true;
+                photos.Items[2].Selected = true;
+                typeof(MainWindow).GetMethod("ShowTemplates", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { set.I_Template_Set_ID.ToString() });
+                ListView templates = Field<ListView>(window, "templatesList");
+                templates.Items[0].Selected = true;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(templates, new object[] { EventArgs.Empty });
+
+                PhotoEditorCtrl editor = Field<PhotoPage>(window, "editorPage").PhotoEC_Control;
+                Assert.Same(editor, Field<Panel>(window, "centerPanel").Controls[0]);
+                CXQPKhAJUacLKlpBqx[] boxes = editor.PageObject.objectsEX_list.Cast<CXQPKhAJUacLKlpBqx>().ToArray();
+                Assert.Equal(new[] { Color.Red.ToArgb(), Color.Green.ToArgb() }, boxes.Select(b => ((Bitmap)b.Image).GetPixel(0, 0).ToArgb()));
+                Assert.Equal(new Rectangle(450, 50, 300, 200), boxes[1].Bounds);
+                window.Dispose();
+            });
+        }
+
+        [Theory]
+        [InlineData(2, new[] { 2 })]
+        [InlineData(4, new[] { 4 })]
+        [InlineData(6, new[] { 4, 2 })]
+        public void TemplateTakesThePhotosItHoldsAndANewPageTheRest(int photos, int[] perPage)
+        {
+            Ui.Run(() =>
+            {
+                MainWindow window = new MainWindow();
+                PhotoManager manager = (PhotoManager)typeof(MainWindow).GetField("photoManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                string[] files = Enumerable.Range(0, photos).Select(i => EditorTests.MakePhoto(Color.FromArgb(i * 40, 0, 0))).ToArray();
+                ArrayList list = new ArrayList(files.Reverse().ToArray());
+                TemplatePhotoBuilder builder = new TemplatePhotoBuilder(manager, FourPlaces, list);
+                builder.TempImageCount = 4;
+                builder.PhotoEC_Control = manager.PageManager[0].PhotoEC_Control;
+                builder.SetTempToControl();
+
+                Assert.Equal(perPage, manager.PageManager.Select(p => p.PhotoEC_Control.PageObject.objectsEX_list.Count).ToArray());
+                Assert.Equal(files, manager.PageManager.SelectMany(Files).ToArray());
+                Assert.Equal(new Rectangle(450, 50, 300, 200), ((CXQPKhAJUacLKlpBqx)manager.PageManager[0].PhotoEC_Control.PageObject.objectsEX_list[1]).Bounds);
+                Assert.Equal(perPage.Length, manager.PageManager.Last().Index);
+                Assert.True(manager.PageManager.Last().Selected);
+                window.Dispose();
+            });
+        }
+    }
+}
