@@ -1,5 +1,6 @@
 /*
- * Logging entry point whose WriteLine accepts a string and discards it.
+ * Logging entry point: WriteLine appends the line to Log\ePhotoMaker.log in the program's data
+ * folder, beside the project and trace logs.
  */
 using System;
 using System.Runtime.CompilerServices;
@@ -11,6 +12,7 @@ namespace ePhotoMaker
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void WriteLine(String str)
         {
+            _lorlaLor.Default.WriteLog("ePhotoMaker.log", str);
         }
     }
 

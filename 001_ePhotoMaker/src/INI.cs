@@ -2,8 +2,8 @@
  * Reads and writes key-value settings in Windows INI files through the kernel32 private-profile
  * functions, with info.ini beside the executable as the default file. WriteValue and ReadValue
  * each have an overload that takes an explicit file path; the shorter overloads take no path, so
- * configFile is the only file the class names itself. As shown, both ReadValue overloads return
- * null.
+ * configFile is the only file the class names itself. ReadValue gives "" for a missing key.
+ * Under Mono the program's config (App.config) maps the kernel32 functions to stubs/Ini.
  */
 using System.Runtime.InteropServices;
 using System.Text;
@@ -53,6 +53,7 @@ namespace ePhotoMaker
         /// <param name="Value">值</param>
         public static void WriteValue(string Section, string Key, string Value)
         {
+            WriteValue(Section, Key, Value, configFile);
         }
 
         /**//// <summary>
@@ -63,7 +64,7 @@ namespace ePhotoMaker
         /// <returns>返回值</returns>
         public static string ReadValue(string Section, string Key)
         {
-            return null;
+            return ReadValue(Section, Key, configFile);
         }
 
         /**//// <summary>
@@ -74,6 +75,7 @@ namespace ePhotoMaker
         /// <param name="Value">值</param>
         public static void WriteValue(string Section, string Key, string Value, string FilePath)
         {
+            WritePrivateProfileString(Section, Key, Value, FilePath);
         }
 
         /**//// <summary>
@@ -84,7 +86,9 @@ namespace ePhotoMaker
         /// <returns>返回值</returns>
         public static string ReadValue(string Section, string Key, string FilePath)
         {
-            return null;
+            StringBuilder temp = new StringBuilder(1024);
+            GetPrivateProfileString(Section, Key, "", temp, temp.Capacity, FilePath);
+            return temp.ToString();
         }
     }
 }

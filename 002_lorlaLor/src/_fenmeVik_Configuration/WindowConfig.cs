@@ -223,13 +223,13 @@ namespace _fenmeVik_Configuration
         #endregion
         public bool NeedReg()
         {
-            return true;
+            return !FreeSoftware;
             
         }
 
         public bool ShowVideo()
         {
-            return true;
+            return HaveVideo;
 
 
         }

@@ -1,9 +1,10 @@
 /*
- * Application-wide settings: the program's folders, its market code, the PowerPoint program name,
- * and the project log.
+ * Application-wide settings: the program's folders, its market code (from info.ini, see
+ * ConfigSQL), the PowerPoint program name, the network state and the logs under Log\.
  */
 using System;
 using System.IO;
+using System.Net.NetworkInformation;
 using System.Windows.Forms;
 
 namespace _lorlaLor
@@ -14,14 +15,20 @@ namespace _lorlaLor
         public static string ApplicationStartPath = Application.StartupPath;
         public static string ApplicationDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ePhotoMaker";
         public static string UserConfigDirectory = ApplicationDataPath + @"\Config";
-        public static string Systemdirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+        /// <summary>
+        /// The user's profile folder, which FlyBookOptions finds the user's folders under
+        /// </summary>
+        public static string Systemdirectory = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
         public static string HelpFileName = "help";
         public static string MarketCode = "";
         public static string PPTExeName = "POWERPNT";
 
+        /// <summary>
+        /// Whether a network connection is up; asks only this machine
+        /// </summary>
         public static bool IsNetworkAvailable()
         {
-            throw new NotImplementedException();
+            return NetworkInterface.GetIsNetworkAvailable();
         }
 
         /// <summary>

@@ -1,8 +1,11 @@
 /*
- * The album options: page and photo limits, feedback contacts, product code and type, the user's
- * folders and the application state.
+ * The album options: page and photo limits, feedback contacts (a registration code's parameter
+ * rows set them), the registration code read from the registry, the product type, the user's
+ * folders under a profile folder and the application state.
  */
 using System;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace _lorlaLor
 {
@@ -19,37 +22,51 @@ namespace _lorlaLor
         public static string FeedBackTel;
         public static string FeedBackFax;
         public static string LookForFeed;
-        public static string Product_Code;
+        public static string Product_Code = "";
         public static _lorlaLor.Product.Product_Type Product_Type;
+        /// <summary>
+        /// What the main window is doing now; the part that changes it sets it
+        /// </summary>
+        public static _lorlaLor.Product.Application_State AppState = _lorlaLor.Product.Application_State.空;
 
         public static _lorlaLor.Product.Application_State GetAppState()
         {
-            throw new NotImplementedException();
+            return AppState;
         }
 
         public static string GetPostCode()
         {
-            throw new NotImplementedException();
+            return FeedBackPostCode ?? "";
         }
 
+        /// <summary>
+        /// 读取注册码: the registration data as the registry keeps it
+        /// </summary>
         public static void ReadRegistCode()
         {
-            throw new NotImplementedException();
+            Product_Code = CheckData.ReadRestry(CheckData.TrialVersion());
         }
 
+        /// <summary>
+        /// The url, its sign (MD5, hex) and both as query arguments
+        /// </summary>
         public static string[] URLAndSign(string url)
         {
-            throw new NotImplementedException();
+            using (MD5 md5 = MD5.Create())
+            {
+                string sign = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(url))).Replace("-", "").ToLower();
+                return new string[] { url, sign, "&url=" + Uri.EscapeDataString(url) + "&sign=" + sign };
+            }
         }
 
         public static string UserDefaultDirectory(string systemDirectory)
         {
-            throw new NotImplementedException();
+            return systemDirectory + @"\Documents";
         }
 
         public static string UserTempDirectory(string systemDirectory)
         {
-            throw new NotImplementedException();
+            return systemDirectory + @"\AppData\Local\Temp";
         }
     }
 }

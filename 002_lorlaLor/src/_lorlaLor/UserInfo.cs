@@ -2,6 +2,7 @@ namespace _lorlaLor
 {
     using System;
     using System.Management;
+    using System.Net.NetworkInformation;
     using System.Security.Cryptography;
     using System.Text;
 
@@ -28,6 +29,14 @@ namespace _lorlaLor
             }
             catch
             {
+            }
+            // Without WMI (Mono), the first working adapter's address
+            foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
+            {
+                if ((mac == "") && (adapter.OperationalStatus == OperationalStatus.Up) && (adapter.NetworkInterfaceType != NetworkInterfaceType.Loopback))
+                {
+                    mac = adapter.GetPhysicalAddress().ToString();
+                }
             }
             return mac;
         }

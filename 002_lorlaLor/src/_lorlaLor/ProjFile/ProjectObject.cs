@@ -66,9 +66,8 @@ namespace _lorlaLor.ProjFile
 
         public bool Exist()
         {
-          // Returns true whatever ProjectFullName holds, including null, without checking the file
-          // system.
-          return true;
+          // Whether the project file is there; false for no name.
+          return System.IO.File.Exists(_projectfullname);
         }
     }
 }
