@@ -126,7 +126,8 @@ namespace _lorlaLor
         /// </summary>
         public static bool IsReg(int key, ref string code)
         {
-            return DecodingData(ReadRestry(key)).Length == 8 & IsReg(ReadRestry(TrialVersion()), ref code);
+            bool dated = DecodingData(ReadRestry(key)).Length == 8;
+            return IsReg(ReadRestry(TrialVersion()), ref code) && dated;
         }
 
         public static bool IsReg(string data, ref string code)
