@@ -1,5 +1,6 @@
 /*
- * Registration and trial. At the start, while WindowConfig.NeedReg holds and the program is not
+ * Registration and trial; the start also loads the program's environment (AppInfo.Load: the
+ * project's folders). At the start, while WindowConfig.NeedReg holds and the program is not
  * registered, it runs as a trial: the first start records the creation date, the title shows the
  * days left, and once the trial is over the window says so and closes. "注册…" in the help menu
  * takes a typed code and checks it with FlyReg; a wrong or empty code is refused with
@@ -10,6 +11,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using _fenmeVik_Configuration;
 using _lorlaLor;
+using _lorlaLor.ProjFile;
 
 namespace ePhotoMaker
 {
@@ -20,6 +22,7 @@ namespace ePhotoMaker
 
         partial void InitializeRegistration()
         {
+            AppInfo.Load();
             this.flyReg = new FlyReg();
             this.registeredTitle = this.Text;
             this.helpMenu.DropDownItems.Add("注册…", null, this.registerMenu_Click);

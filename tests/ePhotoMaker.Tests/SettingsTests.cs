@@ -81,6 +81,24 @@ namespace ePhotoMaker.Tests
         }
 
         [Fact]
+        public void StartMakesTheProjectFoldersReady()
+        {
+            string data = Default.ApplicationDataPath;
+            try
+            {
+                Default.ApplicationDataPath = NewFolder();
+                Ui.Run(() => new MainWindow().Dispose());
+                Assert.True(Directory.Exists(AppInfo.AppPath_pages));
+                Assert.True(Directory.Exists(AppInfo.AppPath_soucreImages));
+                Assert.True(Directory.Exists(AppInfo.AppPath_ThumbImages));
+            }
+            finally
+            {
+                Default.ApplicationDataPath = data;
+            }
+        }
+
+        [Fact]
         public void ProjectExistsOnlyWithItsFile()
         {
             ProjectObject project = new ProjectObject();
