@@ -85,6 +85,24 @@ namespace DataLoading
             return set;
         }
 
+        /// <summary>
+        /// Writes a data set the way GetDataSet reads it: a zip whose single entry holds the data
+        /// set's XML with its schema and is named by the MD5 of that XML.
+        /// </summary>
+        public static void SaveDataSet(DataSet dataSet, string fileName)
+        {
+            MemoryStream xml = new MemoryStream();
+            dataSet.WriteXml(xml, XmlWriteMode.WriteSchema);
+            byte[] buffer = xml.ToArray();
+            using (ZipOutputStream stream = new ZipOutputStream(File.Create(fileName)))
+            {
+                ZipEntry entry = new ZipEntry(ComputeHash(buffer));
+                entry.Size = buffer.Length;
+                stream.PutNextEntry(entry);
+                stream.Write(buffer, 0, buffer.Length);
+            }
+        }
+
         private MemoryStream ReadToMemory(FileStream source)
         {
             byte[] buffer = new byte[(int) source.Length];

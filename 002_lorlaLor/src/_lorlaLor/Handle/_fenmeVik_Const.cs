@@ -5,9 +5,19 @@ namespace _lorlaLor.Handle
 {
     public class _fenmeVik_Const
     {
-        public static string AppPath_data;
-        public static string SplitSignature_1;
-        public static string Current_product;
+        /// <summary>
+        /// The folder built packages are written to, with its closing backslash.
+        /// </summary>
+        public static string AppPath_data
+        {
+            get { return Default.ApplicationDataPath + @"\Package\"; }
+        }
+
+        /// <summary>
+        /// Separates the parts of a package file's name: the user, then the package's name.
+        /// </summary>
+        public static string SplitSignature_1 = "_";
+        public static string Current_product = "ePhotoMaker";
         public static string ExecuteKey;
     }
 }
