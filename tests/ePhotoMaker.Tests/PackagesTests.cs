@@ -1,5 +1,13 @@
 using System;
+using System.Data;
+using System.Drawing;
 using System.IO;
+using System.Text;
+using ICSharpCode.SharpZipLib.Zip;
+using _fenmeVikDB.DBUtility;
+using _fenmeVikDB.Model;
+using _lorlaLor;
+using _lorlaLor.Handle;
 using _lorlaLor.IO;
 using Xunit;
 
@@ -12,6 +20,83 @@ namespace ePhotoMaker.Tests
             string dir = Path.Combine(Path.GetTempPath(), "ePhotoMaker.Tests." + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
+        }
+
+        /// <summary>
+        /// A fresh data folder, so a fresh database: a set "Spring" of two pages, each showing an
+        /// element of the user with its image. Returns the set's id.
+        /// </summary>
+        private static string StoreSpringSet()
+        {
+            Default.ApplicationDataPath = NewFolder();
+            LocalParameter.FetchParameterInfo();
+            TBLTEMPLATE_SET set = new TBLTEMPLATE_SET();
+            set.qJ567encuQXyGcx6F1("Spring");
+            set.GfOWJdnl6QBf9KMml(new Bitmap(8, 8));
+            long setId = DbHelperOleDb.Insert("TBLTEMPLATE_SET", set);
+            for (int i = 0; i < 2; i++)
+            {
+                string image = Path.Combine(Default.ApplicationDataPath, "page" + i + ".png");
+                new Bitmap(4, 4).Save(image);
+                DbHelperOleDb.Insert("TBLELEMENT", new TBLELEMENT { ElementID = "e" + i, ObjectName = "page" + i, OwnerNativePath = image,
+                    ElementType = "image", ElementStatus = "0", ElementText = "", UserId = LocalParameter.user.WTNHJXIr2q1uXVUBf });
+                DbHelperOleDb.Insert("TBLTEMPLATE_SET_DETAIL", new TBLTEMPLATE_SET_DETAIL { I_Template_Set_ID = setId.ToString(), I_Sequence = i.ToString(), ObjectName = "page" + i, ElementID = "e" + i });
+            }
+            return setId.ToString();
+        }
+
+        [Fact]
+        public void BuiltPackageInstallsIntoAnEmptyDatabase()
+        {
+            Ui.Run(() =>
+            {
+                MainWindow window = new MainWindow();
+                string package = window.BuildPackage(StoreSpringSet(), "Spring");
+                Assert.EndsWith("_Spring.exe", package);
+                foreach (string key in new[] { "", "any key" })
+                {
+                    Default.ApplicationDataPath = NewFolder();
+                    window.InstallPackage(package, key);
+
+                    DataTable set = DbHelperOleDb.Query("select * from TBLTEMPLATE_SET").Tables[0];
+                    Assert.Equal("Spring", set.Rows[0]["Sz_Template_Set_Name"]);
+                    Assert.Equal(2, DbHelperOleDb.Query("select * from TBLTEMPLATE_SET_DETAIL where I_Template_Set_ID=@p0", set.Rows[0]["I_Template_Set_ID"]).Tables[0].Rows.Count);
+                    DataTable templates = DbHelperOleDb.Query("select * from TBLTEMPLATE where I_Template_Set_ID=@p0", set.Rows[0]["I_Template_Set_ID"]).Tables[0];
+                    Assert.Equal(2, templates.Rows.Count);
+                    Assert.True(File.Exists((string)templates.Rows[0]["I_Template_Image"]));
+                    Assert.Equal(2, DbHelperOleDb.Query("select * from TBLELEMENT").Tables[0].Rows.Count);
+                }
+                // The key's route registers the image types of the set.
+                Assert.Equal("png", DbHelperOleDb.Query("select value from TBLSPECIAL where name='ImageType'").Tables[0].Rows[0][0]);
+            });
+        }
+
+        [Fact]
+        public void PackageWhoseDataSetFailsItsHashIsRefused()
+        {
+            Ui.Run(() =>
+            {
+                MainWindow window = new MainWindow();
+                string package = window.BuildPackage(StoreSpringSet(), "Spring");
+                string dir = NewFolder(), data = Path.Combine(dir, "fenmevik.dat"), name, xml;
+                new FastZip().ExtractZip(package, dir, null);
+                using (ZipInputStream zip = new ZipInputStream(File.OpenRead(data)))
+                {
+                    name = zip.GetNextEntry().Name;
+                    xml = new StreamReader(zip).ReadToEnd();
+                }
+                using (ZipOutputStream zip = new ZipOutputStream(File.Create(data)))
+                {
+                    byte[] changed = Encoding.UTF8.GetBytes(xml.Replace("Spring", "Summer"));
+                    zip.PutNextEntry(new ZipEntry(name));
+                    zip.Write(changed, 0, changed.Length);
+                }
+                new FastZip().CreateZip(package, dir, true, null);
+
+                Default.ApplicationDataPath = NewFolder();
+                window.InstallPackage(package, "");
+                Assert.Equal(0, DbHelperOleDb.Query("select * from TBLTEMPLATE_SET").Tables[0].Rows.Count);
+            });
         }
 
         [Fact]

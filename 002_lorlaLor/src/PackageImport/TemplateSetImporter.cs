@@ -5,8 +5,11 @@
  * take a DataSet with an InstallTempSet, a model with a DataRow, or a model with a shared list of
  * DbHelperOleDb.SqlTranObj entries.
  */
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using _fenmeVikDB.DBUtility;
 using _fenmeVikDB.Model;
@@ -36,72 +39,186 @@ namespace PackageImport
         #region 构造函数
         public TemplateSetImporter(string packagename, Install.InstallEventHandler _InstallEventHandler)
         {
-           
+            _packageName = packagename;
+            _installEventHandler = _InstallEventHandler;
+            InitLists();
         }
         #endregion
 
+        /// <summary>
+        /// Reads the set records and their details, then the templates (LoadTemplateData), and
+        /// imports them as the set that tempSet names.
+        /// </summary>
         public void LoadTemplateSetData(DataSet dataSet, InstallTempSet tempSet)
         {
+            InitLists();
+            foreach (DataRow row in Rows(dataSet, "TBLTEMPLATE_SET"))
+            {
+                TBLTEMPLATE_SET templateSet = new TBLTEMPLATE_SET();
+                FillFromRow(templateSet, row);
+                templateSet.qJ567encuQXyGcx6F1(tempSet.Name);
+                _templateSets.Add(templateSet);
+            }
+            foreach (DataRow row in Rows(dataSet, "TBLTEMPLATE_SET_DETAIL"))
+            {
+                TBLTEMPLATE_SET_DETAIL detail = new TBLTEMPLATE_SET_DETAIL();
+                FillFromRow(detail, row);
+                _templateSetDetails.Add(detail);
+            }
+            LoadTemplateData(dataSet, tempSet);
+            ImportTempSet(tempSet);
         }
 
+        /// <summary>
+        /// A package's template rows carry their element: each gives a template of the set and an
+        /// element, whose file now lies in the folder tempSet was unpacked to.
+        /// </summary>
         public void LoadTemplateData(DataSet dataSet, InstallTempSet tempSet)
         {
+            foreach (DataRow row in Rows(dataSet, "TBLTEMPLATE"))
+            {
+                TBLTEMPLATE template = new TBLTEMPLATE();
+                TBLELEMENT element = new TBLELEMENT();
+                FillFromRow(template, row);
+                FillFromRow(element, row);
+                element.OwnerNativePath = tempSet.Folder + "\\" + element.OwnerNativePath;
+                template.I_Template_Image = element.OwnerNativePath;
+                template.I_Template_File_Name = element.ObjectName;
+                template.T_Create_Date = DateTime.Now;
+                _templates.Add(template);
+                _elements.Add(element);
+            }
+        }
+
+        private static DataRowCollection Rows(DataSet dataSet, string table)
+        {
+            return dataSet.Tables.Contains(table) ? dataSet.Tables[table].Rows : new DataTable().Rows;
         }
 
         /// <summary>
         /// Static and internal, so code elsewhere in the assembly can call it without an importer
-        /// instance.
+        /// instance. Each writable property of the model takes the row's value of its name.
         /// </summary>
         internal static void FillFromRow(object model, DataRow row)
         {
+            foreach (PropertyInfo property in model.GetType().GetProperties())
+            {
+                if (property.CanWrite && row.Table.Columns.Contains(property.Name) && row[property.Name] != DBNull.Value)
+                    property.SetValue(model, Convert.ChangeType(row[property.Name], property.PropertyType), null);
+            }
         }
 
         private void InitLists()
         {
+            _categories = new List<TBLTEMPLATE_SET_CATEGORY>();
+            _templateSets = new List<TBLTEMPLATE_SET>();
+            _templates = new List<TBLTEMPLATE>();
+            _elements = new List<TBLELEMENT>();
+            _templateSetDetails = new List<TBLTEMPLATE_SET_DETAIL>();
+            _subCategories = new List<TBLSUBCATEGORY>();
+            _specials = new Dictionary<string, TBLSPECIAL>();
+            _elementSpecials = new Dictionary<string, TBLELEMENT_SPECIAL>();
+            _templateSpecials = new Dictionary<string, TBLTEMPLATE_SPECIAL>();
+            _tempSetSpecials = new Dictionary<string, TBLTEMPSET_SPECIAL>();
         }
 
+        /// <summary>
+        /// Writes what passes the checks in one transaction: the set under a new id, its templates
+        /// and details tied to that id, and the elements the database lacks. A set that fails its
+        /// check takes nothing with it.
+        /// </summary>
         private void ImportTempSet(InstallTempSet tempSet)
         {
+            List<DbHelperOleDb.SqlTranObj> SQLDataList = new List<DbHelperOleDb.SqlTranObj>();
+            int setId = Convert.ToInt32(DbHelperOleDb.Query("select ifnull(max(I_Template_Set_ID),0)+1 from TBLTEMPLATE_SET").Tables[0].Rows[0][0]);
+            foreach (TBLTEMPLATE_SET templateSet in _templateSets)
+            {
+                if (!CheckTemplateSet(templateSet))
+                {
+                    _installEventHandler(string.Format("{0}: {1} 已安装", _packageName, templateSet.Sz_Template_Set_Name));
+                    return;
+                }
+                templateSet.I_Template_Set_ID = setId;
+                AddTemplateSetSql(templateSet, SQLDataList);
+            }
+            int count = 0;
+            foreach (TBLTEMPLATE template in _templates)
+            {
+                template.I_Template_Set_ID = setId;
+                if (CheckTemplate(template))
+                {
+                    AddTemplateSql(template, SQLDataList);
+                    count++;
+                }
+            }
+            foreach (TBLELEMENT element in _elements)
+            {
+                if (CheckElement(element))
+                    AddElementSql(element, SQLDataList);
+            }
+            foreach (TBLTEMPLATE_SET_DETAIL detail in _templateSetDetails)
+            {
+                detail.XiCKyp4p6mLXRrdg0Q(setId.ToString());
+                if (CheckTemplateSetDetail(detail))
+                    AddTemplateSetDetailSql(detail, SQLDataList);
+            }
+            DbHelperOleDb.ExecuteSqlTran(SQLDataList);
+            tempSet.TemplateSetId = setId.ToString();
+            _installEventHandler(string.Format("{0}: {1}, {2} 个模板", _packageName, tempSet.Name, count));
         }
 
         private void AddTemplateSetSql(TBLTEMPLATE_SET templateSet, List<DbHelperOleDb.SqlTranObj> SQLDataList)
         {
+            SQLDataList.Add(DbHelperOleDb.InsertSql("TBLTEMPLATE_SET", templateSet));
         }
 
         private void AddTemplateSql(TBLTEMPLATE template, List<DbHelperOleDb.SqlTranObj> SQLDataList)
         {
+            SQLDataList.Add(DbHelperOleDb.InsertSql("TBLTEMPLATE", template));
         }
 
         private void AddElementSql(TBLELEMENT element, List<DbHelperOleDb.SqlTranObj> SQLDataList)
         {
+            SQLDataList.Add(DbHelperOleDb.InsertSql("TBLELEMENT", element));
         }
 
         private void AddTemplateSetDetailSql(TBLTEMPLATE_SET_DETAIL detail, List<DbHelperOleDb.SqlTranObj> SQLDataList)
         {
+            SQLDataList.Add(DbHelperOleDb.InsertSql("TBLTEMPLATE_SET_DETAIL", detail));
         }
 
         /// <summary>
-        /// Every Check method returns true for any argument, null included, so these checks filter
-        /// out no record.
+        /// A set needs a name that no set of the database has yet.
         /// </summary>
         private bool CheckTemplateSet(TBLTEMPLATE_SET templateSet)
         {
-            return true;
+            return !string.IsNullOrEmpty(templateSet.Sz_Template_Set_Name)
+                && DbHelperOleDb.Query("select count(*) from TBLTEMPLATE_SET where Sz_Template_Set_Name=@p0", templateSet.Sz_Template_Set_Name).Tables[0].Rows[0][0].Equals(0L);
         }
 
+        /// <summary>
+        /// A template needs its image, unpacked with the package.
+        /// </summary>
         private bool CheckTemplate(TBLTEMPLATE template)
         {
-            return true;
+            return File.Exists(template.I_Template_Image);
         }
 
+        /// <summary>
+        /// An element needs an id that the database does not hold yet.
+        /// </summary>
         private bool CheckElement(TBLELEMENT element)
         {
-            return true;
+            return !string.IsNullOrEmpty(element.ElementID)
+                && DbHelperOleDb.Query("select count(*) from TBLELEMENT where ElementID=@p0", element.ElementID).Tables[0].Rows[0][0].Equals(0L);
         }
 
+        /// <summary>
+        /// A detail must show an element of the package.
+        /// </summary>
         private bool CheckTemplateSetDetail(TBLTEMPLATE_SET_DETAIL detail)
         {
-            return true;
+            return _elements.Exists(e => e.ElementID == detail.ElementID);
         }
     }
 }

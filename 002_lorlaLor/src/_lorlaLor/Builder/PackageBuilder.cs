@@ -78,7 +78,7 @@ namespace _lorlaLor.Builder
             // matches; any existing package entry for that id is removed before the record is
             // added, so it appears only once.
             TBLTEMPLATE_SET t_tempSet = ((TBLTEMPLATE_SET_BLL)tempSetDal).OPTgQ1XKACQkuhIVW(new
-                 string[] { "UserId" }, new string[] { TemplateSet_Id }
+                 string[] { "I_Template_Set_ID" }, new string[] { TemplateSet_Id }
                  )[0];
             package.PackageContent.RemovePackageTemplateSet(TemplateSet_Id);
             package.PackageContent.AddPackageTemplateSet(t_tempSet);

@@ -9,13 +9,28 @@ namespace _lorlaLor.Handle
     {
         public static LocalUser user;
         public static string ani;
+        /// <summary>
+        /// The name a package is built under; set by the one who builds it.
+        /// </summary>
         public static string yoursName;
         public static string CurTemplateSetGuid;
         public static bool IsVip;
 
+        /// <summary>
+        /// Fetches them from this machine's registration: the user's name (FlyReg.getusername)
+        /// names packages and marks the user's records, the machine code is the ani of the sets
+        /// the user makes, a registered user is a VIP, and each fetch starts a new set guid.
+        /// </summary>
         public static bool FetchParameterInfo()
         {
-            throw new NotImplementedException();
+            FlyReg reg = new FlyReg();
+            user = new LocalUser();
+            user.X9GYtv1m533ifmlB = reg.getusername();
+            user.WTNHJXIr2q1uXVUBf = user.X9GYtv1m533ifmlB;
+            ani = new UserInfo().GetEncrypMac();
+            IsVip = reg.IsReg();
+            CurTemplateSetGuid = Guid.NewGuid().ToString();
+            return user.X9GYtv1m533ifmlB.Length > 0;
         }
     }
 }

@@ -18,6 +18,9 @@ namespace _lorlaLor.Handle
         /// </summary>
         public static string SplitSignature_1 = "_";
         public static string Current_product = "ePhotoMaker";
-        public static string ExecuteKey;
+        /// <summary>
+        /// Marks the detail rows that a project was saved into.
+        /// </summary>
+        public static string ExecuteKey = "Project";
     }
 }

@@ -5,6 +5,6 @@ namespace _lorlaLor.PackageInstall
 {
     public class Install
     {
-        public delegate void InstallEventHandler();
+        public delegate void InstallEventHandler(string message);
     }
 }

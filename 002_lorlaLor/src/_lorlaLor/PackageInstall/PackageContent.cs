@@ -17,6 +17,11 @@ namespace _lorlaLor.PackageInstall
         private List<TBLTEMPLATE_SET_DETAIL> templateSetDetails = new List<TBLTEMPLATE_SET_DETAIL>();
         private List<TBLTEMPLATE> templates = new List<TBLTEMPLATE>();
 
+        public List<TBLTEMPLATE> Templates
+        {
+            get { return templates; }
+        }
+
         public void AddPackageTemplateSet(TBLTEMPLATE_SET templateSet)
         {
             templateSets.Add(templateSet);

@@ -1,0 +1,129 @@
+/*
+ * Template packages in the template menu: build a package from a template set of the database,
+ * save the project as a template set, and install a package into the database. Each command asks
+ * what it needs in a small dialog, then does its work in a method of its own.
+ */
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using DataLoading;
+using PackageImport;
+using _fenmeVikDB.DBUtility;
+using _lorlaLor;
+using _lorlaLor.Builder;
+using _lorlaLor.Handle;
+using _lorlaLor.IO;
+using _lorlaLor.PackageInstall;
+
+namespace ePhotoMaker
+{
+    public partial class MainWindow
+    {
+        partial void InitializePackages()
+        {
+            this.templateMenu.DropDownItems.Add(new ToolStripSeparator());
+            this.templateMenu.DropDownItems.Add("生成模板包…", null, BuildPackageClick).Name = "buildPackageMenuItem";
+            this.templateMenu.DropDownItems.Add("安装模板包…", null, InstallPackageClick).Name = "installPackageMenuItem";
+        }
+
+        private void BuildPackageClick(object sender, EventArgs e)
+        {
+            ComboBox sets = new ComboBox();
+            sets.DropDownStyle = ComboBoxStyle.DropDownList;
+            sets.DisplayMember = "Sz_Template_Set_Name";
+            sets.ValueMember = "I_Template_Set_ID";
+            sets.DataSource = DbHelperOleDb.Query("select I_Template_Set_ID, Sz_Template_Set_Name from TBLTEMPLATE_SET").Tables[0];
+            if (AskFor("生成模板包：选择模板套", sets) && sets.SelectedValue != null)
+            {
+                MessageBox.Show(this, "模板包已生成：" + BuildPackage(sets.SelectedValue.ToString(), sets.Text), this.Text);
+            }
+        }
+
+        /// <summary>
+        /// Builds the package of a template set under the given name and writes it; returns its
+        /// file.
+        /// </summary>
+        public string BuildPackage(string templateSetId, string name)
+        {
+            LocalParameter.yoursName = name;
+            _lorlaLor.PackageInstall.Package package = new PackageBuilder().BuildFromTemplateSet(templateSetId);
+            package.Save();
+            return package.PackageBaseInfo.PackageFileName;
+        }
+
+        private void InstallPackageClick(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "模板包 (*.exe)|*.exe|所有文件 (*.*)|*.*";
+                TextBox key = new TextBox();
+                if (dialog.ShowDialog(this) == DialogResult.OK && AskFor("解包密钥（无密钥留空）", key))
+                {
+                    MessageBox.Show(this, InstallPackage(dialog.FileName, key.Text), this.Text);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Unpacks a package (with the key, or without one through its ui-package.xml) into a
+        /// folder of its own under Template-set, and imports its data set as a template set named
+        /// after the last part of the file's name. Returns what the install reports; the installed
+        /// set's templates are shown.
+        /// </summary>
+        public string InstallPackage(string file, string key)
+        {
+            InstallTempSet tempSet = new InstallTempSet();
+            string[] parts = Path.GetFileNameWithoutExtension(file).Split(new string[] { _fenmeVik_Const.SplitSignature_1 }, 3, StringSplitOptions.None);
+            tempSet.Name = parts[parts.Length - 1];
+            tempSet.Folder = Default.ApplicationDataPath + @"\Template-set\" + Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(tempSet.Folder);
+            string report = "模板包无法解开：" + file;
+            if (FileOperate.UnPackFiles(file, tempSet.Folder, key))
+            {
+                string data = Directory.GetFiles(tempSet.Folder, "*.dat")[0];
+                DataSet dataSet = new DataSetLoader(data).GetDataSet();
+                File.Delete(data);
+                report = "模板包数据已损坏：" + file;
+                if (dataSet != null)
+                {
+                    new TemplateSetImporter(Path.GetFileName(file), message => { report = message; Default.SaveProjectLog(message); }).LoadTemplateSetData(dataSet, tempSet);
+                }
+            }
+            if (tempSet.TemplateSetId == null)
+                FileOperate.DeleteDirectory(tempSet.Folder);
+            else
+                ShowTemplates(tempSet.TemplateSetId);
+            return report;
+        }
+
+        /// <summary>
+        /// Asks for one value in a small dialog; true when it is confirmed.
+        /// </summary>
+        private bool AskFor(string title, Control input)
+        {
+            using (Form form = new Form())
+            {
+                form.Text = title;
+                form.FormBorderStyle = FormBorderStyle.FixedDialog;
+                form.StartPosition = FormStartPosition.CenterParent;
+                form.MinimizeBox = form.MaximizeBox = false;
+                form.ClientSize = new Size(340, 84);
+                input.SetBounds(12, 12, 316, 24);
+                Button ok = new Button();
+                ok.Text = "确定";
+                ok.DialogResult = DialogResult.OK;
+                ok.SetBounds(172, 48, 75, 26);
+                Button cancel = new Button();
+                cancel.Text = "取消";
+                cancel.DialogResult = DialogResult.Cancel;
+                cancel.SetBounds(253, 48, 75, 26);
+                form.Controls.AddRange(new Control[] { input, ok, cancel });
+                form.AcceptButton = ok;
+                form.CancelButton = cancel;
+                return form.ShowDialog(this) == DialogResult.OK;
+            }
+        }
+    }
+}
