@@ -16,6 +16,7 @@ using _lorlaLor.Builder;
 using _lorlaLor.Handle;
 using _lorlaLor.IO;
 using _lorlaLor.PackageInstall;
+using _lorlaLor.Project;
 
 namespace ePhotoMaker
 {
@@ -68,7 +69,7 @@ namespace ePhotoMaker
 
         /// <summary>
         /// Unpacks a package (with the key, or without one through its ui-package.xml) into a
-        /// folder of its own under Template-set, and imports its data set as a template set named
+        /// folder of its own in the template directory, and imports its data set as a template set named
         /// after the last part of the file's name. Returns what the install reports; the installed
         /// set's templates are shown.
         /// </summary>
@@ -77,12 +78,13 @@ namespace ePhotoMaker
             InstallTempSet tempSet = new InstallTempSet();
             string[] parts = Path.GetFileNameWithoutExtension(file).Split(new string[] { _fenmeVik_Const.SplitSignature_1 }, 3, StringSplitOptions.None);
             tempSet.Name = parts[parts.Length - 1];
-            tempSet.Folder = Default.ApplicationDataPath + @"\Template-set\" + Guid.NewGuid().ToString("N");
-            Directory.CreateDirectory(tempSet.Folder);
+            tempSet.Folder = Guid.NewGuid().ToString("N");
+            string dir = TemplatePathAgent.TemplateDirectory + @"\" + tempSet.Folder;
+            Directory.CreateDirectory(dir);
             string report = "模板包无法解开：" + file;
-            if (FileOperate.UnPackFiles(file, tempSet.Folder, key))
+            if (FileOperate.UnPackFiles(file, dir, key))
             {
-                string data = Directory.GetFiles(tempSet.Folder, "*.dat")[0];
+                string data = Directory.GetFiles(dir, "*.dat")[0];
                 DataSet dataSet = new DataSetLoader(data).GetDataSet();
                 File.Delete(data);
                 report = "模板包数据已损坏：" + file;
@@ -92,7 +94,7 @@ namespace ePhotoMaker
                 }
             }
             if (tempSet.TemplateSetId == null)
-                FileOperate.DeleteDirectory(tempSet.Folder);
+                FileOperate.DeleteDirectory(dir);
             else
                 ShowTemplates(tempSet.TemplateSetId);
             return report;

@@ -2,13 +2,16 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using _fenmeVikDB.DBUtility;
 using _fenmeVikDB.Model;
 using _lorlaLor;
 using _lorlaLor.Handle;
 using _lorlaLor.IO;
+using _lorlaLor.Project;
 using Xunit;
 
 namespace ePhotoMaker.Tests
@@ -63,8 +66,10 @@ namespace ePhotoMaker.Tests
                     Assert.Equal(2, DbHelperOleDb.Query("select * from TBLTEMPLATE_SET_DETAIL where I_Template_Set_ID=@p0", set.Rows[0]["I_Template_Set_ID"]).Tables[0].Rows.Count);
                     DataTable templates = DbHelperOleDb.Query("select * from TBLTEMPLATE where I_Template_Set_ID=@p0", set.Rows[0]["I_Template_Set_ID"]).Tables[0];
                     Assert.Equal(2, templates.Rows.Count);
-                    Assert.True(File.Exists((string)templates.Rows[0]["I_Template_Image"]));
+                    Assert.True(File.Exists(TemplatePathAgent.GetImageStr((string)templates.Rows[0]["I_Template_Image"])));
                     Assert.Equal(2, DbHelperOleDb.Query("select * from TBLELEMENT").Tables[0].Rows.Count);
+                    ListView shown = (ListView)typeof(MainWindow).GetField("templatesList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                    Assert.Equal(2, shown.Items.Count);
                 }
                 // The key's route registers the image types of the set.
                 Assert.Equal("png", DbHelperOleDb.Query("select value from TBLSPECIAL where name='ImageType'").Tables[0].Rows[0][0]);

@@ -15,6 +15,7 @@ using _fenmeVikDB.DBUtility;
 using _fenmeVikDB.Model;
 using _lorlaLor.PackageInstall;
 using _lorlaLor.Product;
+using _lorlaLor.Project;
 
 namespace PackageImport
 {
@@ -71,7 +72,8 @@ namespace PackageImport
 
         /// <summary>
         /// A package's template rows carry their element: each gives a template of the set and an
-        /// element, whose file now lies in the folder tempSet was unpacked to.
+        /// element, whose file now lies in the folder of the template directory that tempSet was
+        /// unpacked to.
         /// </summary>
         public void LoadTemplateData(DataSet dataSet, InstallTempSet tempSet)
         {
@@ -81,8 +83,8 @@ namespace PackageImport
                 TBLELEMENT element = new TBLELEMENT();
                 FillFromRow(template, row);
                 FillFromRow(element, row);
-                element.OwnerNativePath = tempSet.Folder + "\\" + element.OwnerNativePath;
-                template.I_Template_Image = element.OwnerNativePath;
+                template.I_Template_Image = tempSet.Folder + "\\" + element.OwnerNativePath;
+                element.OwnerNativePath = TemplatePathAgent.GetImageStr(template.I_Template_Image);
                 template.I_Template_File_Name = element.ObjectName;
                 template.T_Create_Date = DateTime.Now;
                 _templates.Add(template);
@@ -201,7 +203,7 @@ namespace PackageImport
         /// </summary>
         private bool CheckTemplate(TBLTEMPLATE template)
         {
-            return File.Exists(template.I_Template_Image);
+            return File.Exists(TemplatePathAgent.GetImageStr(template.I_Template_Image));
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 /*
- * The template set that an install puts into the database: the name it gets, the folder its
- * package was unpacked to, and, once imported, its id.
+ * The template set that an install puts into the database: the name it gets, the folder of the
+ * template directory its package was unpacked to, and, once imported, its id.
  */
 namespace _lorlaLor.PackageInstall
 {
