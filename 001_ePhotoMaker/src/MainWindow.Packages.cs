@@ -26,6 +26,7 @@ namespace ePhotoMaker
         {
             this.templateMenu.DropDownItems.Add(new ToolStripSeparator());
             this.templateMenu.DropDownItems.Add("生成模板包…", null, BuildPackageClick).Name = "buildPackageMenuItem";
+            this.templateMenu.DropDownItems.Add("另存为模板套…", null, SaveAsTemplateSetClick).Name = "saveAsTemplateSetMenuItem";
             this.templateMenu.DropDownItems.Add("安装模板包…", null, InstallPackageClick).Name = "installPackageMenuItem";
         }
 
@@ -54,6 +55,45 @@ namespace ePhotoMaker
             return package.PackageBaseInfo.PackageFileName;
         }
 
+        private void SaveAsTemplateSetClick(object sender, EventArgs e)
+        {
+            if (this.project.pPageSet.Count == 0)
+            {
+                MessageBox.Show(this, "工程中还没有页面。", this.Text);
+                return;
+            }
+            TextBox name = new TextBox();
+            ComboBox subCategories = new ComboBox();
+            subCategories.DropDownStyle = ComboBoxStyle.DropDownList;
+            subCategories.DisplayMember = "SubCategoryName";
+            subCategories.ValueMember = "SubCategoryId";
+            subCategories.DataSource = DbHelperOleDb.Query("select SubCategoryId, SubCategoryName from TBLSUBCATEGORY").Tables[0];
+            if (AskFor("另存为模板套：名称与子分类", name, subCategories) && name.Text.Length > 0)
+            {
+                SaveAsTemplateSet(name.Text, Convert.ToString(subCategories.SelectedValue));
+                MessageBox.Show(this, "模板套已保存：" + name.Text, this.Text);
+            }
+        }
+
+        /// <summary>
+        /// Saves the project as a background and a foreground template set of that name, previewed
+        /// by its first page; the progress bar of the menu follows the work.
+        /// </summary>
+        public void SaveAsTemplateSet(string name, string subCategoryId)
+        {
+            LocalParameter.FetchParameterInfo();
+            ToolStripProgressBar progress = new ToolStripProgressBar();
+            progress.Alignment = ToolStripItemAlignment.Right;
+            progress.Maximum = this.project.MyPager.pPageCount * 2;
+            this.menuStrip.Items.Add(progress);
+            Project2TemplateSetBuilder builder = new Project2TemplateSetBuilder(this.project, new string[] { subCategoryId }, new string[0],
+                index => { progress.Value = index; this.menuStrip.Update(); });
+            builder.TempSetName = name;
+            builder.Template_set_ReImage = this.photoBook.ThumbImageList.Images[0];
+            builder.SaveTempSet();
+            this.menuStrip.Items.Remove(progress);
+        }
+
         private void InstallPackageClick(object sender, EventArgs e)
         {
             using (OpenFileDialog dialog = new OpenFileDialog())
@@ -69,9 +109,9 @@ namespace ePhotoMaker
 
         /// <summary>
         /// Unpacks a package (with the key, or without one through its ui-package.xml) into a
-        /// folder of its own in the template directory, and imports its data set as a template set named
-        /// after the last part of the file's name. Returns what the install reports; the installed
-        /// set's templates are shown.
+        /// folder of its own in the template directory, and imports its data set as a template set
+        /// named after the last part of the file's name. Returns what the install reports; the
+        /// installed set's templates are shown.
         /// </summary>
         public string InstallPackage(string file, string key)
         {
@@ -84,13 +124,13 @@ namespace ePhotoMaker
             string report = "模板包无法解开：" + file;
             if (FileOperate.UnPackFiles(file, dir, key))
             {
-                string data = Directory.GetFiles(dir, "*.dat")[0];
-                DataSet dataSet = new DataSetLoader(data).GetDataSet();
-                File.Delete(data);
+                string[] data = Directory.GetFiles(dir, "*.dat");
+                DataSet dataSet = data.Length == 0 ? null : new DataSetLoader(data[0]).GetDataSet();
                 report = "模板包数据已损坏：" + file;
                 if (dataSet != null)
                 {
                     new TemplateSetImporter(Path.GetFileName(file), message => { report = message; Default.SaveProjectLog(message); }).LoadTemplateSetData(dataSet, tempSet);
+                    File.Delete(data[0]);
                 }
             }
             if (tempSet.TemplateSetId == null)
@@ -101,9 +141,10 @@ namespace ePhotoMaker
         }
 
         /// <summary>
-        /// Asks for one value in a small dialog; true when it is confirmed.
+        /// Asks for values in a small dialog, one input under the other; true when they are
+        /// confirmed.
         /// </summary>
-        private bool AskFor(string title, Control input)
+        private bool AskFor(string title, params Control[] inputs)
         {
             using (Form form = new Form())
             {
@@ -111,20 +152,24 @@ namespace ePhotoMaker
                 form.FormBorderStyle = FormBorderStyle.FixedDialog;
                 form.StartPosition = FormStartPosition.CenterParent;
                 form.MinimizeBox = form.MaximizeBox = false;
-                form.ClientSize = new Size(340, 108);
+                int bottom = 36 + inputs.Length * 30;
+                form.ClientSize = new Size(340, bottom + 42);
                 Label label = new Label();
                 label.Text = title;
                 label.SetBounds(12, 12, 316, 18);
-                input.SetBounds(12, 36, 316, 24);
+                for (int i = 0; i < inputs.Length; i++)
+                    inputs[i].SetBounds(12, 36 + i * 30, 316, 24);
                 Button ok = new Button();
                 ok.Text = "确定";
                 ok.DialogResult = DialogResult.OK;
-                ok.SetBounds(172, 72, 75, 26);
+                ok.SetBounds(172, bottom + 6, 75, 26);
                 Button cancel = new Button();
                 cancel.Text = "取消";
                 cancel.DialogResult = DialogResult.Cancel;
-                cancel.SetBounds(253, 72, 75, 26);
-                form.Controls.AddRange(new Control[] { label, input, ok, cancel });
+                cancel.SetBounds(253, bottom + 6, 75, 26);
+                form.Controls.Add(label);
+                form.Controls.AddRange(inputs);
+                form.Controls.AddRange(new Control[] { ok, cancel });
                 form.AcceptButton = ok;
                 form.CancelButton = cancel;
                 return form.ShowDialog(this) == DialogResult.OK;

@@ -1,7 +1,9 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -101,6 +103,48 @@ namespace ePhotoMaker.Tests
                 Default.ApplicationDataPath = NewFolder();
                 window.InstallPackage(package, "");
                 Assert.Equal(0, DbHelperOleDb.Query("select * from TBLTEMPLATE_SET").Tables[0].Rows.Count);
+            });
+        }
+
+        /// <summary>
+        /// Saves a project of the given photos as the set "Mine"; returns the pages and the detail
+        /// rows of the background and the foreground set.
+        /// </summary>
+        private static DataTable[] SaveProjectAsSet(int photos, bool cover, out Pager pager)
+        {
+            Default.ApplicationDataPath = NewFolder();
+            MainWindow window = new MainWindow();
+            string[] files = new string[photos];
+            for (int i = 0; i < photos; i++)
+            {
+                files[i] = Path.Combine(Default.ApplicationDataPath, "photo" + i + ".jpg");
+                new Bitmap(40, 30).Save(files[i], ImageFormat.Jpeg);
+            }
+            window.AddPhotos(files);
+            pager = ((FlyProject)typeof(MainWindow).GetField("project", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).MyPager;
+            pager.IsTBCover = cover;
+            window.SaveAsTemplateSet("Mine", "");
+            DataTable sets = DbHelperOleDb.Query("select I_Template_Set_ID from TBLTEMPLATE_SET where Sz_Template_Set_Name='Mine' order by I_Template_Set_ID").Tables[0];
+            Assert.Equal(2, sets.Rows.Count);
+            return new[] { sets.Rows[0][0], sets.Rows[1][0] }.Select(id =>
+                DbHelperOleDb.Query("select * from TBLTEMPLATE_SET_DETAIL where I_Template_Set_ID=@p0 order by I_Sequence", id).Tables[0]).ToArray();
+        }
+
+        [Fact]
+        public void ProjectSavedAsSetPairsItsPagesAfterTheCoverOrWithABackPage()
+        {
+            Ui.Run(() =>
+            {
+                Pager pager;
+                // No cover: pages (0,1), (2,3), and page 4 alone as the back.
+                DataTable[] details = SaveProjectAsSet(5, false, out pager);
+                Assert.Equal(new[] { 0, 2, 4 }.Select(i => pager.GetPage(i).PageBg_LargeSourceNativePath), details[0].Rows.Cast<DataRow>().Select(r => (string)r["SourceImagePath"]));
+                Assert.Equal(new[] { 1, 3 }.Select(i => pager.GetPage(i).PageFg_MiddleSourceNativePath), details[1].Rows.Cast<DataRow>().Select(r => (string)r["SourceImagePath"]));
+                Assert.Equal("2", details[0].Rows[2]["I_Sequence"].ToString());
+                // A cover: its two pages are left out, then (2,3), (4,5).
+                details = SaveProjectAsSet(6, true, out pager);
+                Assert.Equal(new[] { 2, 4 }.Select(i => pager.GetPage(i).PageBg_LargeSourceNativePath), details[0].Rows.Cast<DataRow>().Select(r => (string)r["SourceImagePath"]));
+                Assert.Equal(new[] { 3, 5 }.Select(i => pager.GetPage(i).PageFg_MiddleSourceNativePath), details[1].Rows.Cast<DataRow>().Select(r => (string)r["SourceImagePath"]));
             });
         }
 

@@ -30,7 +30,8 @@ namespace CDownload
 
         /// <summary>
         /// Adds the image types (file endings) of the folder's files to the special ImageType, which
-        /// lists them ';'-separated like CustomSource; a package without files has no such folder.
+        /// lists them ';'-separated like CustomSource; a package without files has no such
+        /// folder.
         /// </summary>
         public static void getImagetypeList(string path)
         {
