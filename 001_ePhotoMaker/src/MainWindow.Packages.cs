@@ -50,7 +50,7 @@ namespace ePhotoMaker
         public string BuildPackage(string templateSetId, string name)
         {
             LocalParameter.yoursName = name;
-            _lorlaLor.PackageInstall.Package package = new PackageBuilder().BuildFromTemplateSet(templateSetId);
+            Package package = new PackageBuilder().BuildFromTemplateSet(templateSetId);
             package.Save();
             return package.PackageBaseInfo.PackageFileName;
         }
