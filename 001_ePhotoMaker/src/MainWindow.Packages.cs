@@ -77,7 +77,8 @@ namespace ePhotoMaker
 
         /// <summary>
         /// Saves the project as a background and a foreground template set of that name, previewed
-        /// by its first page; the progress bar of the menu follows the work.
+        /// by its first page; the progress bar of the menu follows the work, and the sets list
+        /// shows the new sets.
         /// </summary>
         public void SaveAsTemplateSet(string name, string subCategoryId)
         {
@@ -92,6 +93,7 @@ namespace ePhotoMaker
             builder.Template_set_ReImage = this.photoBook.ThumbImageList.Images[0];
             builder.SaveTempSet();
             this.menuStrip.Items.Remove(progress);
+            SearchTemplateSets(this.templateSetsKey.Text);
         }
 
         private void InstallPackageClick(object sender, EventArgs e)
@@ -111,7 +113,7 @@ namespace ePhotoMaker
         /// Unpacks a package (with the key, or without one through its ui-package.xml) into a
         /// folder of its own in the template directory, and imports its data set as a template set
         /// named after the last part of the file's name. Returns what the install reports; the
-        /// installed set's templates are shown.
+        /// installed set is listed and its templates are shown.
         /// </summary>
         public string InstallPackage(string file, string key)
         {
@@ -136,7 +138,10 @@ namespace ePhotoMaker
             if (tempSet.TemplateSetId == null)
                 FileOperate.DeleteDirectory(dir);
             else
+            {
+                SearchTemplateSets(this.templateSetsKey.Text);
                 ShowTemplates(tempSet.TemplateSetId);
+            }
             return report;
         }
 

@@ -18,9 +18,16 @@ namespace _fenmeVikDB
             return text.Split(new char[] { separator }, StringSplitOptions.RemoveEmptyEntries);
         }
 
+        /// <summary>
+        /// The small images of a list view, in the order given.
+        /// </summary>
         public static ImageList AppMiniUI(List<Image> images)
         {
-            throw new NotImplementedException();
+            ImageList list = new ImageList();
+            list.ColorDepth = ColorDepth.Depth32Bit;
+            list.ImageSize = new Size(32, 32);
+            list.Images.AddRange(images.ToArray());
+            return list;
         }
     }
 }
