@@ -1,6 +1,7 @@
 /*
  * Stand-in for PowerPoint's Application: the program starts it, hides it, adds or opens
- * presentations and quits it. No PowerPoint runs here.
+ * presentations and quits it. No PowerPoint runs here: there is no window (HWND is 0) and no
+ * process to end.
  */
 using Microsoft.Office.Core;
 
@@ -21,7 +22,6 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public void Quit()
         {
-            throw new System.NotImplementedException();
         }
     }
 }

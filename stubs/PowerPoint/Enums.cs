@@ -25,6 +25,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public enum PpSlideLayout
     {
+        ppLayoutBlank = 12,
         ppLayoutTextAndClipArtVerticalText = 26
     }
 

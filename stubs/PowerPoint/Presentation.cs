@@ -5,5 +5,8 @@ namespace Microsoft.Office.Interop.PowerPoint
 {
     public class Presentation : _Presentation
     {
+        public Presentation(string fileName) : base(fileName)
+        {
+        }
     }
 }

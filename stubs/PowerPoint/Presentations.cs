@@ -1,5 +1,6 @@
 /*
- * Stand-in for PowerPoint's Presentations collection.
+ * Stand-in for PowerPoint's Presentations collection: Add makes an empty presentation, Open one
+ * that is saved on top of the given .pptx file.
  */
 using Microsoft.Office.Core;
 
@@ -9,12 +10,12 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         public Presentation Add(MsoTriState WithWindow)
         {
-            throw new System.NotImplementedException();
+            return new Presentation(null);
         }
 
         public _Presentation Open(string FileName, MsoTriState ReadOnly, MsoTriState Untitled, MsoTriState WithWindow)
         {
-            throw new System.NotImplementedException();
+            return new Presentation(FileName);
         }
     }
 }

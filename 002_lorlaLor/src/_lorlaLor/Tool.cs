@@ -20,14 +20,33 @@ namespace _lorlaLor
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// 复制图像中指定的区域，得到一张新的位图
+        /// </summary>
         public static Image GetCloneImage(Image image, Rectangle rect)
         {
-            throw new NotImplementedException();
+            Bitmap clone = new Bitmap(rect.Width, rect.Height);
+            using (Graphics g = Graphics.FromImage(clone))
+            {
+                g.DrawImage(image, new Rectangle(0, 0, rect.Width, rect.Height), rect, GraphicsUnit.Pixel);
+            }
+            return clone;
         }
 
+        /// <summary>
+        /// 结束指定的进程，进程不存在或无法结束时返回false
+        /// </summary>
         public static bool StopProcess(int processId)
         {
-            throw new NotImplementedException();
+            try
+            {
+                System.Diagnostics.Process.GetProcessById(processId).Kill();
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 }

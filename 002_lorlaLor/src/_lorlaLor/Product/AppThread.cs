@@ -5,9 +5,12 @@ namespace _lorlaLor.Product
 {
     public class AppThread
     {
+        /// <summary>
+        /// 当前线程等待指定的毫秒数
+        /// </summary>
         public static void Delaytime(int milliseconds)
         {
-            throw new System.NotImplementedException();
+            System.Threading.Thread.Sleep(milliseconds);
         }
     }
 }

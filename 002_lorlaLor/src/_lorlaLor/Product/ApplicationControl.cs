@@ -163,6 +163,7 @@ namespace _lorlaLor.Product
                                 this.ptApp.Quit();
                                 this.ptApp = null;
                             }
+                            releaseReport.EndWork();
                         }
                         catch (Exception exception2)
                         {
@@ -219,6 +220,7 @@ namespace _lorlaLor.Product
                                 this.ptApp.Quit();
                                 this.ptApp = null;
                             }
+                            releaseReport.EndWork();
                         }
                         catch (Exception exception4)
                         {

@@ -2,7 +2,8 @@
  * Turns page images into PDF files by driving PowerPoint. Each image is saved as a .bmp, placed on
  * its own slide of a hidden presentation, and the presentation is saved as PDF. Converting builds
  * outpath from outdir and the page file's name, checks that the page file and front image exist,
- * then calls SimplePhotoBooksCreatePdf with a copy of CreateSlidesImageArr. MyC2pData must be
+ * then calls SimplePhotoBooksCreatePdf with a copy of CreateSlidesImageArr, which then holds the
+ * page's front image; outtype gives the Convert_sizetype of the slides. MyC2pData must be
  * filled before Converting is called. Errors during the build are written to the trace log and not
  * rethrown.
  */
@@ -59,6 +60,8 @@ namespace _lorlaLor.Product
                      string front_image = _C2pData.c2ppage.imgdir + @"\" + _C2pData.c2ppage.imgfilename;
                      if (File.Exists(front_image))
                      {
+                        this.CreateSlidesImageArr = new Image[] { new Bitmap(new MemoryStream(File.ReadAllBytes(front_image))) };
+                        this.MyImgSizeRate = (Convert_sizetype)_C2pData.outtype;
                         switch (ReleaseIndexChange)
                         {
                             case ProductReleaseIndex.HMCreateSimple:
@@ -99,7 +102,7 @@ namespace _lorlaLor.Product
                     Bitmap img_bmp = (Bitmap)imgs[i];
                     // Temporary files named 0.bmp, 1.bmp and so on are written to outdir,
                     // replacing files of the same name.
-                    string path = this._C2pData.outdir + @"\" + i + ".bmp";
+                    string path = Path.Combine(this._C2pData.outdir, i + ".bmp");
                     img_bmp.Save(path);
                     
                     // Slide indices in PowerPoint start at 1, hence i + 1.

@@ -126,9 +126,9 @@ namespace _lorlaLor.Product
             parentHandle = Parent.Handle;
             this.Dock = DockStyle.Fill;
             XmlDocument doc = new XmlDocument();
-            // LoadXml throws on malformed text, so the placeholder branch runs only when the
-            // parsed document has no root element.
-            doc.LoadXml(processinfo);
+            // Read as a fragment, text with no element (empty, or only a declaration or comments)
+            // loads with no root and the placeholder branch runs; malformed text still throws.
+            doc.Load(XmlReader.Create(new System.IO.StringReader(processinfo), new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment }));
             if (doc.DocumentElement != null)
             {
                 // The expected shape is basenode/ExeName and basenode/PPt_Template; if either node

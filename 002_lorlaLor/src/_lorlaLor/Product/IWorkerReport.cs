@@ -1,5 +1,6 @@
 /*
  * Reports the progress of a piece of work: its start, its items, the index reached and its end.
+ * BeginWork reports index 0, EndWork the index past the last item (OnProduceItems).
  */
 namespace _lorlaLor.Product
 {
@@ -13,12 +14,18 @@ namespace _lorlaLor.Product
 
         public void BeginWork()
         {
-            throw new System.NotImplementedException();
+            Report(0);
         }
 
         public void EndWork()
         {
-            throw new System.NotImplementedException();
+            Report(OnProduceItems);
+        }
+
+        private void Report(int index)
+        {
+            if (OnReleaseIndex != null)
+                OnReleaseIndex(index);
         }
     }
 }

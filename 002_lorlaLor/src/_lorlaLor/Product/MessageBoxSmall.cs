@@ -1,13 +1,15 @@
 /*
  * A small message box.
  */
+using System.Windows.Forms;
+
 namespace _lorlaLor.Product
 {
     public class MessageBoxSmall
     {
         public static void Show(string text)
         {
-            throw new System.NotImplementedException();
+            MessageBox.Show(text, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 }
