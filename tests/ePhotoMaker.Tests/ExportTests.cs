@@ -1,8 +1,18 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Xml.Linq;
 using _lorlaLor;
-using _lorlaLor.Builder;
 using _lorlaLor.Product;
+using _lorlaLor.Project;
+using DocumentFormat.OpenXml.Packaging;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using Xunit;
@@ -11,15 +21,120 @@ namespace ePhotoMaker.Tests
 {
     public class ExportTests
     {
-        private static string NewFolder()
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "ePhotoMakerTests", Path.GetRandomFileName());
+
+        public ExportTests()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "ePhotoMakerTests", Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             Default.ApplicationDataPath = dir;
-            return dir;
         }
 
-        private static Convert2Pdf PageConverter(string dir, bool pageFile, bool frontImage, int outtype)
+        /// <summary>
+        /// Runs body on a main window whose album has a page for each of two photos.
+        /// </summary>
+        private void WithAlbum(Action<MainWindow> body)
+        {
+            string[] photos = { Path.Combine(dir, "a.jpg"), Path.Combine(dir, "b.jpg") };
+            foreach (string photo in photos)
+                using (Bitmap bitmap = new Bitmap(120, 90))
+                    bitmap.Save(photo, ImageFormat.Jpeg);
+            Ui.Run(() =>
+            {
+                using (MainWindow window = new MainWindow())
+                {
+                    window.Show();
+                    window.AddPhotos(photos);
+                    body(window);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Takes what the release's workers post to the UI thread, for the test to run in turn:
+        /// Mono's Windows Forms context posts to the first UI thread of the process only, and each
+        /// test has a UI thread of its own.
+        /// </summary>
+        private class PostQueue : SynchronizationContext
+        {
+            public readonly BlockingCollection<Action> Posted = new BlockingCollection<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                Posted.Add(() => d(state));
+            }
+        }
+
+        /// <summary>
+        /// Publishes into out and runs what the workers post until the release ends; gives the
+        /// progress texts.
+        /// </summary>
+        private List<string> Publish(MainWindow window, ReleaseType release)
+        {
+            PostQueue queue = new PostQueue();
+            SynchronizationContext.SetSynchronizationContext(queue);
+            List<string> texts = new List<string>();
+            window.Publish(release, Path.Combine(dir, "out"), Path.Combine(dir, "a.jpg"), 80, new Size(400, 300)).ReleaseProgressChanged += (s, e) => texts.Add((string)((ProgressChangedEventArgs)e).UserState);
+            Action posted;
+            while (!texts.Contains("发布完成") && queue.Posted.TryTake(out posted, 30000))
+                posted();
+            return texts;
+        }
+
+        [Fact]
+        public void PublishWritesTheJpgPagesAtTheImageSize()
+        {
+            WithAlbum(window => Publish(window, ReleaseType.JPG));
+            string[] jpgs = Directory.GetFiles(Path.Combine(dir, "out"), "*.jpg").OrderBy(f => f).ToArray();
+            Assert.Equal(new[] { "001.jpg", "002.jpg" }, jpgs.Select(Path.GetFileName));
+            using (Image jpg = Image.FromFile(jpgs[0]))
+                Assert.Equal(new Size(400, 300), jpg.Size);
+        }
+
+        [Fact]
+        public void ExportPdfWritesAPdfForEachPage()
+        {
+            WithAlbum(window => Publish(window, ReleaseType.PDF));
+            string[] pdfs = Directory.GetFiles(Path.Combine(dir, "out"), "*.pdf");
+            Assert.Equal(2, pdfs.Length);
+            using (PdfDocument pdf = PdfReader.Open(pdfs[0], PdfDocumentOpenMode.Import))
+                Assert.Equal(1, pdf.PageCount);
+        }
+
+        [Fact]
+        public void ExportPowerPointWritesASlideForEachPageFromTheTemplate()
+        {
+            Default.Systemdirectory = Default.ApplicationStartPath = dir;
+            string file = Path.Combine(dir, "album.pptx");
+            ProductReleaseIndex releaseIndex = null;
+            WithAlbum(window => releaseIndex = window.ExportPowerPoint(file));
+            Assert.True(File.Exists(Path.Combine(dir, "template", "AirPhoto_template.pptx")));
+            using (PresentationDocument pptx = PresentationDocument.Open(file, false))
+                Assert.Equal(2, pptx.PresentationPart.SlideParts.Count());
+            Assert.Equal(Enum.GetValues(typeof(Microsoft.Office.Interop.PowerPoint.PpEntryEffect)).Length, releaseIndex.ReleaseIndex);
+        }
+
+        [Fact]
+        public void DoWorkRunsTheWorkersOfItsTypeInTurnAndUploads()
+        {
+            Default.ApplicationStartPath = AppDomain.CurrentDomain.BaseDirectory;
+            object settings = typeof(Program).Assembly.GetType("ePhotoMaker.Properties.Settings").GetProperty("Default").GetValue(null);
+            HttpListener server = UploadServer.UploadServer.Start((string)settings.GetType().GetProperty("UploadServer").GetValue(settings), Path.Combine(dir, "server"));
+            List<string> texts = null;
+            try
+            {
+                WithAlbum(window => texts = Publish(window, ReleaseType.Upload | ReleaseType.PlayerEXE | ReleaseType.PDF | ReleaseType.JPG));
+            }
+            finally
+            {
+                server.Close();
+            }
+            Assert.Equal(new[] { "生成JPG", "生成PDF", "生成播放程序", "上传", "发布完成" }, texts.Select(t => t.Split(' ')[0]).Distinct());
+            Assert.Equal(new[] { "001.jpg", "002.jpg" }, Directory.GetFiles(Path.Combine(dir, "server", "out")).Select(Path.GetFileName).OrderBy(f => f));
+            Assert.True(File.Exists(Path.Combine(dir, "out", "Player.exe")));
+            Assert.Equal("a.jpg", XElement.Load(Path.Combine(dir, "out", "player.xml")).Element("music").Value);
+        }
+
+        private Convert2Pdf PageConverter(bool pageFile, bool frontImage, int outtype)
         {
             if (pageFile)
                 File.WriteAllText(Path.Combine(dir, "p1.xml"), "<page/>");
@@ -41,9 +156,7 @@ namespace ePhotoMaker.Tests
         [InlineData(1, 540)]
         public void ConvertingWritesOnePdfPageOfTheSlideSize(int outtype, int width)
         {
-            string dir = NewFolder();
-            Convert2Pdf converter = PageConverter(dir, true, true, outtype);
-            converter.Converting(ProductReleaseIndex.HMCreateSimple);
+            PageConverter(true, true, outtype).Converting(_lorlaLor.Builder.ProductReleaseIndex.HMCreateSimple);
             using (PdfDocument pdf = PdfReader.Open(Path.Combine(dir, "p1.pdf"), PdfDocumentOpenMode.Import))
             {
                 Assert.Equal(1, pdf.PageCount);
@@ -57,8 +170,7 @@ namespace ePhotoMaker.Tests
         [InlineData(true, false)]
         public void ConvertingWritesNothingWhenAFileIsMissing(bool pageFile, bool frontImage)
         {
-            string dir = NewFolder();
-            PageConverter(dir, pageFile, frontImage, 0).Converting(ProductReleaseIndex.HMCreateSimple);
+            PageConverter(pageFile, frontImage, 0).Converting(_lorlaLor.Builder.ProductReleaseIndex.HMCreateSimple);
             Assert.False(File.Exists(Path.Combine(dir, "p1.pdf")));
         }
     }

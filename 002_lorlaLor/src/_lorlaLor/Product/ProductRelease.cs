@@ -1,10 +1,12 @@
 /*
  * Carries the settings for publishing an album: output folder, background music path, JPEG
- * quality, output image size and a PDF converter. It also holds a progress event and worker
- * handlers for JPG, PDF, player-program and upload output. The handlers have BackgroundWorker
- * DoWork signatures. The completion handler takes plain EventArgs, so delegate contravariance lets
- * it attach to RunWorkerCompleted. The static helpers each take one PhotoBookPage and return null
- * for it, so callers must check the result for null.
+ * quality, output image size and a PDF converter. DoWork runs the workers of its ReleaseType in
+ * turn, each on a BackgroundWorker that the next one follows when it completes: JPG pages, PDF
+ * pages (through MyConvert2Pdf), the player program with the music, and the upload of the JPG
+ * pages to the UploadServer setting's server, into the folder named like OutPutFilePath. The
+ * progress goes out through ReleaseProgressChanged as ProgressChangedEventArgs: the percentage of
+ * the current work, and its title and step as the user state; "发布完成" ends the release. The
+ * static helpers draw a PhotoBookPage's image at the sizes their names give.
  */
 using System;
 using System.Collections.Generic;
@@ -12,7 +14,10 @@ using _lorlaLor.Project;
 using System.Drawing;
 using System.ComponentModel;
 using System.Drawing.Imaging;
+using System.IO;
+using System.Net;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using _lorlaLor.Product;
 using _fenmeVikDB.Model;
 
@@ -42,6 +47,11 @@ namespace _lorlaLor.Product
         /// 返回或设定转PDF
         /// </summary>
         public Convert2Pdf MyConvert2Pdf { get; set; }
+
+        /// <summary>
+        /// 要发布的相册页面
+        /// </summary>
+        public List<PhotoBookPage> Pages { get; set; }
 
         #region 变量定义
 
@@ -97,7 +107,11 @@ namespace _lorlaLor.Product
 
         public ProductRelease(ReleaseType _ProductType)
         {
-           
+            _myReleaseType = _ProductType;
+            ImageQu = 90;
+            _imageSize = new Size(800, 600);
+            MyConvert2Pdf = new Convert2Pdf();
+            Pages = new List<PhotoBookPage>();
         }
 
         #region 检查生成图片
@@ -109,9 +123,18 @@ namespace _lorlaLor.Product
         /// <returns></returns>
         public bool CheckingGenerateJPG(string path)
         {
-            // Returns true for any path, including null or a missing file, without touching the
-            // disk.
+            // True when every page has its JPG in path.
+            for (int i = 0; i < Pages.Count; i++)
+            {
+                if (!File.Exists(JpgPath(path, i)))
+                    return false;
+            }
             return true;
+        }
+
+        private static string JpgPath(string path, int index)
+        {
+            return Path.Combine(path, (index + 1).ToString("D3") + ".jpg");
         }
 
         /// <summary>
@@ -120,7 +143,8 @@ namespace _lorlaLor.Product
         /// <param name="value"></param>
         private void ReportProgress(int value)
         {
-
+            _text = value + "/" + _total;
+            _jpgWorker.ReportProgress(_total == 0 ? 100 : value * 100 / _total, _title + " " + _text);
         }
 
 
@@ -132,8 +156,8 @@ namespace _lorlaLor.Product
         /// <param name="e"></param>
         void _jpgWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-          
-
+            if (_ReleaseProgressChanged != null)
+                _ReleaseProgressChanged(this, e);
         }
         #endregion
 
@@ -145,7 +169,20 @@ namespace _lorlaLor.Product
         /// <param name="e"></param>
         void _jpgWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-  
+            _title = "生成JPG";
+            _total = Pages.Count;
+            Directory.CreateDirectory(OutPutFilePath);
+            ImageCodecInfo jpeg = Array.Find(ImageCodecInfo.GetImageEncoders(), codec => codec.FormatID == ImageFormat.Jpeg.Guid);
+            EncoderParameters quality = new EncoderParameters(1);
+            quality.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)ImageQu);
+            for (int i = 0; i < Pages.Count; i++)
+            {
+                using (Image page = GetPageImage(Pages[i]))
+                using (Bitmap jpg = new Bitmap(page, ImageSize))
+                using (FileStream file = File.Create(JpgPath(OutPutFilePath, i)))
+                    jpg.Save(file, jpeg, quality);
+                ReportProgress(i + 1);
+            }
         }
         /// <summary>
         /// 转出PDF
@@ -154,7 +191,26 @@ namespace _lorlaLor.Product
         /// <param name="e"></param>
         void _PdfWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-           
+            // Each page's image, fitted on the slide below its 10-point top margin, is its PDF's
+            // front image; a square page gets a square slide.
+            _title = "生成PDF";
+            _total = Pages.Count;
+            Directory.CreateDirectory(OutPutFilePath);
+            Pager pager = new Pager(Pages.ConvertAll(page => page.pPageObject));
+            for (int i = 0; i < Pages.Count; i++)
+            {
+                bool square = Pages[i].Width == Pages[i].Height;
+                short slideWidth = (short)(square ? 540 : 780);
+                MyPage page = pager.GetPage(i);
+                page.imgdir = Path.Combine(Path.GetTempPath(), "ePhotoMaker");
+                Directory.CreateDirectory(page.imgdir);
+                using (Image image = Fit(Pages[i].PaintThumbImage, slideWidth, 530))
+                using (FileStream file = File.Create(Path.Combine(page.imgdir, page.imgfilename)))
+                    image.Save(file, ImageFormat.Jpeg);
+                MyConvert2Pdf.MyC2pData = new C2pStruct { c2ppage = page, outdir = OutPutFilePath, outtype = (int)(square ? Convert_sizetype.Square : Convert_sizetype.A4), numericWidth = slideWidth };
+                MyConvert2Pdf.Converting(_lorlaLor.Builder.ProductReleaseIndex.HMCreateSimple);
+                ReportProgress(i + 1);
+            }
         }
         /// <summary>
         /// 转出EXE
@@ -163,7 +219,23 @@ namespace _lorlaLor.Product
         /// <param name="e"></param>
         void _PlayerEXEWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-           
+            // The player program goes beside the JPG pages and the music, with player.xml naming
+            // them in order.
+            if (!CheckingGenerateJPG(OutPutFilePath))
+                _jpgWorker_DoWork(sender, e);
+            _title = "生成播放程序";
+            _total = 1;
+            File.Copy(Path.Combine(Default.ApplicationStartPath, "Player.exe"), Path.Combine(OutPutFilePath, "Player.exe"), true);
+            XElement player = new XElement("player");
+            if (File.Exists(MusicFilePath))
+            {
+                File.Copy(MusicFilePath, Path.Combine(OutPutFilePath, Path.GetFileName(MusicFilePath)), true);
+                player.Add(new XElement("music", Path.GetFileName(MusicFilePath)));
+            }
+            for (int i = 0; i < Pages.Count; i++)
+                player.Add(new XElement("page", Path.GetFileName(JpgPath(OutPutFilePath, i))));
+            player.Save(Path.Combine(OutPutFilePath, "player.xml"));
+            ReportProgress(1);
         }
 
         /// <summary>
@@ -173,7 +245,20 @@ namespace _lorlaLor.Product
         /// <param name="e"></param>
         void _UploadWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            
+            if (!CheckingGenerateJPG(OutPutFilePath))
+                _jpgWorker_DoWork(sender, e);
+            _title = "上传";
+            _total = Pages.Count;
+            string album = Uri.EscapeDataString(Path.GetFileName(Path.GetFullPath(OutPutFilePath).TrimEnd(Path.DirectorySeparatorChar)));
+            using (WebClient client = new WebClient())
+            {
+                for (int i = 0; i < Pages.Count; i++)
+                {
+                    string jpg = JpgPath(OutPutFilePath, i);
+                    client.UploadData(ePhotoMaker.Properties.Settings.Default.UploadServer + album + "/" + Path.GetFileName(jpg), "PUT", File.ReadAllBytes(jpg));
+                    ReportProgress(i + 1);
+                }
+            }
         }
         #endregion
 
@@ -182,7 +267,8 @@ namespace _lorlaLor.Product
         /// </summary>
         public void DoWork()
         {
-            
+            _currentIndex = 0;
+            RunNextWorker();
         }
 
         /// <summary>
@@ -190,7 +276,21 @@ namespace _lorlaLor.Product
         /// </summary>
         private void RunNextWorker()
         {
-
+            // The workers run in the order of the ReleaseType flags: JPG, PDF, PlayerEXE, Upload.
+            DoWorkEventHandler[] workers = { _jpgWorker_DoWork, _PdfWorker_DoWork, _PlayerEXEWorker_DoWork, _UploadWorker_DoWork };
+            while (_currentIndex < workers.Length && (_myReleaseType & (ReleaseType)(1 << _currentIndex)) == 0)
+                _currentIndex++;
+            if (_currentIndex == workers.Length)
+            {
+                _jpgWorker_ProgressChanged(this, new ProgressChangedEventArgs(100, "发布完成"));
+                return;
+            }
+            _jpgWorker = new BackgroundWorker();
+            _jpgWorker.WorkerReportsProgress = true;
+            _jpgWorker.ProgressChanged += new ProgressChangedEventHandler(_jpgWorker_ProgressChanged);
+            _jpgWorker.DoWork += workers[_currentIndex++];
+            _jpgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_backgroundWorker_RunWorkerCompleted);
+            _jpgWorker.RunWorkerAsync();
         }
 
         #region BackgroundWorker_RunWorkerCompleted
@@ -201,7 +301,10 @@ namespace _lorlaLor.Product
         /// <param name="e"></param>
         void _backgroundWorker_RunWorkerCompleted(object sender, EventArgs e)
         {
-          
+            Exception error = ((RunWorkerCompletedEventArgs)e).Error;
+            if (error != null)
+                Default.SaveProjectLog("发布报错：" + error.Message);
+            RunNextWorker();
         }
 
         #endregion
@@ -213,9 +316,7 @@ namespace _lorlaLor.Product
         /// <returns></returns>
         public static Image GetPage800Image(PhotoBookPage MyPage)
         {
-            // Returns null for every page, so a caller drawing or saving the result must handle
-            // null.
-            return null;
+            return Fit(MyPage.PaintThumbImage, 800, 600);
         }
         /// <summary>
         /// 取得看的到的背景图。（800*600）
@@ -224,8 +325,8 @@ namespace _lorlaLor.Product
         /// <returns></returns>
         public static Image GetPageUnBackImage(PhotoBookPage MyPage)
         {
-            // Same contract as GetPage800Image: null for every page.
-            return null;
+            // The page's photo alone, without the page it is drawn on.
+            return Fit(MyPage.PhotoSourceImage, 800, 600);
         }
 
         /// <summary>
@@ -235,14 +336,21 @@ namespace _lorlaLor.Product
         /// <returns></returns>
         public static Image GetPage1280Image(PhotoBookPage MyPage)
         {
-            // Same contract as GetPage800Image: null for every page.
-            return null;
+            return Fit(MyPage.PaintThumbImage, 1280, 960);
         }
 
         public static Image GetPageImage(PhotoBookPage MyPage)
         {
-            // Same contract as GetPage800Image: null for every page.
-            return null;
+            return new Bitmap(MyPage.PaintThumbImage);
+        }
+
+        /// <summary>
+        /// 按比例缩放图像，使其放得进width*height
+        /// </summary>
+        private static Image Fit(Image image, int width, int height)
+        {
+            float scale = Math.Min((float)width / image.Width, (float)height / image.Height);
+            return new Bitmap(image, Math.Max(1, (int)(image.Width * scale)), Math.Max(1, (int)(image.Height * scale)));
         }
     }
 

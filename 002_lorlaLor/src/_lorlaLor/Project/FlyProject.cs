@@ -4,6 +4,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace _lorlaLor.Project
 {
@@ -36,9 +37,18 @@ namespace _lorlaLor.Project
                 book.Load(this);
         }
 
+        /// <summary>
+        /// 把程序带的PowerPoint模板templateName.pptx写到path文件夹；程序不带这个模板时什么也不写
+        /// </summary>
         public static void CopyTemplateFiles(string templateName, string path)
         {
-            throw new NotImplementedException();
+            using (Stream template = typeof(FlyProject).Assembly.GetManifestResourceStream("_lorlaLor.Properties.Resources." + templateName + ".pptx"))
+            {
+                if (template == null)
+                    return;
+                using (FileStream file = File.Create(path + templateName + ".pptx"))
+                    template.CopyTo(file);
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 /*
  * The art of the _lorlaLor part: notexist, the blank placeholder a help panel shows when it has no
- * program to run.
+ * program to run. The folder beside it also holds AirPhoto_template.pptx, the PowerPoint template
+ * that FlyProject.CopyTemplateFiles writes out.
  */
 using System.Drawing;
 
