@@ -8,7 +8,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Threading;
 
 namespace UploadServer
 {
@@ -28,21 +27,21 @@ namespace UploadServer
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(address);
             listener.Start();
-            Thread thread = new Thread(() =>
+            AsyncCallback accept = null;
+            accept = result =>
             {
-                while (listener.IsListening)
+                try
                 {
-                    try
-                    {
-                        Store(listener.GetContext(), folder);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    HttpListenerContext context = listener.EndGetContext(result);
+                    listener.BeginGetContext(accept, null);
+                    Store(context, folder);
                 }
-            });
-            thread.IsBackground = true;
-            thread.Start();
+                catch (Exception)
+                {
+                    // The listener is closed, or the request could not be stored.
+                }
+            };
+            listener.BeginGetContext(accept, null);
             return listener;
         }
 

@@ -117,8 +117,14 @@ namespace ePhotoMaker.Tests
         public void DoWorkRunsTheWorkersOfItsTypeInTurnAndUploads()
         {
             Default.ApplicationStartPath = AppDomain.CurrentDomain.BaseDirectory;
+            // The UploadServer setting points at a port free now: a port just closed may wait.
+            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string address = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
             object settings = typeof(Program).Assembly.GetType("ePhotoMaker.Properties.Settings").GetProperty("Default").GetValue(null);
-            HttpListener server = UploadServer.UploadServer.Start((string)settings.GetType().GetProperty("UploadServer").GetValue(settings), Path.Combine(dir, "server"));
+            settings.GetType().GetProperty("UploadServer").SetValue(settings, address);
+            HttpListener server = UploadServer.UploadServer.Start(address, Path.Combine(dir, "server"));
             List<string> texts = null;
             try
             {
