@@ -101,7 +101,8 @@ namespace _lorlaLor.Product
                     // catch then stops the whole conversion.
                     Bitmap img_bmp = (Bitmap)imgs[i];
                     // Temporary files named 0.bmp, 1.bmp and so on are written to outdir,
-                    // replacing files of the same name.
+                    // replacing files of the same name. GDI+ opens the path itself, so it is
+                    // joined with the system's separator (and images are read through streams).
                     string path = Path.Combine(this._C2pData.outdir, i + ".bmp");
                     img_bmp.Save(path);
                     
