@@ -3,7 +3,7 @@
  * which makes each one a page of the project with its copies in the project's folders; the photos
  * list on the right shows them, and the remove commands take the selected, the unkept or all of
  * them away with their copies on disk. The pages list at the bottom of the centre shows the album
- * pages; its selection is the current page (SelectPage, CurrentPage).
+ * pages; its selection is the current page (SelectPage, CurrentPage), which the page editor shows.
  */
 using System;
 using System.Collections.Generic;
@@ -123,12 +123,16 @@ namespace ePhotoMaker
 
         private void photoBook_PhotoBookChanged(object sender, EventArgs e)
         {
+            PhotoBookPage current = CurrentPage;
             this.pagesList.BeginUpdate();
             this.pagesList.Items.Clear();
             this.pagesList.LargeImageList = this.photoBook.ThumbImageList;
             foreach (PhotoBookPage page in this.photoBook)
                 this.pagesList.Items.Add(new ListViewItem(page.PageName, page.pPageObject.Guid) { Tag = page });
             this.pagesList.EndUpdate();
+            // 当前页仍是原来那页，它不在了时为第一页
+            if (this.pagesList.Items.Count > 0)
+                SelectPage(Math.Max(0, this.photoBook.FindIndex(page => current != null && page.pPageObject == current.pPageObject)));
         }
 
         /// <summary>

@@ -7,8 +7,12 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml.Linq;
+using _fenmeVikDB.DAL;
+using _fenmeVikDB.DBUtility;
 using _lorlaLor;
 using _lorlaLor.Product;
 using _lorlaLor.Project;
@@ -88,6 +92,50 @@ namespace ePhotoMaker.Tests
             Assert.Equal(new[] { "001.jpg", "002.jpg" }, jpgs.Select(Path.GetFileName));
             using (Image jpg = Image.FromFile(jpgs[0]))
                 Assert.Equal(new Size(400, 300), jpg.Size);
+        }
+
+        /// <summary>Whether the image shows red, blue and lime.</summary>
+        private static bool[] Shows(Bitmap b)
+        {
+            return new[] { Color.Red, Color.Blue, Color.Lime }.Select(c => Enumerable.Range(0, b.Width * b.Height / 16).Select(i => b.GetPixel(i * 4 % b.Width, i * 4 / b.Width * 4))
+                .Any(p => Math.Abs(p.R - c.R) + Math.Abs(p.G - c.G) + Math.Abs(p.B - c.B) < 90)).ToArray();
+        }
+
+        [Fact]
+        public void ATemplateAppliedToTheCurrentPageIsItsPageImageAndWhatIsPublished()
+        {
+            Directory.CreateDirectory(TemplatePathAgent.TemplateDirectory);
+            File.WriteAllText(TemplatePathAgent.GetImageStr("two.xml"), "<e><template size=\"800,600\"><page><image imgsize=\"300,400\"/><image imgsize=\"300,400\"/></page></template></e>");
+            new Bitmap(8, 6).Save(TemplatePathAgent.GetImageStr("two.png"));
+            _fenmeVikDB.Model.TBLTEMPLATE_SET set = new _fenmeVikDB.Model.TBLTEMPLATE_SET();
+            new TBLTEMPLATE_SET_BLL().XYNznOnJ6pLcFoYrZ(set);
+            DbHelperOleDb.Insert("TBLTEMPLATE", new TemplateData { I_Template_Set_ID = set.I_Template_Set_ID, I_Template_Image = "two.png", I_Template_File_Name = "two.xml" });
+            BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+            Ui.Run(() =>
+            {
+                using (MainWindow window = new MainWindow())
+                {
+                    window.Show();
+                    window.AddPhotos(new[] { Color.Red, Color.Blue, Color.Lime }.Select(EditorTests.MakePhoto).ToArray());
+                    window.SelectPage(1);
+                    foreach (ListViewItem item in ((ListView)window.Controls.Find("photosList", true)[0]).Items)
+                        item.Selected = true;
+                    typeof(MainWindow).GetMethod("ShowTemplates", hidden).Invoke(window, new object[] { set.I_Template_Set_ID.ToString() });
+                    ListView templates = (ListView)typeof(MainWindow).GetField("templatesList", hidden).GetValue(window);
+                    templates.Items[0].Selected = true;
+                    typeof(Control).GetMethod("OnDoubleClick", hidden).Invoke(templates, new object[] { EventArgs.Empty });
+
+                    // Loaded again: the current page holds two photos, the page added after it the third.
+                    window.AddPhotos(new[] { EditorTests.MakePhoto(Color.White) });
+                    ListView pages = (ListView)window.Controls.Find("pagesList", true)[0];
+                    Assert.Equal(5, pages.Items.Count);
+                    Assert.Equal(new[] { true, true, false }, Shows((Bitmap)window.CurrentPage.PaintThumbImage));
+                    Assert.Equal(new[] { false, false, true }, Shows((Bitmap)((PhotoBookPage)pages.Items[2].Tag).PaintThumbImage));
+                    Publish(window, ReleaseType.JPG);
+                }
+            });
+            using (Bitmap jpg = new Bitmap(Path.Combine(dir, "out", "002.jpg")))
+                Assert.Equal(new[] { true, true, false }, Shows(jpg));
         }
 
         [Fact]

@@ -4,7 +4,8 @@
  * List.Sort and orders pages first by page XML type, then by each page's SortIndex. The class also
  * exposes a PhotoBookChanged event and can be disposed like any IDisposable. Load builds one page
  * per page of a project: the page's photo is loaded, its layout read from the pages folder (or a
- * one-photo layout made), and its image rendered onto the template set state and saved there.
+ * one-photo layout made), and its image rendered onto the template set state and saved there; a
+ * page that the page editor laid out keeps the image saved there.
  */
 using System;
 using System.Collections.Generic;
@@ -112,9 +113,20 @@ namespace _lorlaLor.Project
                 page.PageXmlType = cover && i < 2 ? XMLType.Cover : !cover && i > 0 && i == pageSet.Count - 1 ? XMLType.BackCover : XMLType.Page;
                 page.LoadCompletePicture();
                 string layout = pageSet[i].GetPagePath(".xml");
-                page.XmlInner = File.Exists(layout) ? File.ReadAllText(layout) : string.Format(PhotoLayout, page.Size.Width, page.Size.Height, SecurityElement.Escape(page.PageName));
-                page.RenderPage(State);
-                SavePage(page);
+                string photoLayout = string.Format(PhotoLayout, page.Size.Width, page.Size.Height, SecurityElement.Escape(page.PageName));
+                page.XmlInner = File.Exists(layout) ? File.ReadAllText(layout) : photoLayout;
+                if (page.XmlInner != photoLayout)
+                {
+                    // 页面编辑器排过的页：图像是存下的那张
+                    page.PaintThumbImage = MyFileOperator.ReadImage(pageSet[i].GetPagePath(".jpg"));
+                    page.Width = page.PaintThumbImage.Width;
+                    page.Height = page.PaintThumbImage.Height;
+                }
+                else
+                {
+                    page.RenderPage(State);
+                    SavePage(page);
+                }
                 Add(page);
             }
             PagesChanged();
