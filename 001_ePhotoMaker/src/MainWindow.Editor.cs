@@ -81,8 +81,14 @@ namespace ePhotoMaker
             builder.PhotoEC_Control = page.PhotoEC_Control;
             CategoryTemplateType.CategoryTemplateTypeStr = template.I_Left_Flag.ToString();
             this.applyingTemplate = true;
-            builder.SetTempToControl();
-            this.applyingTemplate = false;
+            try
+            {
+                builder.SetTempToControl();
+            }
+            finally
+            {
+                this.applyingTemplate = false;
+            }
             // 为放不下的照片加的页接在当前页后，成为工程的页，以其第一张照片为页的照片
             int at = this.project.pPageSet.IndexOf(page.pPageObject);
             List<PhotoPage> added = this.photoManager.PageManager.FindAll(p => p.pPageObject == null && p.PhotoEC_Control.PageObject.objectsEX_list.Count > 0);
