@@ -5,7 +5,6 @@
  * and commands in its own part of this class (MainWindow.*.cs), through the Initialize* methods
  * below.
  */
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 using _fenmeVik_Configuration;

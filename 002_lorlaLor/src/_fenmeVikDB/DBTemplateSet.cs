@@ -1,7 +1,6 @@
 /*
  * Queries over the template-set tables: the specials, and the local search of template sets.
  */
-using System;
 using System.Collections.Generic;
 using System.Data;
 using _fenmeVikDB.DBUtility;

@@ -1,9 +1,6 @@
 /*
  * One row of the TBLELEMENT_SPECIAL table: the special an element belongs to.
  */
-using System;
-using System.Data;
-using System.Drawing;
 
 namespace _fenmeVikDB.Model
 {

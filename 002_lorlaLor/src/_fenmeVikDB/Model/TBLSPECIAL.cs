@@ -1,9 +1,6 @@
 /*
  * One row of the TBLSPECIAL table: a named special with its content and property.
  */
-using System;
-using System.Data;
-using System.Drawing;
 
 namespace _fenmeVikDB.Model
 {

@@ -3,8 +3,6 @@
  * image path found for it, the element values are those of a package; neither is a column.
  */
 using System;
-using System.Data;
-using System.Drawing;
 
 namespace _fenmeVikDB.Model
 {

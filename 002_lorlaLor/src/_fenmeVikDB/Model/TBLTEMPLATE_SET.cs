@@ -2,7 +2,6 @@
  * One row of the TBLTEMPLATE_SET table: a template set, local or from the online list.
  */
 using System;
-using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;

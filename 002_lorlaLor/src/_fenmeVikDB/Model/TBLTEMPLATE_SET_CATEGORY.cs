@@ -1,9 +1,6 @@
 /*
  * One row of the TBLTEMPLATE_SET_CATEGORY table: a category of template sets.
  */
-using System;
-using System.Data;
-using System.Drawing;
 
 namespace _fenmeVikDB.Model
 {

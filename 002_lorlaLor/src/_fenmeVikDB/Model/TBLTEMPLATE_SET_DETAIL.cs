@@ -1,9 +1,7 @@
 /*
  * One row of the TBLTEMPLATE_SET_DETAIL table: a page of a template set and the element it shows.
  */
-using System;
 using System.Data;
-using System.Drawing;
 
 namespace _fenmeVikDB.Model
 {

@@ -1,9 +1,6 @@
 /*
  * One row of the TBLTEMPSET_SPECIAL table: the special a template set belongs to.
  */
-using System;
-using System.Data;
-using System.Drawing;
 
 namespace _fenmeVikDB.Model
 {

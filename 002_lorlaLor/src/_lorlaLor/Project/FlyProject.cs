@@ -2,7 +2,6 @@
  * A photo-book project: its pages, held by MyPager and pPageSet. Each page is made from one of the
  * project's photos; its files lie in the project's folders (AppInfo.AppPath_*).
  */
-using System;
 using System.Collections.Generic;
 using System.IO;
 
