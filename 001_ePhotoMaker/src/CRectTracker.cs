@@ -407,7 +407,7 @@ namespace ePhotoMaker
             GenerateRegionByWHChanged();
         }
 
-        private double CalDistant(Point p0, Point P1)
+        internal double CalDistant(Point p0, Point P1)
         {
             return Math.Sqrt((double)(p0.X - P1.X) * (p0.X - P1.X) + (double)(p0.Y - P1.Y) * (p0.Y - P1.Y));
         }

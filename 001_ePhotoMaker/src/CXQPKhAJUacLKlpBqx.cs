@@ -15,7 +15,6 @@ namespace ePhotoMaker
         /// Side, in page units, of a photo that no template has placed yet.
         /// </summary>
         private const double FreeSide = 300;
-        private PhotoEditorCtrl owner;
 
         public int I_Sequence { get; set; }
         public double Virtarwidth { get; set; }
@@ -36,10 +35,10 @@ namespace ePhotoMaker
             get { return new Rectangle(Location, new Size((int)Virtarwidth, (int)Virtarheight)); }
         }
 
-        internal PhotoEditorCtrl Owner
-        {
-            set { owner = value; }
-        }
+        /// <summary>
+        /// The editor whose page this photo is on, told when the photo changes.
+        /// </summary>
+        internal PhotoEditorCtrl Owner { get; set; }
 
         public void setImageFileName(string fileName, bool fit)
         {
@@ -52,9 +51,9 @@ namespace ePhotoMaker
                 Virtarwidth = Image.Width * scale;
                 Virtarheight = Image.Height * scale;
             }
-            if (owner != null)
+            if (Owner != null)
             {
-                owner.PhotoChanged();
+                Owner.PhotoChanged();
             }
         }
 
@@ -63,7 +62,7 @@ namespace ePhotoMaker
         /// </summary>
         public void setImage(PhotoEditorCtrl ctrl)
         {
-            owner = ctrl;
+            Owner = ctrl;
             Location = new Point(Math.Max(0, Math.Min(Location.X, ctrl.PageSize.Width - (int)Virtarwidth)), Math.Max(0, Math.Min(Location.Y, ctrl.PageSize.Height - (int)Virtarheight)));
             ctrl.PhotoChanged();
         }

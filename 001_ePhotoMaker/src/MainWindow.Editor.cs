@@ -61,11 +61,7 @@ namespace ePhotoMaker
                 return;
             }
             TemplateData template = (TemplateData)this.templatesList.SelectedItems[0].Tag;
-            ArrayList photos = new ArrayList();
-            foreach (PhotoPage photo in SelectedPhotos())
-            {
-                photos.Add(photo.PhotoSourceNativePath);
-            }
+            ArrayList photos = new ArrayList(SelectedPhotos().ConvertAll(photo => photo.PhotoSourceNativePath));
             // 生成器从列表的末尾取照片，倒过来后照片按所选顺序入页
             photos.Reverse();
             string xml = DbTool.GetTemplateText(template.I_Template_ID.ToString());

@@ -251,16 +251,11 @@ namespace ePhotoMaker
             }
             dragged = false;
             CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)pageObject.objectsEX_list[selectedIndex];
-            box.Virtarwidth = Distance(tracker.Point1, tracker.Point2) / scale;
-            box.Virtarheight = Distance(tracker.Point2, tracker.Point3) / scale;
+            box.Virtarwidth = tracker.CalDistant(tracker.Point1, tracker.Point2) / scale;
+            box.Virtarheight = tracker.CalDistant(tracker.Point2, tracker.Point3) / scale;
             box.Location = new Point((int)Math.Round(tracker.OriginPoint.X / scale - box.Virtarwidth / 2), (int)Math.Round(tracker.OriginPoint.Y / scale - box.Virtarheight / 2));
             box.Angle = tracker.Angle;
             PhotoChanged();
-        }
-
-        private static double Distance(Point a, Point b)
-        {
-            return Math.Sqrt((double)(a.X - b.X) * (a.X - b.X) + (double)(a.Y - b.Y) * (a.Y - b.Y));
         }
 
         private void canvas_Paint(object sender, PaintEventArgs e)
