@@ -83,33 +83,10 @@ namespace ePhotoMaker
 
         private void registerMenu_Click(object sender, EventArgs e)
         {
-            using (Form dialog = new Form())
+            TextBox codeBox = new TextBox();
+            if (AskFor("机器码：" + this.flyReg.getusername() + "    请输入注册码：", codeBox))
             {
-                Label label = new Label();
-                label.Text = "机器码：" + this.flyReg.getusername() + "    请输入注册码：";
-                label.SetBounds(12, 12, 360, 20);
-                TextBox codeBox = new TextBox();
-                codeBox.SetBounds(12, 36, 360, 24);
-                Button ok = new Button();
-                ok.Text = "确定";
-                ok.DialogResult = DialogResult.OK;
-                ok.SetBounds(216, 70, 75, 26);
-                Button cancel = new Button();
-                cancel.Text = "取消";
-                cancel.DialogResult = DialogResult.Cancel;
-                cancel.SetBounds(297, 70, 75, 26);
-                dialog.Controls.AddRange(new Control[] { label, codeBox, ok, cancel });
-                dialog.Text = "注册";
-                dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
-                dialog.StartPosition = FormStartPosition.CenterParent;
-                dialog.ClientSize = new System.Drawing.Size(384, 108);
-                dialog.AcceptButton = ok;
-                dialog.CancelButton = cancel;
-                if (dialog.ShowDialog(this) != DialogResult.OK)
-                {
-                    return;
-                }
-                MessageBox.Show(this, this.RegisterCode(codeBox.Text) ? "注册成功" : FlyReg.ErrorMeg, dialog.Text);
+                MessageBox.Show(this, this.RegisterCode(codeBox.Text) ? "注册成功" : FlyReg.ErrorMeg, "注册");
             }
         }
     }
