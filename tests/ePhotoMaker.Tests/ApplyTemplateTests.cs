@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using _fenmeVikDB.DAL;
 using _fenmeVikDB.DBUtility;
@@ -28,11 +27,6 @@ namespace ePhotoMaker.Tests
             return page.PhotoEC_Control.PageObject.objectsEX_list.Cast<CXQPKhAJUacLKlpBqx>().Select(b => b.FileName).ToArray();
         }
 
-        static T Field<T>(MainWindow window, string name)
-        {
-            return (T)typeof(MainWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
-        }
-
         [Fact]
         public void DoubleClickingATemplateLaysTheSelectedPhotosIntoTheEditorPage()
         {
@@ -48,16 +42,16 @@ namespace ePhotoMaker.Tests
                 MainWindow window = new MainWindow();
                 window.Show();
                 window.AddPhotos(new[] { EditorTests.MakePhoto(Color.Red), EditorTests.MakePhoto(Color.Blue), EditorTests.MakePhoto(Color.Green) });
-                ListView photos = Field<ListView>(window, "photosList");
+                ListView photos = Ui.Field<ListView>(window, "photosList");
                 photos.Items[0].Selected = true;
                 photos.Items[2].Selected = true;
-                typeof(MainWindow).GetMethod("ShowTemplates", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { set.I_Template_Set_ID.ToString() });
-                ListView templates = Field<ListView>(window, "templatesList");
+                Ui.Call(window, "ShowTemplates", set.I_Template_Set_ID.ToString());
+                ListView templates = Ui.Field<ListView>(window, "templatesList");
                 templates.Items[0].Selected = true;
-                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(templates, new object[] { EventArgs.Empty });
+                Ui.Call(templates, "OnDoubleClick", EventArgs.Empty);
 
-                PhotoEditorCtrl editor = Field<PhotoPage>(window, "editorPage").PhotoEC_Control;
-                Assert.Same(editor, Field<Panel>(window, "centerPanel").Controls[0]);
+                PhotoEditorCtrl editor = Ui.Field<PhotoPage>(window, "editorPage").PhotoEC_Control;
+                Assert.Same(editor, Ui.Field<Panel>(window, "centerPanel").Controls[0]);
                 CXQPKhAJUacLKlpBqx[] boxes = editor.PageObject.objectsEX_list.Cast<CXQPKhAJUacLKlpBqx>().ToArray();
                 Assert.Equal(new[] { Color.Red.ToArgb(), Color.Green.ToArgb() }, boxes.Select(b => ((Bitmap)b.Image).GetPixel(0, 0).ToArgb()));
                 Assert.Equal(new Rectangle(450, 50, 300, 200), boxes[1].Bounds);
@@ -74,7 +68,7 @@ namespace ePhotoMaker.Tests
             Ui.Run(() =>
             {
                 MainWindow window = new MainWindow();
-                PhotoManager manager = (PhotoManager)typeof(MainWindow).GetField("photoManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                PhotoManager manager = Ui.Field<PhotoManager>(window, "photoManager");
                 string[] files = Enumerable.Range(0, photos).Select(i => EditorTests.MakePhoto(Color.FromArgb(i * 40, 0, 0))).ToArray();
                 ArrayList list = new ArrayList(files.Reverse().ToArray());
                 TemplatePhotoBuilder builder = new TemplatePhotoBuilder(manager, FourPlaces, list);

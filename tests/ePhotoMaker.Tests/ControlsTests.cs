@@ -21,19 +21,6 @@ namespace ePhotoMaker.Tests
 {
     public class ControlsTests
     {
-        private const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Hidden).GetValue(owner);
-        }
-
-        /// <summary>Calls a protected On* method of Control, as Windows Forms does for an input.</summary>
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, Hidden).Invoke(control, new object[] { e });
-        }
-
         private static Color Pixel(Control control, int x, int y)
         {
             using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
@@ -68,12 +55,12 @@ namespace ePhotoMaker.Tests
                 using (MainWindow window = new MainWindow())
                 {
                     window.Show();
-                    AdobeSplitte left = Field<AdobeSplitte>(window, "leftSplitter");
-                    AdobeSplitte right = Field<AdobeSplitte>(window, "rightSplitter");
+                    AdobeSplitte left = Ui.Field<AdobeSplitte>(window, "leftSplitter");
+                    AdobeSplitte right = Ui.Field<AdobeSplitte>(window, "rightSplitter");
                     left.SplitPosition = 300;
                     right.SplitPosition = 200;
-                    Assert.Equal(300, Field<Panel>(window, "leftPanel").Width);
-                    Assert.Equal(200, Field<Panel>(window, "rightPanel").Width);
+                    Assert.Equal(300, Ui.Field<Panel>(window, "leftPanel").Width);
+                    Assert.Equal(200, Ui.Field<Panel>(window, "rightPanel").Width);
                     Assert.InRange(Pixel(left, 0, 10).R, ControlPaint.Dark(EnumStyle.LeftSplitterColor).R, EnumStyle.LeftSplitterColor.R);
                     Assert.InRange(Pixel(right, 0, 10).R, ControlPaint.Dark(EnumStyle.RightSplitterColor).R, EnumStyle.RightSplitterColor.R);
                 }
@@ -90,13 +77,13 @@ namespace ePhotoMaker.Tests
                 using (MainWindow window = new MainWindow())
                 {
                     window.Show();
-                    ImgTextBox box = Field<ImgTextBox>(window, "templateSetsKey");
-                    ListView sets = Field<ListView>(window, "templateSetsList");
+                    ImgTextBox box = Ui.Field<ImgTextBox>(window, "templateSetsKey");
+                    ListView sets = Ui.Field<ListView>(window, "templateSetsList");
                     box.Text = "none";
-                    Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    Ui.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                     Assert.Empty(sets.Items);
                     box.Text = "Grad";
-                    Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    Ui.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                     Assert.Equal("Graduation", sets.Items.Cast<ListViewItem>().Single().Text);
                     box.Refresh();
                     Bitmap shown = (Bitmap)box.Controls.OfType<PictureBox>().Single().BackgroundImage;
@@ -114,9 +101,9 @@ namespace ePhotoMaker.Tests
                 ImageSelectButton button = new ImageSelectButton(back, font, "相册");
                 int clicks = 0;
                 button.Click += (s, e) => clicks++;
-                Raise(button, "OnClick", EventArgs.Empty);
+                Ui.Call(button, "OnClick", EventArgs.Empty);
                 Assert.True(button.IsChecked);
-                Raise(button, "OnClick", EventArgs.Empty);
+                Ui.Call(button, "OnClick", EventArgs.Empty);
                 Assert.False(button.IsChecked);
                 Assert.Equal(2, clicks);
                 Assert.Same(back, button.BackImage);
@@ -150,7 +137,7 @@ namespace ePhotoMaker.Tests
                 bool released = false;
                 components.Add(new Component());
                 components.Components[0].Disposed += (s, e) => released = true;
-                typeof(FormReDraw).GetField("components", Hidden).SetValue(form, components);
+                typeof(FormReDraw).GetField("components", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, components);
                 form.Dispose();
                 Assert.True(released);
             });
@@ -173,19 +160,19 @@ namespace ePhotoMaker.Tests
                     window.Show();
                     window.AddPhotos(photos);
                     window.SelectPage(0);
-                    HScrollbar slider = Field<HScrollbar>(window, "pageSlider");
+                    HScrollbar slider = Ui.Field<HScrollbar>(window, "pageSlider");
                     int step = slider.LargeChange;
-                    Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
+                    Ui.Call(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
                     Assert.Equal("1", window.CurrentPage.PageName);
                     Pump(500);
-                    Raise(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
+                    Ui.Call(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
                     Assert.Equal("3", window.CurrentPage.PageName);
-                    Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 24 + slider.Value + 2, 8, 0));
-                    Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 24 + step + 10, 8, 0));
+                    Ui.Call(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 24 + slider.Value + 2, 8, 0));
+                    Ui.Call(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 24 + step + 10, 8, 0));
                     Assert.Equal("1", window.CurrentPage.PageName);
                     Assert.Equal(step, slider.Value);
-                    Raise(slider, "OnMouseLeave", EventArgs.Empty);
-                    Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 24 + 3 * step, 8, 0));
+                    Ui.Call(slider, "OnMouseLeave", EventArgs.Empty);
+                    Ui.Call(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 24 + 3 * step, 8, 0));
                     Assert.Equal("1", window.CurrentPage.PageName);
                     Assert.Equal(ControlPaint.Dark(SystemColors.ControlDark).ToArgb(), Pixel(slider, 24 + step + 5, 2).ToArgb());
                     Assert.Equal(SystemColors.ControlDark.ToArgb(), Pixel(slider, 24 + 2 * step, 8).ToArgb());

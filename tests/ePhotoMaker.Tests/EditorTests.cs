@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -32,7 +31,7 @@ namespace ePhotoMaker.Tests
 
         static void Mouse(Control c, string what, MouseButtons button, int x, int y)
         {
-            typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+            Ui.Call(c, "OnMouse" + what, new MouseEventArgs(button, 1, x, y, 0));
         }
 
         static Form OpenFromToolsMenu(MainWindow main, int item)

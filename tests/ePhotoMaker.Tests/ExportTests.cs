@@ -7,7 +7,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -110,7 +109,6 @@ namespace ePhotoMaker.Tests
             _fenmeVikDB.Model.TBLTEMPLATE_SET set = new _fenmeVikDB.Model.TBLTEMPLATE_SET();
             new TBLTEMPLATE_SET_BLL().XYNznOnJ6pLcFoYrZ(set);
             DbHelperOleDb.Insert("TBLTEMPLATE", new TemplateData { I_Template_Set_ID = set.I_Template_Set_ID, I_Template_Image = "two.png", I_Template_File_Name = "two.xml" });
-            BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
             Ui.Run(() =>
             {
                 using (MainWindow window = new MainWindow())
@@ -120,10 +118,10 @@ namespace ePhotoMaker.Tests
                     window.SelectPage(1);
                     foreach (ListViewItem item in ((ListView)window.Controls.Find("photosList", true)[0]).Items)
                         item.Selected = true;
-                    typeof(MainWindow).GetMethod("ShowTemplates", hidden).Invoke(window, new object[] { set.I_Template_Set_ID.ToString() });
-                    ListView templates = (ListView)typeof(MainWindow).GetField("templatesList", hidden).GetValue(window);
+                    Ui.Call(window, "ShowTemplates", set.I_Template_Set_ID.ToString());
+                    ListView templates = Ui.Field<ListView>(window, "templatesList");
                     templates.Items[0].Selected = true;
-                    typeof(Control).GetMethod("OnDoubleClick", hidden).Invoke(templates, new object[] { EventArgs.Empty });
+                    Ui.Call(templates, "OnDoubleClick", EventArgs.Empty);
 
                     // Loaded again: the current page holds two photos, the page added after it the third.
                     window.AddPhotos(new[] { EditorTests.MakePhoto(Color.White) });

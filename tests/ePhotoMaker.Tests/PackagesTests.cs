@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
@@ -70,7 +69,7 @@ namespace ePhotoMaker.Tests
                     Assert.Equal(2, templates.Rows.Count);
                     Assert.True(File.Exists(TemplatePathAgent.GetImageStr((string)templates.Rows[0]["I_Template_Image"])));
                     Assert.Equal(2, DbHelperOleDb.Query("select * from TBLELEMENT").Tables[0].Rows.Count);
-                    ListView shown = (ListView)typeof(MainWindow).GetField("templatesList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                    ListView shown = Ui.Field<ListView>(window, "templatesList");
                     Assert.Equal(2, shown.Items.Count);
                 }
                 // The key's route registers the image types of the set.
@@ -121,7 +120,7 @@ namespace ePhotoMaker.Tests
                 new Bitmap(40, 30).Save(files[i], ImageFormat.Jpeg);
             }
             window.AddPhotos(files);
-            pager = ((FlyProject)typeof(MainWindow).GetField("project", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).MyPager;
+            pager = Ui.Field<FlyProject>(window, "project").MyPager;
             pager.IsTBCover = cover;
             window.SaveAsTemplateSet("Mine", "");
             DataTable sets = DbHelperOleDb.Query("select I_Template_Set_ID from TBLTEMPLATE_SET where Sz_Template_Set_Name='Mine' order by I_Template_Set_ID").Tables[0];

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using _fenmeVikDB.DBUtility;
 using _fenmeVikDB.Model;
@@ -121,7 +120,7 @@ namespace ePhotoMaker.Tests
             {
                 InMainWindow((window, list, tree) =>
                 {
-                    ListView templates = (ListView)typeof(MainWindow).GetField("templatesList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                    ListView templates = Ui.Field<ListView>(window, "templatesList");
                     window.Show();
                     list.Items[0].Selected = true;
                     Assert.Empty(templates.Items);

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using _fenmeVikDB.DAL;
 using _fenmeVikDB.DBUtility;
@@ -41,24 +40,19 @@ namespace ePhotoMaker.Tests
             DbHelperOleDb.Insert("TBLSPECIAL", new TBLSPECIAL { SP_CONTENT = "Baby", I_SPROPERTY = "2" });
         }
 
-        private static T Member<T>(object window, string name)
-        {
-            return (T)typeof(MainWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
-        }
-
         [Fact]
         public void ShowTemplatesListsTheSetsTemplatesWithTheirImages()
         {
             Ui.Run(() =>
             {
                 MainWindow window = new MainWindow();
-                typeof(MainWindow).GetMethod("ShowTemplates", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { setId });
-                ListView list = Member<ListView>(window, "templatesList");
+                Ui.Call(window, "ShowTemplates", setId);
+                ListView list = Ui.Field<ListView>(window, "templatesList");
                 Assert.Equal(3, list.Items.Count);
                 TemplateData first = (TemplateData)list.Items[0].Tag;
                 Assert.Equal(TemplatePathAgent.GetImageStr("t0.png"), first.Str_Template_Path);
                 Assert.True(list.SmallImageList.Images.ContainsKey(list.Items[2].ImageKey));
-                Assert.Equal("Spring", Member<TemplateManager>(window, "templateManager").TempLateSet_Name);
+                Assert.Equal("Spring", Ui.Field<TemplateManager>(window, "templateManager").TempLateSet_Name);
                 window.Dispose();
             });
         }
@@ -71,12 +65,12 @@ namespace ePhotoMaker.Tests
             Ui.Run(() =>
             {
                 MainWindow window = new MainWindow();
-                typeof(MainWindow).GetMethod("templateMenu_DropDownOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { null, EventArgs.Empty });
-                ToolStripMenuItem categories = Member<ToolStripMenuItem>(window, "categoriesMenu");
+                Ui.Call(window, "templateMenu_DropDownOpening", null, EventArgs.Empty);
+                ToolStripMenuItem categories = Ui.Field<ToolStripMenuItem>(window, "categoriesMenu");
                 ToolStripMenuItem wedding = (ToolStripMenuItem)Assert.Single(categories.DropDownItems);
                 Assert.Equal("Wedding", wedding.Text);
                 wedding.DropDownItems[0].PerformClick();
-                Assert.Equal(3, Member<ListView>(window, "templatesList").Items.Count);
+                Assert.Equal(3, Ui.Field<ListView>(window, "templatesList").Items.Count);
                 window.Dispose();
             });
         }
