@@ -7,7 +7,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.IO;
 using System.Windows.Forms;
 using _lorlaLor;
 using _lorlaLor.IO;
@@ -114,10 +113,9 @@ namespace ePhotoMaker
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void defaultSave_Click(object sender, EventArgs e)
         {
-            // 预览保存到程序数据目录下的 preview.jpg
+            // 预览保存到程序数据目录下的 preview.jpg（程序启动时已建好该目录）
             if (picBox.Image != null)
             {
-                Directory.CreateDirectory(Default.ApplicationDataPath);
                 MyFileOperator.SaveImage(picBox.Image, Default.ApplicationDataPath + @"\preview.jpg");
             }
         }

@@ -61,11 +61,6 @@ namespace ePhotoMaker
         /// </summary>
         public Size PageSize { get; private set; }
 
-        public int SelectedIndex
-        {
-            get { return selectedIndex; }
-        }
-
         public object InsertObject(CXQPKhAJUacLKlpBqx obj, int index)
         {
             CXQPKhAJUacLKlpBqx box = obj ?? new ExPhotoObject();

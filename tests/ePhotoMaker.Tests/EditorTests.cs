@@ -61,7 +61,7 @@ namespace ePhotoMaker.Tests
 
                 Control canvas = editor.Controls[0];
                 Mouse(canvas, "Down", MouseButtons.Left, 100, 100);
-                Assert.Equal(0, editor.SelectedIndex);
+                Assert.True(editor.isSelected);
                 Mouse(canvas, "Move", MouseButtons.Left, 130, 110);
                 Mouse(canvas, "Up", MouseButtons.Left, 130, 110);
                 Assert.Equal(new Rectangle(160, 120, 200, 200), boxes[0].Bounds);
