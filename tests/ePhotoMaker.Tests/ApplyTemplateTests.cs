@@ -27,16 +27,36 @@ namespace ePhotoMaker.Tests
             return page.PhotoEC_Control.PageObject.objectsEX_list.Cast<CXQPKhAJUacLKlpBqx>().Select(b => b.FileName).ToArray();
         }
 
+        /// <summary>
+        /// A set with one template of this XML, in the database of the data folder; returns the
+        /// set's id.
+        /// </summary>
+        internal static string StoreTemplate(string xml)
+        {
+            Directory.CreateDirectory(TemplatePathAgent.TemplateDirectory);
+            File.WriteAllText(TemplatePathAgent.GetImageStr("t.xml"), xml);
+            new Bitmap(8, 6).Save(TemplatePathAgent.GetImageStr("t.png"));
+            _fenmeVikDB.Model.TBLTEMPLATE_SET set = new _fenmeVikDB.Model.TBLTEMPLATE_SET();
+            new TBLTEMPLATE_SET_BLL().XYNznOnJ6pLcFoYrZ(set);
+            DbHelperOleDb.Insert("TBLTEMPLATE", new TemplateData { I_Template_Set_ID = set.I_Template_Set_ID, I_Template_Image = "t.png", I_Template_File_Name = "t.xml" });
+            return set.I_Template_Set_ID.ToString();
+        }
+
+        /// <summary>
+        /// Shows the set's templates and double-clicks the first, as the user applies it.
+        /// </summary>
+        internal static void ApplyTemplate(MainWindow window, string setId)
+        {
+            Ui.Call(window, "ShowTemplates", setId);
+            ListView templates = Ui.Field<ListView>(window, "templatesList");
+            templates.Items[0].Selected = true;
+            Ui.Call(templates, "OnDoubleClick", EventArgs.Empty);
+        }
+
         [Fact]
         public void DoubleClickingATemplateLaysTheSelectedPhotosIntoTheEditorPage()
         {
-            Directory.CreateDirectory(TemplatePathAgent.TemplateDirectory);
-            File.WriteAllText(TemplatePathAgent.GetImageStr("four.xml"), FourPlaces);
-            new Bitmap(8, 6).Save(TemplatePathAgent.GetImageStr("four.png"));
-            _fenmeVikDB.Model.TBLTEMPLATE_SET set = new _fenmeVikDB.Model.TBLTEMPLATE_SET();
-            set.qJ567encuQXyGcx6F1("Four");
-            new TBLTEMPLATE_SET_BLL().XYNznOnJ6pLcFoYrZ(set);
-            DbHelperOleDb.Insert("TBLTEMPLATE", new TemplateData { I_Template_Set_ID = set.I_Template_Set_ID, I_Template_Image = "four.png", I_Template_File_Name = "four.xml" });
+            string setId = StoreTemplate(FourPlaces);
             Ui.Run(() =>
             {
                 MainWindow window = new MainWindow();
@@ -45,10 +65,7 @@ namespace ePhotoMaker.Tests
                 ListView photos = Ui.Field<ListView>(window, "photosList");
                 photos.Items[0].Selected = true;
                 photos.Items[2].Selected = true;
-                Ui.Call(window, "ShowTemplates", set.I_Template_Set_ID.ToString());
-                ListView templates = Ui.Field<ListView>(window, "templatesList");
-                templates.Items[0].Selected = true;
-                Ui.Call(templates, "OnDoubleClick", EventArgs.Empty);
+                ApplyTemplate(window, setId);
 
                 PhotoEditorCtrl editor = Ui.Field<PhotoPage>(window, "editorPage").PhotoEC_Control;
                 Assert.Same(editor, Ui.Field<Panel>(window, "centerPanel").Controls[0]);

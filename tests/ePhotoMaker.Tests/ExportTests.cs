@@ -10,8 +10,6 @@ using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using _fenmeVikDB.DAL;
-using _fenmeVikDB.DBUtility;
 using _lorlaLor;
 using _lorlaLor.Product;
 using _lorlaLor.Project;
@@ -103,12 +101,7 @@ namespace ePhotoMaker.Tests
         [Fact]
         public void ATemplateAppliedToTheCurrentPageIsItsPageImageAndWhatIsPublished()
         {
-            Directory.CreateDirectory(TemplatePathAgent.TemplateDirectory);
-            File.WriteAllText(TemplatePathAgent.GetImageStr("two.xml"), "<e><template size=\"800,600\"><page><image imgsize=\"300,400\"/><image imgsize=\"300,400\"/></page></template></e>");
-            new Bitmap(8, 6).Save(TemplatePathAgent.GetImageStr("two.png"));
-            _fenmeVikDB.Model.TBLTEMPLATE_SET set = new _fenmeVikDB.Model.TBLTEMPLATE_SET();
-            new TBLTEMPLATE_SET_BLL().XYNznOnJ6pLcFoYrZ(set);
-            DbHelperOleDb.Insert("TBLTEMPLATE", new TemplateData { I_Template_Set_ID = set.I_Template_Set_ID, I_Template_Image = "two.png", I_Template_File_Name = "two.xml" });
+            string setId = ApplyTemplateTests.StoreTemplate("<e><template size=\"800,600\"><page><image imgsize=\"300,400\"/><image imgsize=\"300,400\"/></page></template></e>");
             Ui.Run(() =>
             {
                 using (MainWindow window = new MainWindow())
@@ -118,10 +111,7 @@ namespace ePhotoMaker.Tests
                     window.SelectPage(1);
                     foreach (ListViewItem item in ((ListView)window.Controls.Find("photosList", true)[0]).Items)
                         item.Selected = true;
-                    Ui.Call(window, "ShowTemplates", set.I_Template_Set_ID.ToString());
-                    ListView templates = Ui.Field<ListView>(window, "templatesList");
-                    templates.Items[0].Selected = true;
-                    Ui.Call(templates, "OnDoubleClick", EventArgs.Empty);
+                    ApplyTemplateTests.ApplyTemplate(window, setId);
 
                     // Loaded again: the current page holds two photos, the page added after it the third.
                     window.AddPhotos(new[] { EditorTests.MakePhoto(Color.White) });
