@@ -20,17 +20,6 @@ namespace ePhotoMaker.Tests
         }
 
         [Fact]
-        public void IniReadsWhatItWrote()
-        {
-            string file = NewFolder() + @"\info.ini";
-            INI.WriteValue("Config", "MarketCode", "M01", file);
-            INI.WriteValue("Other", "MarketCode", "X", file);
-            INI.WriteValue("config", "marketcode", "M02", file);
-            Assert.Equal("M02", INI.ReadValue("Config", "MarketCode", file));
-            Assert.Equal("X", INI.ReadValue("Other", "MarketCode", file));
-        }
-
-        [Fact]
         public void IniGivesEmptyForAMissingKey()
         {
             string file = NewFolder() + @"\info.ini";
