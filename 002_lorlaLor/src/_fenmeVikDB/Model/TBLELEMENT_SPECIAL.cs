@@ -1,12 +1,10 @@
 /*
- * One row of the TBLELEMENT_SPECIAL table: the special an element belongs to.
+ * The special an element belongs to, as the template-set importer keeps them by name.
  */
 
 namespace _fenmeVikDB.Model
 {
     public class TBLELEMENT_SPECIAL
     {
-        public string ElementID { get; set; }
-        public string name { get; set; }
     }
 }

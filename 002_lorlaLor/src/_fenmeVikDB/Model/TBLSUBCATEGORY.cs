@@ -6,8 +6,5 @@ namespace _fenmeVikDB.Model
 {
     public class TBLSUBCATEGORY
     {
-        public string SubCategoryId { get; set; }
-        public string CategoryId { get; set; }
-        public string SubCategoryName { get; set; }
     }
 }

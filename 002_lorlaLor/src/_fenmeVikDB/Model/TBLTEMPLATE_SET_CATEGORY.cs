@@ -1,12 +1,10 @@
 /*
- * One row of the TBLTEMPLATE_SET_CATEGORY table: a category of template sets.
+ * A category of template sets, as the template-set importer lists them.
  */
 
 namespace _fenmeVikDB.Model
 {
     public class TBLTEMPLATE_SET_CATEGORY
     {
-        public string CategoryId { get; set; }
-        public string CategoryName { get; set; }
     }
 }

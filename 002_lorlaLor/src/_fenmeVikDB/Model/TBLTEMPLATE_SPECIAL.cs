@@ -1,12 +1,10 @@
 /*
- * One row of the TBLTEMPLATE_SPECIAL table: the special a template belongs to.
+ * The special a template belongs to, as the template-set importer keeps them by name.
  */
 
 namespace _fenmeVikDB.Model
 {
     public class TBLTEMPLATE_SPECIAL
     {
-        public int I_Template_ID { get; set; }
-        public string name { get; set; }
     }
 }

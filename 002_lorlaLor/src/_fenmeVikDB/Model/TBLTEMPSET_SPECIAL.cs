@@ -1,12 +1,10 @@
 /*
- * One row of the TBLTEMPSET_SPECIAL table: the special a template set belongs to.
+ * The special a template set belongs to, as the template-set importer keeps them by name.
  */
 
 namespace _fenmeVikDB.Model
 {
     public class TBLTEMPSET_SPECIAL
     {
-        public int I_Template_Set_ID { get; set; }
-        public string name { get; set; }
     }
 }
