@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using _fenmeVikDB;
 using _fenmeVikDB.DBUtility;
 
 namespace CDownload
@@ -37,16 +38,16 @@ namespace CDownload
         {
             if (!Directory.Exists(path)) return;
             List<string> types = new List<string>();
-            foreach (DataRow row in DbHelperOleDb.Query("select value from TBLSPECIAL where name='ImageType'").Tables[0].Rows)
-                types.AddRange(row[0].ToString().Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries));
+            foreach (DataRow row in DbHelperOleDb.Query("select value from TBLSPECIAL where name=@p0", "ImageType").Tables[0].Rows)
+                types.AddRange(MyFunctions.GetSplitSyntax(row[0].ToString(), ';'));
             foreach (string file in Directory.GetFiles(path))
             {
                 string type = Path.GetExtension(file).TrimStart('.').ToLower();
                 if (type.Length > 0 && !types.Contains(type)) types.Add(type);
             }
             DbHelperOleDb.ExecuteSqlTran(new List<DbHelperOleDb.SqlTranObj> {
-                new DbHelperOleDb.SqlTranObj("delete from TBLSPECIAL where name='ImageType'"),
-                new DbHelperOleDb.SqlTranObj("insert into TBLSPECIAL (name, value) values ('ImageType', @p0)", string.Join(";", types)) });
+                new DbHelperOleDb.SqlTranObj("delete from TBLSPECIAL where name=@p0", "ImageType"),
+                new DbHelperOleDb.SqlTranObj("insert into TBLSPECIAL (name, value) values (@p0, @p1)", "ImageType", string.Join(";", types)) });
         }
     }
 }

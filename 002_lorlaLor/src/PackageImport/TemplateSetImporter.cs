@@ -13,6 +13,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using _fenmeVikDB.DBUtility;
 using _fenmeVikDB.Model;
+using _lorlaLor.Builder;
 using _lorlaLor.PackageInstall;
 using _lorlaLor.Product;
 using _lorlaLor.Project;
@@ -211,8 +212,7 @@ namespace PackageImport
         /// </summary>
         private bool CheckElement(TBLELEMENT element)
         {
-            return !string.IsNullOrEmpty(element.ElementID)
-                && DbHelperOleDb.Query("select count(*) from TBLELEMENT where ElementID=@p0", element.ElementID).Tables[0].Rows[0][0].Equals(0L);
+            return !string.IsNullOrEmpty(element.ElementID) && !ThumbnailHelper.IsElementIn(element.ElementID);
         }
 
         /// <summary>
