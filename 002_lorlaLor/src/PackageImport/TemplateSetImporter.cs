@@ -100,14 +100,17 @@ namespace PackageImport
 
         /// <summary>
         /// Static and internal, so code elsewhere in the assembly can call it without an importer
-        /// instance. Each writable property of the model takes the row's value of its name.
+        /// instance (DataTableExtensions.ToList does). Each column fills the writable property of
+        /// its name, converted to the property's type; columns without such a property and empty
+        /// values are passed over.
         /// </summary>
         internal static void FillFromRow(object model, DataRow row)
         {
-            foreach (PropertyInfo property in model.GetType().GetProperties())
+            foreach (DataColumn column in row.Table.Columns)
             {
-                if (property.CanWrite && row.Table.Columns.Contains(property.Name) && row[property.Name] != DBNull.Value)
-                    property.SetValue(model, Convert.ChangeType(row[property.Name], property.PropertyType), null);
+                PropertyInfo property = model.GetType().GetProperty(column.ColumnName);
+                if (property != null && property.CanWrite && row[column] != DBNull.Value)
+                    property.SetValue(model, Convert.ChangeType(row[column], property.PropertyType), null);
             }
         }
 

@@ -1,18 +1,16 @@
 /*
  * Turns the rows of a DataTable into records whose properties carry the column names.
  */
-using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Reflection;
+using PackageImport;
 
 namespace _fenmeVikDB
 {
     public static class DataTableExtensions
     {
         /// <summary>
-        /// Each column fills the writable property of its name, converted to the property's type;
-        /// columns without such a property and empty values are passed over.
+        /// Each row fills a new record the way TemplateSetImporter.FillFromRow fills a model.
         /// </summary>
         public static List<T> ToList<T>(this DataTable table) where T : new()
         {
@@ -20,14 +18,7 @@ namespace _fenmeVikDB
             foreach (DataRow row in table.Rows)
             {
                 T item = new T();
-                foreach (DataColumn column in table.Columns)
-                {
-                    PropertyInfo prop = typeof(T).GetProperty(column.ColumnName);
-                    if (prop != null && prop.CanWrite && row[column] != DBNull.Value)
-                    {
-                        prop.SetValue(item, Convert.ChangeType(row[column], prop.PropertyType), null);
-                    }
-                }
+                TemplateSetImporter.FillFromRow(item, row);
                 list.Add(item);
             }
             return list;
