@@ -1,8 +1,7 @@
 /*
  * Groups image-to-image operations on an instance class: grayscale, sepia, background creation,
  * rendering onto a template set state, and preview. Each returns a new image and leaves the one it
- * is given untouched. pageSeq, the page's place in the template set, is kept for setting template
- * colours per page and does not change the result yet.
+ * is given untouched. pageSeq, the page's place in the template set, does not change the result.
  */
 using System;
 using System.Drawing;

@@ -11,12 +11,12 @@ namespace _lorlaLor.Builder
         /// <summary>
         /// 页面大小，默认为800×1000的相片页
         /// </summary>
-        public Size PageSize { get; set; } = new Size(800, 1000);
+        public Size PageSize { get; } = new Size(800, 1000);
 
         /// <summary>
         /// 页面底色
         /// </summary>
-        public Color BackColor { get; set; } = Color.White;
+        public Color BackColor { get; } = Color.White;
 
         /// <summary>
         /// 照片色调：黑白，或怀旧的棕褐色

@@ -16,7 +16,7 @@ namespace _lorlaLor.IO
         public static void DeleteFile(string path)
         {
             if (File.Exists(path)) File.Delete(path);
-            else if (Directory.Exists(path)) Directory.Delete(path, true);
+            else FileOperate.DeleteDirectory(path);
         }
 
         /// <summary>

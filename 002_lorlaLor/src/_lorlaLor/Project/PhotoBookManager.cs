@@ -41,7 +41,7 @@ namespace _lorlaLor.Project
         /// <summary>
         /// 页面绘于其上的模板套状态
         /// </summary>
-        public TemplateSetState State { get; set; } = new TemplateSetState();
+        public TemplateSetState State { get; } = new TemplateSetState();
         /// <summary>
         /// 页面改变事件
         /// </summary>
