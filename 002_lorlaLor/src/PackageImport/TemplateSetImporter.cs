@@ -13,6 +13,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using _fenmeVikDB.DBUtility;
 using _fenmeVikDB.Model;
+using _lorlaLor.Builder;
 using _lorlaLor.PackageInstall;
 using _lorlaLor.Product;
 using _lorlaLor.Project;
@@ -99,14 +100,17 @@ namespace PackageImport
 
         /// <summary>
         /// Static and internal, so code elsewhere in the assembly can call it without an importer
-        /// instance. Each writable property of the model takes the row's value of its name.
+        /// instance (DataTableExtensions.ToList does). Each column fills the writable property of
+        /// its name, converted to the property's type; columns without such a property and empty
+        /// values are passed over.
         /// </summary>
         internal static void FillFromRow(object model, DataRow row)
         {
-            foreach (PropertyInfo property in model.GetType().GetProperties())
+            foreach (DataColumn column in row.Table.Columns)
             {
-                if (property.CanWrite && row.Table.Columns.Contains(property.Name) && row[property.Name] != DBNull.Value)
-                    property.SetValue(model, Convert.ChangeType(row[property.Name], property.PropertyType), null);
+                PropertyInfo property = model.GetType().GetProperty(column.ColumnName);
+                if (property != null && property.CanWrite && row[column] != DBNull.Value)
+                    property.SetValue(model, Convert.ChangeType(row[column], property.PropertyType), null);
             }
         }
 
@@ -211,8 +215,7 @@ namespace PackageImport
         /// </summary>
         private bool CheckElement(TBLELEMENT element)
         {
-            return !string.IsNullOrEmpty(element.ElementID)
-                && DbHelperOleDb.Query("select count(*) from TBLELEMENT where ElementID=@p0", element.ElementID).Tables[0].Rows[0][0].Equals(0L);
+            return !string.IsNullOrEmpty(element.ElementID) && !ThumbnailHelper.IsElementIn(element.ElementID);
         }
 
         /// <summary>
