@@ -349,8 +349,8 @@ namespace _lorlaLor.Product
         /// </summary>
         private static Image Fit(Image image, int width, int height)
         {
-            float scale = Math.Min((float)width / image.Width, (float)height / image.Height);
-            return new Bitmap(image, Math.Max(1, (int)(image.Width * scale)), Math.Max(1, (int)(image.Height * scale)));
+            Size size = ePhotoMaker.DbTool.CalFitSize(width, height, image.Width, image.Height);
+            return new Bitmap(image, Math.Max(1, size.Width), Math.Max(1, size.Height));
         }
     }
 
