@@ -96,6 +96,14 @@ namespace ePhotoMaker
                 this.project.pPageSet.Insert(++at, addedPage.pPageObject);
                 AddPageEditor(addedPage);
             }
+            // 页上记下套用的模板：另存为模板套时，它是明细的模板对象
+            foreach (PhotoPage laidOut in this.photoManager.PageManager)
+            {
+                if (laidOut.pPageObject != null)
+                {
+                    laidOut.pPageObject.TemplateId = builder.TempName;
+                }
+            }
             this.photoBook.Load(this.project);
             if (added.Count > 0)
             {

@@ -67,6 +67,8 @@ namespace ePhotoMaker.Tests
                 photos.Items[2].Selected = true;
                 ApplyTemplate(window, setId);
 
+                TemplateData template = (TemplateData)Ui.Field<ListView>(window, "templatesList").Items[0].Tag;
+                Assert.Equal(template.I_Template_ID.ToString(), Ui.Field<FlyProject>(window, "project").MyPager.GetPage(0).TemplateObjectIdForTempSetDetail);
                 PhotoEditorCtrl editor = Ui.Field<PhotoPage>(window, "editorPage").PhotoEC_Control;
                 Assert.Same(editor, Ui.Field<Panel>(window, "centerPanel").Controls[0]);
                 CXQPKhAJUacLKlpBqx[] boxes = editor.PageObject.objectsEX_list.Cast<CXQPKhAJUacLKlpBqx>().ToArray();
