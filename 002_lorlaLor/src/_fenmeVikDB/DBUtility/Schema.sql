@@ -69,8 +69,25 @@ CREATE TABLE IF NOT EXISTS TBLSPECIAL (
     SP_CONTENT TEXT,
     I_SPROPERTY INTEGER
 );
+CREATE TABLE IF NOT EXISTS TBLTEMPLATE_SET_CATEGORY (
+    CategoryId TEXT,
+    CategoryName TEXT
+);
 CREATE TABLE IF NOT EXISTS TBLSUBCATEGORY (
     SubCategoryId TEXT,
     CategoryId TEXT,
     SubCategoryName TEXT
+);
+-- The specials (by name) a template set, a template or an element belongs to.
+CREATE TABLE IF NOT EXISTS TBLTEMPSET_SPECIAL (
+    I_Template_Set_ID INTEGER,
+    name TEXT
+);
+CREATE TABLE IF NOT EXISTS TBLTEMPLATE_SPECIAL (
+    I_Template_ID INTEGER,
+    name TEXT
+);
+CREATE TABLE IF NOT EXISTS TBLELEMENT_SPECIAL (
+    ElementID TEXT,
+    name TEXT
 );
