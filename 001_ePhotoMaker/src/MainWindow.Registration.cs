@@ -41,7 +41,7 @@ namespace ePhotoMaker
 
         /// <summary>
         /// 启动时检查注册: true when registered or within the trial; false once the trial is over
-        /// or its date can't be read
+        /// or its date can't be read or lies after today
         /// </summary>
         public bool CheckRegistration()
         {
@@ -55,7 +55,7 @@ namespace ePhotoMaker
                 CheckData.WriteRestry(key, CheckData.EncodingData(DateTime.Now.ToString("yyyyMMdd")));
             }
             DateTime created;
-            if (!DateTime.TryParseExact(CheckData.DecodingData(CheckData.ReadRestry(key)), "yyyyMMdd", null, DateTimeStyles.None, out created) || this.flyReg.IsPassFreeDate())
+            if (!DateTime.TryParseExact(CheckData.DecodingData(CheckData.ReadRestry(key)), "yyyyMMdd", null, DateTimeStyles.None, out created) || created > DateTime.Now.Date || this.flyReg.IsPassFreeDate())
             {
                 FlyReg.ErrorMeg = "试用期已过，无法继续使用";
                 return false;

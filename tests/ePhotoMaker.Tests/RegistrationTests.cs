@@ -61,6 +61,19 @@ namespace ePhotoMaker.Tests
         }
 
         [Fact]
+        public void StartRefusesADateAheadOfToday()
+        {
+            WithCreationDate(DateTime.Now.AddDays(10).ToString("yyyyMMdd"), () => Ui.Run(() =>
+            {
+                using (MainWindow window = new MainWindow())
+                {
+                    Assert.False(window.CheckRegistration());
+                    Assert.Equal("试用期已过，无法继续使用", FlyReg.ErrorMeg);
+                }
+            }));
+        }
+
+        [Fact]
         public void RegisterRefusesWrongEmptyOrShortCodes()
         {
             WithCreationDate(DateTime.Now.ToString("yyyyMMdd"), () => Ui.Run(() =>
