@@ -3,7 +3,7 @@
  * PDF, player program, upload), and the help program, run in a panel of its own window. The
  * release's progress shows at the right of the menu. The help program is named by help.xml in the
  * program's folder (basenode/ExeName, basenode/PPt_Template); without it the panel shows its
- * placeholder.
+ * placeholder. Under 编辑, 黑白 and 怀旧 choose the tone the album's pages are drawn in.
  */
 using System;
 using System.Collections.Generic;
@@ -42,6 +42,18 @@ namespace ePhotoMaker
                 }
             });
             this.exportMenu.DropDownItems.Add("发布(&R)…", null, publishMenu_Click);
+            // 相册照片的色调：黑白与怀旧至多勾上一个，各页由其编辑器的图像重绘
+            ToolStripMenuItem grayscale = new ToolStripMenuItem("黑白(&B)"), sepia = new ToolStripMenuItem("怀旧(&J)");
+            EventHandler tone = (s, e) =>
+            {
+                bool on = !((ToolStripMenuItem)s).Checked;
+                grayscale.Checked = this.photoBook.State.Grayscale = on && s == grayscale;
+                sepia.Checked = this.photoBook.State.Sepia = on && s == sepia;
+                foreach (PhotoBookPage page in this.photoBook.ToArray()) UpdateAlbumPage(PageEditor(page));
+            };
+            grayscale.Click += tone;
+            sepia.Click += tone;
+            this.editMenu.DropDownItems.AddRange(new ToolStripItem[] { new ToolStripSeparator(), grayscale, sepia });
             this.helpMenu.DropDownItems.Add("帮助程序…", null, (s, e) =>
             {
                 string file = Path.Combine(Default.ApplicationStartPath, Default.HelpFileName + ".xml");

@@ -82,13 +82,14 @@ namespace ePhotoMaker.Tests
         }
 
         [Fact]
-        public void PublishWritesTheJpgPagesAtTheImageSize()
+        public void PublishWritesTheJpgPagesFittedInTheImageSize()
         {
             WithAlbum(window => Publish(window, ReleaseType.JPG));
             string[] jpgs = Directory.GetFiles(Path.Combine(dir, "out"), "*.jpg").OrderBy(f => f).ToArray();
             Assert.Equal(new[] { "001.jpg", "002.jpg" }, jpgs.Select(Path.GetFileName));
+            // 800 × 1000 pages in 400 × 300
             using (Image jpg = Image.FromFile(jpgs[0]))
-                Assert.Equal(new Size(400, 300), jpg.Size);
+                Assert.Equal(new Size(240, 300), jpg.Size);
         }
 
         /// <summary>Whether the image shows red, blue and lime.</summary>
@@ -124,6 +125,32 @@ namespace ePhotoMaker.Tests
             });
             using (Bitmap jpg = new Bitmap(Path.Combine(dir, "out", "002.jpg")))
                 Assert.Equal(new[] { true, true, false }, Shows(jpg));
+        }
+
+        [Fact]
+        public void GrayscaleAndSepiaUnderEditToneEveryPageAndItsThumbnailUntilUnticked()
+        {
+            Ui.Run(() =>
+            {
+                using (MainWindow window = new MainWindow())
+                {
+                    window.Show();
+                    window.AddPhotos(new[] { Color.Red, Color.Blue }.Select(EditorTests.MakePhoto).ToArray());
+                    ListView pages = (ListView)window.Controls.Find("pagesList", true)[0];
+                    Func<Color[]> middles = () => pages.Items.Cast<ListViewItem>().SelectMany(i => new[] { (Bitmap)((PhotoBookPage)i.Tag).PaintThumbImage, (Bitmap)pages.LargeImageList.Images[i.ImageKey] })
+                        .Select(b => b.GetPixel(b.Width / 2, b.Height / 2)).ToArray();
+                    Color[] colours = middles();
+                    ToolStripItemCollection edit = ((ToolStripMenuItem)window.MainMenuStrip.Items[1]).DropDownItems;
+                    ToolStripMenuItem grey = edit.OfType<ToolStripMenuItem>().Single(i => i.Text.StartsWith("黑白")), sepia = edit.OfType<ToolStripMenuItem>().Single(i => i.Text.StartsWith("怀旧"));
+                    grey.PerformClick();
+                    Assert.All(middles(), c => Assert.True(c.R == c.G && c.G == c.B && c.R < 200, c.ToString()));
+                    sepia.PerformClick();
+                    Assert.False(grey.Checked);
+                    Assert.All(middles(), c => Assert.True(c.R > c.G && c.G > c.B, c.ToString()));
+                    sepia.PerformClick();
+                    Assert.Equal(colours, middles());
+                }
+            });
         }
 
         [Fact]

@@ -178,7 +178,7 @@ namespace _lorlaLor.Product
             for (int i = 0; i < Pages.Count; i++)
             {
                 using (Image page = GetPageImage(Pages[i]))
-                using (Bitmap jpg = new Bitmap(page, ImageSize))
+                using (Image jpg = Fit(page, ImageSize.Width, ImageSize.Height))
                 using (FileStream file = File.Create(JpgPath(OutPutFilePath, i)))
                     jpg.Save(file, jpeg, quality);
                 ReportProgress(i + 1);
