@@ -57,6 +57,7 @@ namespace ePhotoMaker
             this.pageStep = Math.Max(1, (this.pageSlider.Width - 48) / Math.Max(1, count));
             this.pageSlider.Maximum = Math.Max(0, count - 1) * this.pageStep;
             this.pageSlider.LargeChange = this.pageStep;
+            this.pageSlider.SmallChange = this.pageStep;
             if (this.pagesList.SelectedIndices.Count > 0)
                 this.pageSlider.Value = this.pagesList.SelectedIndices[0] * this.pageStep;
         }

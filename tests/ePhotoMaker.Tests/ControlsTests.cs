@@ -68,7 +68,7 @@ namespace ePhotoMaker.Tests
         }
 
         [Fact]
-        public void SearchBoxOfTheTemplateSetsShowsTheKeyAndSearchesOnEnter()
+        public void SearchBoxOfTheTemplateSetsTakesTheFocusOnAClickShowsTheKeyAndSearchesOnEnter()
         {
             Default.ApplicationDataPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             DbHelperOleDb.Insert("TBLTEMPLATE_SET", new TBLTEMPLATE_SET { name = "Graduation", name_en = "Graduation", category = "校园", thumb_filename = "g.png", thumb_filepath = "thumbs" });
@@ -86,8 +86,11 @@ namespace ePhotoMaker.Tests
                     Ui.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                     Assert.Equal("Graduation", sets.Items.Cast<ListViewItem>().Single().Text);
                     box.Refresh();
-                    Bitmap shown = (Bitmap)box.Controls.OfType<PictureBox>().Single().BackgroundImage;
+                    PictureBox overlay = box.Controls.OfType<PictureBox>().Single();
+                    Bitmap shown = (Bitmap)overlay.BackgroundImage;
                     Assert.Contains(Enumerable.Range(0, 30 * shown.Height), i => shown.GetPixel(i / shown.Height, i % shown.Height).GetBrightness() < 0.3);
+                    Ui.Call(overlay, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, overlay.Width / 2, 5, 0));
+                    Assert.True(box.Focused);
                 }
             });
         }
@@ -144,7 +147,7 @@ namespace ePhotoMaker.Tests
         }
 
         [Fact]
-        public void SliderUnderThePagesMovesBetweenThemWhileHeldAndDragged()
+        public void SliderUnderThePagesMovesBetweenThemByClickWheelHoldAndDrag()
         {
             Default.ApplicationDataPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(Default.ApplicationDataPath);
@@ -173,6 +176,13 @@ namespace ePhotoMaker.Tests
                     Assert.Equal(step, slider.Value);
                     Ui.Call(slider, "OnMouseLeave", EventArgs.Empty);
                     Ui.Call(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 24 + 3 * step, 8, 0));
+                    Assert.Equal("1", window.CurrentPage.PageName);
+                    Ui.Call(slider, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 24 + step + 5, 8, -120));
+                    Assert.Equal("2", window.CurrentPage.PageName);
+                    // A usual click, held 150 ms, moves one page.
+                    Ui.Call(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 8, 0));
+                    Pump(150);
+                    Ui.Call(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 10, 8, 0));
                     Assert.Equal("1", window.CurrentPage.PageName);
                     Assert.Equal(ControlPaint.Dark(SystemColors.ControlDark).ToArgb(), Pixel(slider, 24 + step + 5, 2).ToArgb());
                     Assert.Equal(SystemColors.ControlDark.ToArgb(), Pixel(slider, 24 + 2 * step, 8).ToArgb());

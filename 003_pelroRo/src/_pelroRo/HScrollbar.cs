@@ -480,6 +480,10 @@ namespace _pelroRo
             mbLargeIncPressed = e.X >= nThumbLeft + mnThumbSize;
             mbThumbPressed = !mbLargeDecPressed && !mbLargeIncPressed;
             OnTimerTick(this, EventArgs.Empty);
+            // 按住一段时间后计时器才接着移动，通常的单击只移动一次
+            mobTimer.Stop();
+            mobTimer.Interval = 300;
+            mobTimer.Start();
         }
 
         /// <summary>
@@ -521,6 +525,7 @@ namespace _pelroRo
         /// </summary>
         private void OnTimerTick(object sender, EventArgs e)
         {
+            mobTimer.Interval = 100;
             if (mbLargeDecPressed && moValue > moMinimum)
                 Value = Math.Max(moMinimum, moValue - moLargeChange);
             else if (mbLargeIncPressed && moValue < moMaximum)

@@ -34,6 +34,8 @@ namespace _pelroRo
         public ImgTextBox()
         {
             this.BorderStyle = BorderStyle.None;
+            //图片框盖住了文本框，在图片框上按下鼠标时让文本框获得焦点
+            pic.MouseDown += delegate { Focus(); };
         }
         /// <summary>
         /// 重绘时在文本框上叠加渐变背景图片
