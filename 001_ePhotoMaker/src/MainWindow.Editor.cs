@@ -3,8 +3,10 @@
  * each page having its own editor, which starts with the page's photo; what the editor does to the
  * page is drawn onto the album page as its image and saved with its layout. Double-clicking a
  * template lays the selected photos into the current page in place of its own; pages are added,
- * after it, to the album for the photos the template cannot hold. The tools menu opens the editor
- * preview window (FormTest) and the editor test window (FormTest2).
+ * after it, to the album for the photos the template cannot hold; a template whose XML is not well
+ * formed leaves the page as it was. Edit › 撤销 and 重做 step the current page's layout history back
+ * and forth. The tools menu opens the editor preview window (FormTest) and the editor test window
+ * (FormTest2).
  */
 using System;
 using System.Collections;
@@ -31,6 +33,7 @@ namespace ePhotoMaker
         /// </summary>
         private List<PhotoPage> pageEditors = new List<PhotoPage>();
         private bool applyingTemplate;
+        private bool steppingHistory;
 
         partial void InitializeEditor()
         {
@@ -52,6 +55,12 @@ namespace ePhotoMaker
             };
             this.toolsMenu.DropDownItems.Add("编辑器预览(&P)", null, delegate { new FormTest().Show(this); });
             this.toolsMenu.DropDownItems.Add("编辑器测试(&T)", null, delegate { new FormTest2().Show(this); });
+            ToolStripMenuItem undo = new ToolStripMenuItem("撤销(&U)", null, delegate { StepPageHistory(true); });
+            ToolStripMenuItem redo = new ToolStripMenuItem("重做(&Y)", null, delegate { StepPageHistory(false); });
+            // 快捷键先于加入菜单设好：Mono只在菜单项加入时登记其快捷键
+            undo.ShortcutKeys = Keys.Control | Keys.Z;
+            redo.ShortcutKeys = Keys.Control | Keys.Y;
+            this.editMenu.DropDownItems.AddRange(new ToolStripItem[] { undo, redo });
         }
 
         private void templatesList_DoubleClick(object sender, EventArgs e)
@@ -65,6 +74,12 @@ namespace ePhotoMaker
             // 生成器从列表的末尾取照片，倒过来后照片按所选顺序入页
             photos.Reverse();
             string xml = DbTool.GetTemplateText(template.I_Template_ID.ToString());
+            int imageCount = ThumbnailHelper.GetXmlImageCount(xml);
+            // 模板的XML不成形（-1）：页保持原样
+            if (imageCount < 0)
+            {
+                return;
+            }
             // 模板从当前页套起：页上的照片换成所选的照片
             PhotoPage page = PageEditor(CurrentPage);
             page.PhotoEC_Control.PageObject.objectsEX_list.Clear();
@@ -73,7 +88,7 @@ namespace ePhotoMaker
             page.Index = 1;
             TemplatePhotoBuilder builder = new TemplatePhotoBuilder(this.photoManager, xml, photos);
             builder.TempName = template.I_Template_ID.ToString();
-            builder.TempImageCount = ThumbnailHelper.GetXmlImageCount(xml);
+            builder.TempImageCount = imageCount;
             builder.PhotoEC_Control = page.PhotoEC_Control;
             CategoryTemplateType.CategoryTemplateTypeStr = template.I_Left_Flag.ToString();
             this.applyingTemplate = true;
@@ -126,15 +141,71 @@ namespace ePhotoMaker
                 PhotoEditorCtrl control = editor.PhotoEC_Control;
                 CXQPKhAJUacLKlpBqx photo = (CXQPKhAJUacLKlpBqx)control.InsertObject(null, -1);
                 photo.setImageFileName(page.PhotoSourceNativePath, true);
-                double scale = Math.Min(control.PageSize.Width / photo.Virtarwidth, control.PageSize.Height / photo.Virtarheight);
-                photo.Virtarwidth *= scale;
-                photo.Virtarheight *= scale;
-                photo.Location = new Point((int)(control.PageSize.Width - photo.Virtarwidth) / 2, (int)(control.PageSize.Height - photo.Virtarheight) / 2);
+                FitPhoto(control, photo);
                 photo.setImage(control);
                 control.selectObject(-1);
                 AddPageEditor(editor);
             }
             return editor;
+        }
+
+        /// <summary>
+        /// 照片按比例放满页面，居中
+        /// </summary>
+        private static void FitPhoto(PhotoEditorCtrl control, CXQPKhAJUacLKlpBqx photo)
+        {
+            double scale = Math.Min(control.PageSize.Width / photo.Virtarwidth, control.PageSize.Height / photo.Virtarheight);
+            photo.Virtarwidth *= scale;
+            photo.Virtarheight *= scale;
+            photo.Location = new Point((int)(control.PageSize.Width - photo.Virtarwidth) / 2, (int)(control.PageSize.Height - photo.Virtarheight) / 2);
+        }
+
+        /// <summary>
+        /// 撤销（back）或重做当前页的一步：编辑器的照片按历史中那一版的版面放好，页的图像随之重绘；这一步不入历史
+        /// </summary>
+        private void StepPageHistory(bool back)
+        {
+            PhotoBookPage page = CurrentPage;
+            bool end = false;
+            string xml = page == null ? null : back ? page.XmlStack.GoPrevious(ref end) : page.XmlStack.GoNext(ref end);
+            // 没有这一步（HavRet）：页不变
+            if (xml == null)
+            {
+                return;
+            }
+            PhotoEditorCtrl control = PageEditor(page).PhotoEC_Control;
+            foreach (XElement image in XElement.Parse(xml).Descendants("image"))
+            {
+                CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)control.PageObject.objectsEX_list.Find(o => MyFileOperator.FilterFileName(((CXQPKhAJUacLKlpBqx)o).FileName) == (string)image.Attribute("imgpgname"));
+                if (box == null)
+                {
+                    continue;
+                }
+                Size size = ThumbnailHelper.Chkformat((string)image.Attribute("imgsize"));
+                box.Virtarwidth = size.Width;
+                box.Virtarheight = size.Height;
+                if (image.Attribute("imgpos") == null)
+                {
+                    // 只放一张照片的版面（页未经编辑）：照片按比例放满页
+                    FitPhoto(control, box);
+                }
+                else
+                {
+                    // 位置可为负（照片拖出了页的左、上边）
+                    string[] pos = ((string)image.Attribute("imgpos")).Split(',');
+                    box.Location = new Point(int.Parse(pos[0]), int.Parse(pos[1]));
+                }
+            }
+            page.SetXmlInnerUnChangeNeedSave(xml);
+            this.steppingHistory = true;
+            try
+            {
+                control.PhotoChanged();
+            }
+            finally
+            {
+                this.steppingHistory = false;
+            }
         }
 
         private void AddPageEditor(PhotoPage editor)
@@ -159,7 +230,11 @@ namespace ePhotoMaker
             {
                 layout.Add(new XElement("image", new XAttribute("imgsize", box.Bounds.Width + "," + box.Bounds.Height), new XAttribute("imgpos", box.Location.X + "," + box.Location.Y), new XAttribute("imgpgname", MyFileOperator.FilterFileName(box.FileName))));
             }
-            page.XmlInner = new XElement("layout", new XElement("template", new XAttribute("size", control.PageSize.Width + "," + control.PageSize.Height), layout)).ToString();
+            // 撤销、重做时页的版面已是历史中的那一版，不再入历史
+            if (!this.steppingHistory)
+            {
+                page.XmlInner = new XElement("layout", new XElement("template", new XAttribute("size", control.PageSize.Width + "," + control.PageSize.Height), layout)).ToString();
+            }
             page.PaintThumbImage = new ImageEffects().RenderToTemplate(control.m_BmpShow, this.photoBook.State, page.SortIndex);
             this.photoBook.UpdatePageImage(page);
         }

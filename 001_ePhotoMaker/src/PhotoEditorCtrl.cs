@@ -28,6 +28,7 @@ namespace ePhotoMaker
         private int selectedIndex = -1;
         private float scale = 1;
         private bool dragged;
+        private Point downPoint;
 
         /// <summary>
         /// 照片有变化（加入、删除、排版、移动、缩放、旋转）
@@ -216,6 +217,7 @@ namespace ePhotoMaker
         private void canvas_MouseDown(object sender, MouseEventArgs e)
         {
             dragged = false;
+            downPoint = e.Location;
             ShowSelection();
             tracker.StartPoint(canvas, e);
             if (!isSelected || tracker.ActivationPinPosition2 == -1)
@@ -235,7 +237,8 @@ namespace ePhotoMaker
         }
 
         /// <summary>
-        /// Takes the tracker's box back into the selected photo, in page units, after a drag.
+        /// Takes the tracker's box back into the selected photo, in page units, after a resize or
+        /// turn; a move only moves the photo.
         /// </summary>
         private void canvas_MouseUp(object sender, MouseEventArgs e)
         {
@@ -246,6 +249,14 @@ namespace ePhotoMaker
             }
             dragged = false;
             CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)pageObject.objectsEX_list[selectedIndex];
+            if (tracker.ActivationPinPosition2 == 1)
+            {
+                // The body was dragged (pin 1): the photo keeps its size and moves by the mouse's
+                // move in page units, not by the tracker's whole-pixel box.
+                box.Location = new Point(box.Location.X + (int)Math.Round((e.X - downPoint.X) / scale), box.Location.Y + (int)Math.Round((e.Y - downPoint.Y) / scale));
+                PhotoChanged();
+                return;
+            }
             box.Virtarwidth = tracker.CalDistant(tracker.Point1, tracker.Point2) / scale;
             box.Virtarheight = tracker.CalDistant(tracker.Point2, tracker.Point3) / scale;
             box.Location = new Point((int)Math.Round(tracker.OriginPoint.X / scale - box.Virtarwidth / 2), (int)Math.Round(tracker.OriginPoint.Y / scale - box.Virtarheight / 2));

@@ -53,6 +53,18 @@ namespace ePhotoMaker.Tests
             Ui.Call(templates, "OnDoubleClick", EventArgs.Empty);
         }
 
+        /// <summary>
+        /// The main window, shown, with one photo added and selected.
+        /// </summary>
+        internal static MainWindow WindowWithAPhoto()
+        {
+            MainWindow window = new MainWindow();
+            window.Show();
+            window.AddPhotos(new[] { EditorTests.MakePhoto(Color.Red) });
+            Ui.Field<ListView>(window, "photosList").Items[0].Selected = true;
+            return window;
+        }
+
         [Fact]
         public void DoubleClickingATemplateLaysTheSelectedPhotosIntoTheEditorPage()
         {
@@ -75,6 +87,42 @@ namespace ePhotoMaker.Tests
                 Assert.Equal(new[] { Color.Red.ToArgb(), Color.Green.ToArgb() }, boxes.Select(b => ((Bitmap)b.Image).GetPixel(0, 0).ToArgb()));
                 Assert.Equal(new Rectangle(450, 50, 300, 200), boxes[1].Bounds);
                 window.Dispose();
+            });
+        }
+
+        [Fact]
+        public void ATemplateThatIsNotWellFormedLeavesThePageAsItWas()
+        {
+            string setId = StoreTemplate("<element><template size=\"800,600\"><page>");
+            Ui.Run(() =>
+            {
+                MainWindow window = WindowWithAPhoto();
+                PhotoEditorCtrl editor = Ui.Field<PhotoPage>(window, "editorPage").PhotoEC_Control;
+                object photo = Assert.Single(editor.PageObject.objectsEX_list);
+                ApplyTemplate(window, setId);
+                Assert.Same(photo, Assert.Single(editor.PageObject.objectsEX_list));
+                window.Dispose();
+            });
+        }
+
+        [Fact]
+        public void UndoAndRedoStepThroughTheLayoutsOfTheCurrentPage()
+        {
+            string setId = StoreTemplate(FourPlaces);
+            Ui.Run(() =>
+            {
+                MainWindow main = WindowWithAPhoto();
+                ApplyTemplate(main, setId);
+                PhotoEditorCtrl editor = Ui.Field<PhotoPage>(main, "editorPage").PhotoEC_Control;
+                CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)Assert.Single(editor.PageObject.objectsEX_list);
+                EditorTests.Drag(editor, box, 40, 20);
+                Rectangle dragged = box.Bounds;
+                Action<string> edit = text => ((ToolStripMenuItem)main.MainMenuStrip.Items[1]).DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+                edit("撤销(&U)");
+                Assert.Equal(new Rectangle(50, 50, 300, 200), box.Bounds);
+                edit("重做(&Y)");
+                Assert.Equal(dragged, box.Bounds);
+                main.Dispose();
             });
         }
 

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using _lorlaLor.Project;
 using Xunit;
 
 namespace ePhotoMaker.Tests
@@ -68,6 +69,36 @@ namespace ePhotoMaker.Tests
                 editor.delObject(0);
                 Assert.Single(editor.PageObject.objectsEX_list);
                 Assert.False(editor.isSelected);
+            });
+        }
+
+        /// <summary>
+        /// Drags the photo's middle by (dx, dy) pixels of the editor's canvas.
+        /// </summary>
+        internal static void Drag(PhotoEditorCtrl editor, CXQPKhAJUacLKlpBqx box, int dx, int dy)
+        {
+            float scale = Ui.Field<float>(editor, "scale");
+            int x = (int)((box.Location.X + box.Virtarwidth / 2) * scale), y = (int)((box.Location.Y + box.Virtarheight / 2) * scale);
+            Mouse(editor.Controls[0], "Down", MouseButtons.Left, x, y);
+            Mouse(editor.Controls[0], "Move", MouseButtons.Left, x + dx, y + dy);
+            Mouse(editor.Controls[0], "Up", MouseButtons.Left, x + dx, y + dy);
+        }
+
+        [Fact]
+        public void ADragOutAndBackLeavesThePhotoOfThePageAsItWas()
+        {
+            Ui.Run(() =>
+            {
+                MainWindow main = ApplyTemplateTests.WindowWithAPhoto();
+                PhotoEditorCtrl editor = Ui.Field<PhotoPage>(main, "editorPage").PhotoEC_Control;
+                CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)Assert.Single(editor.PageObject.objectsEX_list);
+                Rectangle placed = box.Bounds;
+                int step = (int)Math.Round(5 / Ui.Field<float>(editor, "scale"));
+                Drag(editor, box, 5, 5);
+                Assert.Equal(new Rectangle(placed.X + step, placed.Y + step, placed.Width, placed.Height), box.Bounds);
+                Drag(editor, box, -5, -5);
+                Assert.Equal(placed, box.Bounds);
+                main.Dispose();
             });
         }
 
