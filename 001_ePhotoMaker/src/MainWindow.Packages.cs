@@ -93,6 +93,7 @@ namespace ePhotoMaker
             builder.Template_set_ReImage = this.photoBook.ThumbImageList.Images[0];
             builder.SaveTempSet();
             this.menuStrip.Items.Remove(progress);
+            progress.Dispose();
             SearchTemplateSets(this.templateSetsKey.Text);
         }
 

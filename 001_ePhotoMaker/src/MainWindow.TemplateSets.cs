@@ -84,6 +84,8 @@ namespace ePhotoMaker
         {
             if (set != null && set.InstallPresent == 1)
                 ShowTemplates(set.I_Template_Set_ID.ToString());
+            else
+                this.templatesList.Items.Clear();
         }
     }
 }

@@ -96,21 +96,22 @@ namespace ePhotoMaker.Tests
         [Fact]
         public void ShownSetsHaveThumbnailSubitemsAndCategoryNodes()
         {
-            Local("Custom.xml");
+            // A local set without a thumbnail name, as a set saved from the project.
+            Local("Custom.xml", new TBLTEMPLATE_SET { name = "local Saved", name_en = "Saved", category = "婚纱" });
             using (Serve(new object[] { "Wedding", "婚纱", 1, "wedding.png" }, new object[] { "Baby", "儿童", 1, "none.png" }, new object[] { "Custom.xml", "儿童", 1, "Custom.xml" }))
             {
                 InMainWindow((window, list, tree) =>
                 {
-                    Assert.Equal(new[] { 1, 0, 0 }, list.Items.Cast<ListViewItem>().Select(i => i.ImageIndex));
+                    Assert.Equal(new[] { 1, 0, 0, 0 }, list.Items.Cast<ListViewItem>().Select(i => i.ImageIndex));
                     Assert.Equal(2, list.SmallImageList.Images.Count);
-                    Assert.Equal("婚纱", list.Items[0].SubItems["File_Category"].Text);
-                    Assert.Equal(new[] { "婚纱:Wedding", "儿童:Baby,Custom.xml" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text + ":" + string.Join(",", n.Nodes.Cast<TreeNode>().Select(c => c.Name))));
+                    Assert.Equal("婚纱", list.Items[3].SubItems["File_Category"].Text);
+                    Assert.Equal(new[] { "婚纱:Wedding,Saved", "儿童:Baby,Custom.xml" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text + ":" + string.Join(",", n.Nodes.Cast<TreeNode>().Select(c => c.Name))));
                 });
             }
         }
 
         [Fact]
-        public void ChoosingALocalSetInTheListOrTreeShowsItsTemplates()
+        public void ChoosingALocalSetShowsItsTemplatesAndAnOnlineSetNone()
         {
             Local("", LocalSet("Wedding", "婚纱"));
             Directory.CreateDirectory(TemplatePathAgent.TemplateDirectory);
@@ -122,11 +123,11 @@ namespace ePhotoMaker.Tests
                 {
                     ListView templates = Ui.Field<ListView>(window, "templatesList");
                     window.Show();
-                    list.Items[0].Selected = true;
-                    Assert.Empty(templates.Items);
                     list.Items[1].Selected = true;
                     Assert.Single(templates.Items);
-                    templates.Items.Clear();
+                    // An online set has none: choosing it empties the list.
+                    list.Items[0].Selected = true;
+                    Assert.Empty(templates.Items);
                     tree.SelectedNode = tree.Nodes[1].Nodes[0];
                     Assert.Single(templates.Items);
                 });

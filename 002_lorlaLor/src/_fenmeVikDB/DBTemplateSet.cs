@@ -42,6 +42,8 @@ namespace _fenmeVikDB
             Dictionary<string, Template_Set> sets = new Dictionary<string, Template_Set>();
             foreach (Template_Set set in ds.Tables[0].ToList<Template_Set>())
             {
+                // A set saved from the project has no thumbnail name: it reads as "".
+                set.thumb_filename = set.thumb_filename ?? "";
                 sets[set.name_en] = set;
             }
             return sets;
