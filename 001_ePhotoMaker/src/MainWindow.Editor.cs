@@ -60,7 +60,9 @@ namespace ePhotoMaker
             // 快捷键先于加入菜单设好：Mono只在菜单项加入时登记其快捷键
             undo.ShortcutKeys = Keys.Control | Keys.Z;
             redo.ShortcutKeys = Keys.Control | Keys.Y;
-            this.editMenu.DropDownItems.AddRange(new ToolStripItem[] { undo, redo });
+            this.editMenu.DropDownItems.Insert(0, undo);
+            this.editMenu.DropDownItems.Insert(1, redo);
+            this.editMenu.DropDownItems.Insert(2, new ToolStripSeparator());
         }
 
         private void templatesList_DoubleClick(object sender, EventArgs e)
