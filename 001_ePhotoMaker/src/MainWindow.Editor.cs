@@ -193,9 +193,7 @@ namespace ePhotoMaker
                 }
                 else
                 {
-                    // 位置可为负（照片拖出了页的左、上边）
-                    string[] pos = ((string)image.Attribute("imgpos")).Split(',');
-                    box.Location = new Point(int.Parse(pos[0]), int.Parse(pos[1]));
+                    box.Location = new Point(ThumbnailHelper.Chkformat((string)image.Attribute("imgpos")));
                 }
             }
             page.SetXmlInnerUnChangeNeedSave(xml);

@@ -30,11 +30,11 @@ namespace _lorlaLor.Builder
         }
 
         /// <summary>
-        /// imgsize的寬、高：文本中的前兩個數，如 "300,400"、"300*400"、"300x400"；不足兩個數時為(0, 0)
+        /// imgsize的寬、高（或imgpos的x、y，可為負）：文本中的前兩個數，如 "300,400"、"300*400"、"300x400"；不足兩個數時為(0, 0)
         /// </summary>
         internal static Size Chkformat(string sizeText)
         {
-            MatchCollection numbers = Regex.Matches(sizeText, @"\d+(\.\d+)?");
+            MatchCollection numbers = Regex.Matches(sizeText, @"-?\d+(\.\d+)?");
             if (numbers.Count < 2) return Size.Empty;
             return new Size((int)float.Parse(numbers[0].Value, CultureInfo.InvariantCulture), (int)float.Parse(numbers[1].Value, CultureInfo.InvariantCulture));
         }
