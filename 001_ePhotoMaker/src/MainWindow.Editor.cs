@@ -33,7 +33,7 @@ namespace ePhotoMaker
         /// </summary>
         private List<PhotoPage> pageEditors = new List<PhotoPage>();
         private bool applyingTemplate;
-        private bool steppingHistory;
+        private bool keepingLayout;
 
         partial void InitializeEditor()
         {
@@ -197,14 +197,22 @@ namespace ePhotoMaker
                 }
             }
             page.SetXmlInnerUnChangeNeedSave(xml);
-            this.steppingHistory = true;
+            KeepingLayout(control.PhotoChanged);
+        }
+
+        /// <summary>
+        /// 重绘页的图像而版面不变（撤销、重做、换色调）：UpdateAlbumPage不改页的版面，不入历史
+        /// </summary>
+        private void KeepingLayout(Action redraw)
+        {
+            this.keepingLayout = true;
             try
             {
-                control.PhotoChanged();
+                redraw();
             }
             finally
             {
-                this.steppingHistory = false;
+                this.keepingLayout = false;
             }
         }
 
@@ -230,8 +238,7 @@ namespace ePhotoMaker
             {
                 layout.Add(new XElement("image", new XAttribute("imgsize", box.Bounds.Width + "," + box.Bounds.Height), new XAttribute("imgpos", box.Location.X + "," + box.Location.Y), new XAttribute("imgpgname", MyFileOperator.FilterFileName(box.FileName))));
             }
-            // 撤销、重做时页的版面已是历史中的那一版，不再入历史
-            if (!this.steppingHistory)
+            if (!this.keepingLayout)
             {
                 page.XmlInner = new XElement("layout", new XElement("template", new XAttribute("size", control.PageSize.Width + "," + control.PageSize.Height), layout)).ToString();
             }

@@ -42,14 +42,14 @@ namespace ePhotoMaker
                 }
             });
             this.exportMenu.DropDownItems.Add("发布(&R)…", null, publishMenu_Click);
-            // 相册照片的色调：黑白与怀旧至多勾上一个，各页由其编辑器的图像重绘
+            // 相册照片的色调：黑白与怀旧至多勾上一个，各页由其编辑器的图像重绘，版面不变
             ToolStripMenuItem grayscale = new ToolStripMenuItem("黑白(&B)"), sepia = new ToolStripMenuItem("怀旧(&J)");
             EventHandler tone = (s, e) =>
             {
                 bool on = !((ToolStripMenuItem)s).Checked;
                 grayscale.Checked = this.photoBook.State.Grayscale = on && s == grayscale;
                 sepia.Checked = this.photoBook.State.Sepia = on && s == sepia;
-                foreach (PhotoBookPage page in this.photoBook.ToArray()) UpdateAlbumPage(PageEditor(page));
+                KeepingLayout(() => Array.ForEach(this.photoBook.ToArray(), page => UpdateAlbumPage(PageEditor(page))));
             };
             grayscale.Click += tone;
             sepia.Click += tone;
