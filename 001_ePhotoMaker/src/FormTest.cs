@@ -1,7 +1,7 @@
 /*
  * Hosts a photo editing control beside a picture box that previews its output, refreshing the
  * preview whenever the control raises a photo-changed event. It also declares button, save and
- * mouse-wheel handlers, and reports every command key as handled.
+ * mouse-wheel handlers, and leaves command keys to the base handling.
  */
 using System;
 using System.ComponentModel;
@@ -124,9 +124,9 @@ namespace ePhotoMaker
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-          // Returning true tells Windows Forms the key was processed, so the base command-key
-          // handling, such as menu shortcuts, never runs on this form.
-          return true;
+          // The base command-key handling runs, so keys still reach the form's controls and
+          // shortcuts.
+          return base.ProcessCmdKey(ref msg, keyData);
         }
 
 

@@ -160,6 +160,11 @@ namespace ePhotoMaker.Tests
                 PhotoEditorCtrl editor = form.Controls.OfType<PhotoEditorCtrl>().Single();
                 ((CXQPKhAJUacLKlpBqx)editor.InsertObject(null, -1)).setImageFileName(MakePhoto(Color.Green), true);
                 Assert.Same(editor.m_BmpShow, form.Controls.OfType<PictureBox>().Single().Image);
+                // A key goes on to the window's controls: Tab takes the focus from the editor on.
+                Assert.True(editor.Focus());
+                Message tab = Message.Create(editor.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+                editor.PreProcessMessage(ref tab);
+                Assert.False(editor.Focused);
                 form.Controls.OfType<Button>().Single().PerformClick();
                 form.Close();
                 main.Dispose();
