@@ -17,7 +17,7 @@ namespace ePhotoMaker
         private AdobeSplitte rightSplitter;
         private HScrollbar pageSlider;
         /// <summary>
-        /// 滑动条上一页的长度（像素）：滑块每移动一个单位走一个像素
+        /// 滑动条上一页占的Value单位：Value的范围按色条的像素数分给各页
         /// </summary>
         private int pageStep = 1;
 

@@ -89,6 +89,10 @@ namespace ePhotoMaker.Tests
                     PictureBox overlay = box.Controls.OfType<PictureBox>().Single();
                     Bitmap shown = (Bitmap)overlay.BackgroundImage;
                     Assert.Contains(Enumerable.Range(0, 30 * shown.Height), i => shown.GetPixel(i / shown.Height, i % shown.Height).GetBrightness() < 0.3);
+                    // The next paint's image takes its place, and the one before is released.
+                    box.Refresh();
+                    Assert.NotSame(shown, overlay.BackgroundImage);
+                    Assert.Throws<ArgumentException>(() => shown.Width);
                     Ui.Call(overlay, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, overlay.Width / 2, 5, 0));
                     Assert.True(box.Focused);
                 }
@@ -165,13 +169,17 @@ namespace ePhotoMaker.Tests
                     window.SelectPage(0);
                     HScrollbar slider = Ui.Field<HScrollbar>(window, "pageSlider");
                     int step = slider.LargeChange;
+                    // The 11-pixel thumb travels the track, 48 pixels shorter than the slider, in
+                    // proportion to the value: at page 1 it is a third of the way along.
+                    int track = slider.Width - 59, atPage1 = 24 + track / 3;
                     Ui.Call(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
                     Assert.Equal("1", window.CurrentPage.PageName);
                     Pump(500);
                     Ui.Call(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
                     Assert.Equal("3", window.CurrentPage.PageName);
-                    Ui.Call(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 24 + slider.Value + 2, 8, 0));
-                    Ui.Call(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 24 + step + 10, 8, 0));
+                    Assert.Equal(ControlPaint.Dark(SystemColors.ControlDark).ToArgb(), Pixel(slider, slider.Width - 30, 2).ToArgb());
+                    Ui.Call(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, slider.Width - 30, 8, 0));
+                    Ui.Call(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 29 + (track + 2) / 3, 8, 0));
                     Assert.Equal("1", window.CurrentPage.PageName);
                     Assert.Equal(step, slider.Value);
                     Ui.Call(slider, "OnMouseLeave", EventArgs.Empty);
@@ -184,11 +192,11 @@ namespace ePhotoMaker.Tests
                     Pump(150);
                     Ui.Call(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 10, 8, 0));
                     Assert.Equal("1", window.CurrentPage.PageName);
-                    Assert.Equal(ControlPaint.Dark(SystemColors.ControlDark).ToArgb(), Pixel(slider, 24 + step + 5, 2).ToArgb());
+                    Assert.Equal(ControlPaint.Dark(SystemColors.ControlDark).ToArgb(), Pixel(slider, atPage1 + 5, 2).ToArgb());
                     Assert.Equal(SystemColors.ControlDark.ToArgb(), Pixel(slider, 24 + 2 * step, 8).ToArgb());
                     slider.TrackSpanImage = Filled(Color.Blue, 8, 5);
                     slider.ThumbMiddleImage = Filled(Color.Red, 11, 17);
-                    Assert.Equal(Color.Red.ToArgb(), Pixel(slider, 24 + step + 5, 2).ToArgb());
+                    Assert.Equal(Color.Red.ToArgb(), Pixel(slider, atPage1 + 5, 2).ToArgb());
                     Assert.Equal(Color.Blue.ToArgb(), Pixel(slider, 24 + 2 * step, 8).ToArgb());
                 }
             });

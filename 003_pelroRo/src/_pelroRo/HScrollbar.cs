@@ -3,7 +3,8 @@
  * and whose setters clamp each value and then call Invalidate to request a repaint. The
  * constructor first runs InitializeComponent, which creates an enabled Timer whose ticks go to
  * OnTimerTick. It then fixes the height and hooks the mouse and resize events to the class's
- * handlers. Setting Value turns the value into a thumb offset in pixels and raises ValueChanged.
+ * handlers. Setting Value turns the value into a thumb offset in pixels, in proportion to the
+ * track, and raises ValueChanged.
  * Scroll is raised only when the value lands on Maximum. The AutoSize property always reports
  * true.
  */
@@ -63,8 +64,8 @@ namespace _pelroRo
         /// </summary>
         private int mnThumbSize;
         /// <summary>
-        /// Thumb offset in pixels. The Value setter derives it as one pixel per unit of distance
-        /// from Minimum.
+        /// Thumb offset in pixels. The Value setter derives it from the value's place in the range,
+        /// in proportion to the track the thumb can travel.
         /// </summary>
         protected int moThumbTop;
         protected Boolean moAutoSize;
@@ -251,15 +252,17 @@ namespace _pelroRo
                         moValue = moMaximum;
                     else
                         moValue = value;
-                    // Example: with Minimum 10 and Value 40, the thumb sits 30 pixels in. Value 5
-                    // is first clamped to 10, which gives 0.
-                    moThumbTop = Math.Abs(moValue - moMinimum);
+                    // Example: Width 200 and thumb size 11 leave a travel of 141 pixels; with
+                    // range 0 to 1000, Value 500 puts the thumb 70 pixels in. Value 5 with
+                    // Minimum 10 is first clamped to 10, which gives 0.
+                    moThumbTop = moMaximum == moMinimum ? 0 : (int)((long)(moValue - moMinimum) * (base.Width - 48 - mnThumbSize) / (moMaximum - moMinimum));
                     // 滚动条最多只能滑动这些距离
                     // 否则会画出界来
                     if (moThumbTop + mnThumbSize > base.Width - 48)
                     {
-                        // Example: Width 200 and thumb size 20 allow at most 132. A computed
-                        // offset of 140 would become 132.
+                        // Example: Width 200 and thumb size 20 allow at most 132, which the
+                        // offset above never passes; only a control narrower than 48 pixels plus
+                        // the thumb is capped here.
                         moThumbTop = base.Width - 48 - mnThumbSize;
                     }
                     base.Invalidate();
@@ -487,14 +490,14 @@ namespace _pelroRo
         }
 
         /// <summary>
-        /// 拖动滑块时按鼠标位置设置Value，滚轮按SmallChange移动
+        /// 拖动滑块时按鼠标在色条上的位置按比例设置Value，滚轮按SmallChange移动
         /// </summary>
         private void OnHScrollbarMouseMove(object sender, MouseEventArgs e)
         {
             if (e.Delta != 0)
                 Value = Math.Max(moMinimum, moValue - Math.Sign(e.Delta) * moSmallChange);
             else if (mbThumbPressed)
-                Value = Math.Max(moMinimum, moMinimum + e.X - 24 - mnThumbSize / 2);
+                Value = Math.Max(moMinimum, moMinimum + (int)((long)(e.X - 24 - mnThumbSize / 2) * (moMaximum - moMinimum) / Math.Max(1, base.Width - 48 - mnThumbSize)));
         }
 
         private void OnHScrollbarMouseLeave(object sender, EventArgs e)

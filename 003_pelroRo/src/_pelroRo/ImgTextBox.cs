@@ -55,17 +55,23 @@ namespace _pelroRo
                         pic.Visible = true;
                         pic.Width = ClientRectangle.Width;
                         pic.Height = ClientRectangle.Height;
-                        // A new bitmap is allocated on every paint, at the current client size.
+                        // A new bitmap is allocated on every paint, at the current client size;
+                        // the brush and graphics are disposed once drawn, and the bitmap it
+                        // replaces once it is replaced.
                         Bitmap imageout = new Bitmap(pic.Width, pic.Height);
                         Color mycolor = new Color();
                         mycolor = Color.FromArgb(255, 241, 247, 251);
                         SolidBrush mybrush = new SolidBrush(mycolor);
                         Graphics gpr = Graphics.FromImage(imageout);
                         gpr.FillRectangle(mybrush, new Rectangle(0, 0, imageout.Width, imageout.Height));
+                        mybrush.Dispose();
                         on_Pic(this, ref imageout);
                         // 图片框盖住了文本框，文字画在渐变图片上，与文本框的文字对齐
                         TextRenderer.DrawText(gpr, Text, Font, new Point(1 - pic.Left, -pic.Top), ForeColor, TextFormatFlags.NoPadding);
+                        gpr.Dispose();
+                        Image old = pic.BackgroundImage;
                         pic.BackgroundImage = imageout;
+                        if (old != null) old.Dispose();
                         pic.BackgroundImageLayout = ImageLayout.Center;
                         Controls.Add(pic);
                         // PRF_CLIENT | PRF_ERASEBKGND is 4 | 8 = 12, asking the PictureBox to draw
@@ -107,6 +113,8 @@ namespace _pelroRo
             // bitmap, the rectangle spans 0–99 by 0–19.
             bg.DrawRectangle(myPen, new Rectangle(0, 0, m.Width - 1, m.Height - 1));
             myPen.Dispose();
+            bg.Dispose();
+            brush.Dispose();
             #endregion
         }
     }

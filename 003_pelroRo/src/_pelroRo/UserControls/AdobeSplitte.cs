@@ -38,6 +38,7 @@ namespace _pelroRo.UserControls
         }
         protected override void OnDockChanged(EventArgs e)
         {
+            base.OnDockChanged(e);
             #region 当父容器不存在时直接返回
             if (Parent == null)
             {
