@@ -103,6 +103,8 @@ namespace ePhotoMaker
         public void DeleteCurrentPage()
         {
             if (CurrentPage == null) return;
+            // 页的照片副本与缩略图随页删除
+            this.photoManager.FindAll(page => page.pPageObject == CurrentPage.pPageObject).ForEach(this.photoManager.Remove);
             this.photoBook.DeletePage(CurrentPage);
             this.photoManager.InitProjectPhotos();
             this.photoManager.BindListView(this.photosList);

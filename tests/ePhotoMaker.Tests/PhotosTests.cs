@@ -105,6 +105,7 @@ namespace ePhotoMaker.Tests
                     Assert.Single(pages.Items);
                     Assert.Single(List(window, "photosList").Items);
                     Assert.False(File.Exists(image));
+                    Assert.Single(Directory.GetFiles(AppInfo.AppPath_ThumbImages));
                 }
             });
         }
@@ -172,12 +173,16 @@ namespace ePhotoMaker.Tests
         {
             FlyProject project = new FlyProject();
             PhotoManager manager = Manager(project);
-            manager.FillPhotoManager(new[] { Photo("x/a.jpg", 20, 20), Photo("y/a.jpg", 20, 20) }, true, null);
-            Assert.Equal(new[] { "a", "a*" }, project.pPageSet.Select(p => p.PageName));
-            Assert.Equal(2, manager.Count);
-
-            manager.FillPhotoManager(new[] { Photo("b.jpg", 20, 20), Photo("c.jpg", 20, 20) }, false, null);
+            manager.FillPhotoManager(new[] { Photo("x/a.jpg", 20, 20), Photo("y/a.jpg", 20, 20), Photo("z/a.jpg", 20, 20) }, true, null);
+            Assert.Equal(new[] { "a", "a*", "a**" }, project.pPageSet.Select(p => p.PageName));
             Assert.Equal(3, manager.Count);
+
+            // Adding more keeps the copies and thumbnails of the photos already there.
+            string[] thumbs = Directory.GetFiles(AppInfo.AppPath_ThumbImages);
+            DateTime[] made = thumbs.Select(File.GetLastWriteTimeUtc).ToArray();
+            manager.FillPhotoManager(new[] { Photo("b.jpg", 20, 20), Photo("c.jpg", 20, 20) }, false, null);
+            Assert.Equal(made, thumbs.Select(File.GetLastWriteTimeUtc));
+            Assert.Equal(4, manager.Count);
             Assert.Equal("b", manager.ActivePage.pPageObject.PageName);
         }
 
@@ -199,7 +204,10 @@ namespace ePhotoMaker.Tests
         {
             PhotoBookPage page = new PhotoBookPage(new PageObject { Guid = "g", FileName = "a.jpg" });
             page.XmlInner = "A";
+            PhotoBookPage.RedoOrUnDo told = PhotoBookPage.RedoOrUnDo.CanNo;
+            page.XmlStack.CanRedoOrUnDo += (state, e) => told = (PhotoBookPage.RedoOrUnDo)state;
             page.XmlInner = "B";
+            Assert.True(told.HasFlag(PhotoBookPage.RedoOrUnDo.CanUnDo));
             page.XmlInner = "C";
             bool end = false;
             Assert.Equal("B", page.XmlStack.GoPrevious(ref end));

@@ -206,6 +206,11 @@ namespace ePhotoMaker.Tests
             manager.Add(new Template_Set { name_en = "z", BLM = "z", InstallPresent = 1 });
             manager.SortList(SetSortState.AsName);
             Assert.Equal(new[] { "z", "a" }, manager.SetItemCollection.Select(s => s.name_en));
+            // The raw state counts every pair as equal, so a long list sorts too.
+            for (int i = 0; i < 30; i++)
+                manager.Add(new Template_Set { name_en = "set" + i });
+            manager.SortList(SetSortState.BackRawState);
+            Assert.Equal(32, manager.SetItemCollection.Distinct().Count());
         }
     }
 }

@@ -53,6 +53,11 @@ namespace DataLoading
             using (ZipInputStream stream = new ZipInputStream(source))
             {
                 ZipEntry entry = stream.GetNextEntry();
+                // An archive with no entry holds no data set.
+                if (entry == null)
+                {
+                    return null;
+                }
                 this._entryName = entry.Name;
                 byte[] buffer = new byte[entry.Size];
                 int offset = 0;

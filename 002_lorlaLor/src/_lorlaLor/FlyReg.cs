@@ -465,7 +465,7 @@ namespace _lorlaLor
                 {
                     processfile = string.Concat(new object[] { Default.ApplicationStartPath, @"\", Default.HelpFileName, "/start.htm#", taget });
                 }
-                startInfo.Arguments = processfile;
+                startInfo.Arguments = "\"" + processfile + "\"";
                 Process.Start(startInfo);
             }
             catch

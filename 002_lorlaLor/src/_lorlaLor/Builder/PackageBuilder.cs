@@ -29,11 +29,10 @@ namespace _lorlaLor.Builder
         public PackageBuilder()
         {
             tempSetDal = new TBLTEMPLATE_SET_BLL();
-            // The detail BLL is created only when FetchParameterInfo returns true; otherwise it
-            // stays null and BuildFromTemplateSet fails at its first line with
-            // NullReferenceException.
-            if (LocalParameter.FetchParameterInfo())
-                tempSetDetailDal = new TBLTEMPLATE_SET_DETAIL_BLL();
+            // The parameters are fetched first; the detail BLL is created whatever the fetch
+            // returns, since BuildFromTemplateSet reads the set's details through it.
+            LocalParameter.FetchParameterInfo();
+            tempSetDetailDal = new TBLTEMPLATE_SET_DETAIL_BLL();
             templateDal = new TBLTEMPLATE_BLL();
             elementDal = new TBLELEMENT_BLL();
         }

@@ -57,15 +57,15 @@ namespace _lorlaLor.Product
         [DllImport("user32.dll", EntryPoint="SetParent", SetLastError=true)]
         private static extern long ApiSetParent(IntPtr ChildWindow, IntPtr NewParent);
         [DllImport("user32.dll", EntryPoint="GetWindowLongA", SetLastError=true)]
-        private static extern long ApiGetWindowLong(IntPtr hwnd, int nIndex);
+        private static extern int ApiGetWindowLong(IntPtr hwnd, int nIndex);
         [DllImport("user32.dll", EntryPoint="SetWindowLongA", SetLastError=true)]
-        private static extern long ApiSetWindowLong(IntPtr hwnd, int nIndex, long dwNewLong);
+        private static extern int ApiSetWindowLong(IntPtr hwnd, int nIndex, int dwNewLong);
         [DllImport("user32.dll", EntryPoint="SetWindowPos", SetLastError=true)]
-        private static extern long ApiSetWindowPos(IntPtr hwnd, long hWndInsertAfter, long X, long Y, long cx, long cy, long Flags);
+        private static extern bool ApiSetWindowPos(IntPtr hwnd, IntPtr hWndInsertAfter, int X, int Y, int cx, int cy, uint Flags);
         [DllImport("user32.dll", EntryPoint="MoveWindow", SetLastError=true)]
         private static extern bool ApiMoveWindow(IntPtr hwnd, int X, int Y, int nWidth, int nHeight, bool bRepaint);
         [DllImport("user32.dll", EntryPoint="PostMessageA", SetLastError=true)]
-        private static extern bool ApiPostMessage(IntPtr hwnd, uint uMsg, long wParam, long lParam);
+        private static extern bool ApiPostMessage(IntPtr hwnd, uint uMsg, IntPtr wParam, IntPtr lParam);
 
         public void RunApp(string processinfo)
         {
@@ -83,7 +83,7 @@ namespace _lorlaLor.Product
             if (this.AppWnd != IntPtr.Zero)
             {
                 ApiSetParent(this.AppWnd, base.Handle);
-                long style = ApiGetWindowLong(this.AppWnd, GWL_STYLE);
+                int style = ApiGetWindowLong(this.AppWnd, GWL_STYLE);
                 ApiSetWindowLong(this.AppWnd, GWL_STYLE, style | WS_CHILD | WS_VISIBLE);
                 ApiMoveWindow(this.AppWnd, 0, 0, base.Width, base.Height, true);
                 this.bAppRunning = true;
@@ -273,7 +273,7 @@ namespace _lorlaLor.Product
             Default.SaveProjectLog("OnHandleDestroyed");
             if (this.bAppRunning)
             {
-                ApiPostMessage(this.AppWnd, WM_CLOSE, 0L, 0L);
+                ApiPostMessage(this.AppWnd, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                 this.AppWnd = IntPtr.Zero;
                 this.bAppRunning = false;
             }
@@ -288,16 +288,17 @@ namespace _lorlaLor.Product
                 if (this.bAppRunning)
                 {
                     ApiMoveWindow(this.AppWnd, 0, 0, base.Width, ProductParams.I_PPTPHOTOHEIGHT, true);
-                    ApiSetWindowPos(this.AppWnd, 0L, 0L, 0L, 0L, 0L, 0x220L);
+                    ApiSetWindowPos(this.AppWnd, IntPtr.Zero, 0, 0, 0, 0, 0x220 | SWP_NOMOVE | SWP_NOSIZE);
                     this.MyStatus = "Already Running ...Resizing";
                 }
             }
             else if (this.bAppRunning)
             {
                 ApiMoveWindow(this.AppWnd, 0, 0, base.Width, base.Height, true);
-                ApiSetWindowPos(this.AppWnd, 0L, 0L, 0L, 0L, 0L, 0x220L);
+                ApiSetWindowPos(this.AppWnd, IntPtr.Zero, 0, 0, 0, 0, 0x220 | SWP_NOMOVE | SWP_NOSIZE);
                 this.MyStatus = "Already Running ...Resizing";
             }
+            base.OnResize(e);
         }
 
         protected override void OnSizeChanged(EventArgs e)
@@ -311,6 +312,7 @@ namespace _lorlaLor.Product
         {
             Default.SaveProjectLog("OnVisibleChanged");
             this.MyStatus = "Visible Changed";
+            base.OnVisibleChanged(e);
             if (Default.b_TakeAdvantage)
             {
                 Application_State appState = FlyBookOptions.GetAppState();
@@ -318,7 +320,7 @@ namespace _lorlaLor.Product
                 {
                     if (this.AppWnd != IntPtr.Zero)
                     {
-                        ApiSetWindowPos(this.AppWnd, 0L, 0L, 0L, base.Width, ProductParams.I_PPTHEIGHT - ProductParams.I_APPADJUSTHEIGHT, SWP_SHOWWINDOW | SWP_NOOWNERZORDER | SWP_NOZORDER);
+                        ApiSetWindowPos(this.AppWnd, IntPtr.Zero, 0, 0, base.Width, ProductParams.I_PPTHEIGHT - ProductParams.I_APPADJUSTHEIGHT, SWP_SHOWWINDOW | SWP_NOOWNERZORDER | SWP_NOZORDER);
                         ApiMoveWindow(this.AppWnd, 0, 0, base.Width, ProductParams.I_PPTHEIGHT - ProductParams.I_APPADJUSTHEIGHT, true);
                     }
                 }
@@ -326,9 +328,9 @@ namespace _lorlaLor.Product
                 {
                     if (this.AppWnd != IntPtr.Zero)
                     {
-                        ApiSetWindowPos(this.AppWnd, 0L, 0L, 0L, base.Width, ProductParams.I_PPTPHOTOHEIGHT, SWP_SHOWWINDOW | SWP_NOOWNERZORDER | SWP_NOZORDER);
+                        ApiSetWindowPos(this.AppWnd, IntPtr.Zero, 0, 0, base.Width, ProductParams.I_PPTPHOTOHEIGHT, SWP_SHOWWINDOW | SWP_NOOWNERZORDER | SWP_NOZORDER);
                         ApiMoveWindow(this.AppWnd, 0, 0, base.Width, ProductParams.I_PPTPHOTOHEIGHT, true);
-                        ApiPostMessage(this.AppWnd, 0x418, 1L, 1L);
+                        ApiPostMessage(this.AppWnd, 0x418, (IntPtr)1, (IntPtr)1);
                     }
                 }
                 else if (this.AppWnd != IntPtr.Zero)

@@ -136,6 +136,9 @@ namespace _lorlaLor.Product
             catch (Exception e)
             {
                 TraceHelper.WriteTraceLog("写入pdf时报错：" + e.Message);
+                // The hidden PowerPoint is ended on an error too; an error in ending it is not
+                // rethrown either.
+                try { if (app != null) app.Quit(); } catch { }
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -174,6 +177,7 @@ namespace _lorlaLor.Product
 
                             Ig.Dispose();
                         }
+                        image0.Dispose();
                     }
                     else
                         imgs[i] = image0;
@@ -216,6 +220,7 @@ namespace _lorlaLor.Product
             catch (Exception e)
             {
                 TraceHelper.WriteTraceLog("写入pdf时报错：" + e.Message);
+                try { if (app != null) app.Quit(); } catch { }
             }
         }
     }

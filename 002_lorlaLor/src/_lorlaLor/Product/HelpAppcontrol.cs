@@ -53,7 +53,7 @@ namespace _lorlaLor.Product
         [DllImport("user32.dll", SetLastError = true, EntryPoint = "MoveWindow")]
         private static extern bool MoveWindow(IntPtr hwnd, int x, int y, int cx, int cy, bool repaint);
         [DllImport("user32.dll", SetLastError = true, EntryPoint = "PostMessageA")]
-        private static extern bool PostMessage(IntPtr hwnd, uint wMsg, long wParam, long lParam);
+        private static extern bool PostMessage(IntPtr hwnd, uint wMsg, IntPtr wParam, IntPtr lParam);
         bool bLoading = true;
 
         #endregion
@@ -167,15 +167,16 @@ namespace _lorlaLor.Product
                 try
                 {
                     // NewHwnd is looked up by window title equal to exeName, and thisHwnd by the
-                    // window class "PPlorlaLor"; the message is posted only when a window of that
-                    // class exists and the two handles differ.
+                    // window class "PPlorlaLor"; the message is posted only when both windows
+                    // exist and the two handles differ, since a zero handle would post it to this
+                    // thread.
                     IntPtr NewHwnd = FindWindow(null, exeName);
                     IntPtr thisHwnd = FindWindow("PPlorlaLor", null);
-                    if (NewHwnd != thisHwnd && thisHwnd != IntPtr.Zero)
+                    if (NewHwnd != thisHwnd && thisHwnd != IntPtr.Zero && NewHwnd != IntPtr.Zero)
                     {
                         // PostMessage returns without waiting for the target; its result is
                         // ignored, and any exception is swallowed by the empty catch.
-                        PostMessage(NewHwnd, 0x12, 0, 0);
+                        PostMessage(NewHwnd, 0x12, IntPtr.Zero, IntPtr.Zero);
                     }
                 }
                 catch
@@ -194,9 +195,9 @@ namespace _lorlaLor.Product
             {
                 IntPtr NewHwnd = FindWindow(null, exeName);
                 IntPtr thisHwnd = FindWindow("PPlorlaLor", null);
-                if (NewHwnd != thisHwnd && thisHwnd != IntPtr.Zero)
+                if (NewHwnd != thisHwnd && thisHwnd != IntPtr.Zero && NewHwnd != IntPtr.Zero)
                 {
-                    PostMessage(NewHwnd, 0x12, 0, 0);
+                    PostMessage(NewHwnd, 0x12, IntPtr.Zero, IntPtr.Zero);
                 }
             }
             catch

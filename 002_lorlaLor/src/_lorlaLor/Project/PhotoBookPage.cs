@@ -358,11 +358,12 @@ namespace _lorlaLor.Project
             static object _VXObjectChangedKey = new object();
         }
         /// <summary>
-        ///     redo或是undo
+        ///     redo或是undo：可按位组合，CanAll即CanRedo与CanUnDo
         /// </summary>
+        [Flags]
         public enum RedoOrUnDo
         {
-            CanRedo, CanUnDo, CanAll, CanNo
+            CanRedo = 1, CanUnDo = 2, CanAll = CanRedo | CanUnDo, CanNo = 0
         }
     }
 }

@@ -226,9 +226,11 @@ namespace _lorlaLor.Project
         /// </summary>
         public void InitProjectPhotos()
         {
-            // Starts with Clear, so the files of every page currently in the list are deleted
-            // before the pages are rebuilt from ActivePage.pPageSet; ActivePage must not be null.
-            Clear();
+            // Empties the three stores, and keeps the files of the pages, before the pages are
+            // rebuilt from ActivePage.pPageSet; ActivePage must not be null.
+            if (imageList != null) imageList.Images.Clear();
+            pageDic.Clear();
+            pages.Clear();
             PhotoPage ph = null;
             foreach (PageObject pObject in ActivePage.pPageSet)
             {
@@ -352,9 +354,9 @@ namespace _lorlaLor.Project
                 // ActivePage must be non-null here, since the new page takes its page set.
                 ph.pPageSet = ActivePage.pPageSet;//页面来自于相同的主页集
                 ph.PhotoSourceNativePath = filepath[i];//原路径
-                // Only one '*' is appended: names p1 and p1 become p1 and p1*, but a third p1 also
-                // becomes p1*, so the Add below throws ArgumentException out of the method.
-                if (YinshaHas.ContainsKey(ph.pPageObject.PageName))
+                // A '*' is appended until the name is new: names p1, p1 and p1 become p1, p1* and
+                // p1**.
+                while (YinshaHas.ContainsKey(ph.pPageObject.PageName))
                 {
                     ph.pPageObject.PageName += "*";
                 }
@@ -382,8 +384,11 @@ namespace _lorlaLor.Project
             foreach (PhotoPage photoPage in pages)
             {
                 // The thumbnail is made from a clone, so GetThumbnail never receives the page's
-                // own image; an existing key is overwritten with the new thumbnail.
-                Image img = GetThumbnail(photoPage.PhotoSourceImage.Clone() as Image);
+                // own image, and the clone is disposed once it is made; an existing key is
+                // overwritten with the new thumbnail.
+                Image img;
+                using (Image clone = photoPage.PhotoSourceImage.Clone() as Image)
+                    img = GetThumbnail(clone);
                 if (imageList.Images.ContainsKey(photoPage.PhotoSourceNativePath))
                     imageList.Images[imageList.Images.IndexOfKey(photoPage.PhotoSourceNativePath)] = img;
                 else
@@ -414,10 +419,10 @@ namespace _lorlaLor.Project
                     item.ImageKey = photoPage.pPageObject.Guid;
                 }
 
-                // Labels keep at most 14 characters: a 20-character name is cut to its first 14,
-                // but a name of exactly 15 stays whole, because only lengths over 15 are cut.
+                // Labels keep at most 14 characters: a 15- or 20-character name is cut to its
+                // first 14.
                 string path = MyFileOperator.FilterFileName(photoPage.PhotoSourceNativePath);
-                if (path.Length > 15)
+                if (path.Length > 14)
                 {
                     path = path.Substring(0, 14);
                 }
@@ -439,13 +444,12 @@ namespace _lorlaLor.Project
         #region 图片管理器清空被点击的图片，且清空图片本身
         public void ClearAll(List<string> NotClearNames)
         {
-            // Disposes and then recursively deletes the pages, thumbnail and source folders;
-            // Directory.Delete throws DirectoryNotFoundException when a folder is missing, and any
-            // folders after it are then left in place.
+            // Disposes and then recursively deletes the pages, thumbnail and source folders; a
+            // folder that does not exist is passed over.
             this.Dispose();
-            Directory.Delete(AppPath_pages, true);
-            Directory.Delete(AppPath_ThumbImages, true);
-            Directory.Delete(AppPath_soucreImages, true);
+            if (Directory.Exists(AppPath_pages)) Directory.Delete(AppPath_pages, true);
+            if (Directory.Exists(AppPath_ThumbImages)) Directory.Delete(AppPath_ThumbImages, true);
+            if (Directory.Exists(AppPath_soucreImages)) Directory.Delete(AppPath_soucreImages, true);
         }
         #endregion
         #region 从图片管理器中移除被点击的图片，且删除被移除图片

@@ -19,6 +19,7 @@ namespace _lorlaLor.Project
         private string _searchLastKey;
         private string _TempLateSet_Name;
         private string _templatesetid;
+        private ToolTip _toolTip = new ToolTip();
 
         public TemplateManager()
         {
@@ -43,6 +44,7 @@ namespace _lorlaLor.Project
                 this._myImagelist.Dispose();
                 this._myImagelist = null;
             }
+            this._toolTip.Dispose();
         }
 
         public string I_Template_Set_ID
@@ -150,7 +152,7 @@ namespace _lorlaLor.Project
             string sPath = "";
             foreach (TemplateData data in this)
             {
-                if (((num >= startIndex) && (num <= (startIndex + MaxItem))) || (MyView.View != View.SmallIcon))
+                if (((num >= startIndex) && (num < (startIndex + MaxItem))) || (MyView.View != View.SmallIcon))
                 {
                     try
                     {
@@ -159,7 +161,7 @@ namespace _lorlaLor.Project
                         {
                             if (!this._myImagelist.Images.ContainsKey(sPath))
                             {
-                                Image image = Image.FromFile(sPath);
+                                Image image = IO.MyFileOperator.ReadImage(sPath);
                                 this._myImagelist.Images.Add(sPath, image);
                             }
                             if (MyView.View == View.SmallIcon)
@@ -168,8 +170,7 @@ namespace _lorlaLor.Project
                                 item.ImageKey = sPath;
                                 item.Text = "模板";
                                 item.Tag = data;
-                                ToolTip toolTip = new ToolTip();
-                                toolTip.SetToolTip(MyView, "双击可替换模板");
+                                this._toolTip.SetToolTip(MyView, "双击可替换模板");
                                 MyView.Items.Add(item);
                             }
                             data.Str_Template_Path = sPath;
@@ -229,9 +230,9 @@ namespace _lorlaLor.Project
             _fenmeVikDB.Model.TBLTEMPLATE_SET tbltemplate_set2 = new _fenmeVikDB.Model.TBLTEMPLATE_SET();
             tbltemplate_set2 = tbltemplate_set.GetModel(Convert.ToInt32(I_Template_Set_ID));
             this.TempLateSet_Name = tbltemplate_set2.Sz_Template_Set_Name;
+            base.Clear();
             if (this._DataSet.Tables[0].Rows.Count != 0)
             {
-                base.Clear();
                 foreach (DataRow row in this._DataSet.Tables[0].Rows)
                 {
                     TemplateData item = new TemplateData();

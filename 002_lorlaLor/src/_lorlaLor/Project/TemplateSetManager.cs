@@ -348,8 +348,9 @@ namespace _lorlaLor.Project
         private int CompareSets(Template_Set e, Template_Set m)
         {
             //當用戶想刷新本來的狀態時則清除排序情況 
+            // Every pair counts as equal, so the comparer stays consistent for List.Sort.
             if (ssf == SetSortState.BackRawState)
-                return -1;
+                return 0;
             
             // AsSetTime compares SortTime alone and does not put installed sets first.
             if (ssf == SetSortState.AsSetTime )
