@@ -3,7 +3,7 @@
  */
 namespace ePhotoMaker
 {
-    public class ExPhotoObject : CXQPKhAJUacLKlpBqx
+    public class ExPhotoObject : PhotoObject
     {
         /// <summary>
         /// A copy with the same picture, place, size and sequence; the picture itself is shared.

@@ -85,7 +85,7 @@ namespace ePhotoMaker
         /// </summary>
         public void OpenImage(string fileName)
         {
-            ((CXQPKhAJUacLKlpBqx)photoEditorCtrl1.InsertObject(null, -1)).setImageFileName(fileName, true);
+            ((PhotoObject)photoEditorCtrl1.InsertObject(null, -1)).setImageFileName(fileName, true);
         }
 
         private void button2_Click(object sender, EventArgs e)

@@ -108,7 +108,7 @@ namespace ePhotoMaker
             foreach (PhotoPage addedPage in added)
             {
                 addedPage.pPageSet = this.project.pPageSet;
-                addedPage.PhotoSourceNativePath = ((CXQPKhAJUacLKlpBqx)addedPage.PhotoEC_Control.PageObject.objectsEX_list[0]).FileName;
+                addedPage.PhotoSourceNativePath = ((PhotoObject)addedPage.PhotoEC_Control.PageObject.objectsEX_list[0]).FileName;
                 this.project.pPageSet.Remove(addedPage.pPageObject);
                 this.project.pPageSet.Insert(++at, addedPage.pPageObject);
                 AddPageEditor(addedPage);
@@ -141,7 +141,7 @@ namespace ePhotoMaker
                 editor = new PhotoPage(new TemplatePhotoBuilder(this.photoManager, null, new ArrayList()));
                 editor.pPageObject = page.pPageObject;
                 PhotoEditorCtrl control = editor.PhotoEC_Control;
-                CXQPKhAJUacLKlpBqx photo = (CXQPKhAJUacLKlpBqx)control.InsertObject(null, -1);
+                PhotoObject photo = (PhotoObject)control.InsertObject(null, -1);
                 photo.setImageFileName(page.PhotoSourceNativePath, true);
                 FitPhoto(control, photo);
                 photo.setImage(control);
@@ -154,7 +154,7 @@ namespace ePhotoMaker
         /// <summary>
         /// 照片按比例放满页面，居中
         /// </summary>
-        private static void FitPhoto(PhotoEditorCtrl control, CXQPKhAJUacLKlpBqx photo)
+        private static void FitPhoto(PhotoEditorCtrl control, PhotoObject photo)
         {
             double scale = Math.Min(control.PageSize.Width / photo.Virtarwidth, control.PageSize.Height / photo.Virtarheight);
             photo.Virtarwidth *= scale;
@@ -178,7 +178,7 @@ namespace ePhotoMaker
             PhotoEditorCtrl control = PageEditor(page).PhotoEC_Control;
             foreach (XElement image in XElement.Parse(xml).Descendants("image"))
             {
-                CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)control.PageObject.objectsEX_list.Find(o => MyFileOperator.FilterFileName(((CXQPKhAJUacLKlpBqx)o).FileName) == (string)image.Attribute("imgpgname"));
+                PhotoObject box = (PhotoObject)control.PageObject.objectsEX_list.Find(o => MyFileOperator.FilterFileName(((PhotoObject)o).FileName) == (string)image.Attribute("imgpgname"));
                 if (box == null)
                 {
                     continue;
@@ -234,7 +234,7 @@ namespace ePhotoMaker
             }
             PhotoEditorCtrl control = editor.PhotoEC_Control;
             XElement layout = new XElement("page");
-            foreach (CXQPKhAJUacLKlpBqx box in control.PageObject.objectsEX_list)
+            foreach (PhotoObject box in control.PageObject.objectsEX_list)
             {
                 layout.Add(new XElement("image", new XAttribute("imgsize", box.Bounds.Width + "," + box.Bounds.Height), new XAttribute("imgpos", box.Location.X + "," + box.Location.Y), new XAttribute("imgpgname", MyFileOperator.FilterFileName(box.FileName))));
             }

@@ -62,9 +62,9 @@ namespace ePhotoMaker
         /// </summary>
         public Size PageSize { get; private set; }
 
-        public object InsertObject(CXQPKhAJUacLKlpBqx obj, int index)
+        public object InsertObject(PhotoObject obj, int index)
         {
-            CXQPKhAJUacLKlpBqx box = obj ?? new ExPhotoObject();
+            PhotoObject box = obj ?? new ExPhotoObject();
             List<object> list = pageObject.objectsEX_list;
             if (index < 0 || index > list.Count)
             {
@@ -93,7 +93,7 @@ namespace ePhotoMaker
             isSelected = selectedIndex >= 0;
             if (isSelected)
             {
-                CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)pageObject.objectsEX_list[selectedIndex];
+                PhotoObject box = (PhotoObject)pageObject.objectsEX_list[selectedIndex];
                 ElementItem item = new ElementItem();
                 item.Bounds = box.Bounds;
                 item.Angle = box.Angle;
@@ -149,7 +149,7 @@ namespace ePhotoMaker
             List<object> list = pageObject.objectsEX_list;
             for (int i = 0; i < list.Count && i < slots.Count; i++)
             {
-                CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)list[i];
+                PhotoObject box = (PhotoObject)list[i];
                 box.I_Sequence = i;
                 box.Location = slots[i].Location;
                 box.Virtarwidth = slots[i].Width;
@@ -188,7 +188,7 @@ namespace ePhotoMaker
                     Rectangle r = slots[i];
                     g.FillRectangle(Brushes.Gainsboro, r.X * scale, r.Y * scale, r.Width * scale, r.Height * scale);
                 }
-                foreach (CXQPKhAJUacLKlpBqx box in pageObject.objectsEX_list)
+                foreach (PhotoObject box in pageObject.objectsEX_list)
                 {
                     box.Draw(g, scale);
                 }
@@ -206,7 +206,7 @@ namespace ePhotoMaker
         {
             for (int i = pageObject.objectsEX_list.Count - 1; i >= 0; i--)
             {
-                if (((CXQPKhAJUacLKlpBqx)pageObject.objectsEX_list[i]).Contains(new PointF(point.X / scale, point.Y / scale)))
+                if (((PhotoObject)pageObject.objectsEX_list[i]).Contains(new PointF(point.X / scale, point.Y / scale)))
                 {
                     return i;
                 }
@@ -248,7 +248,7 @@ namespace ePhotoMaker
                 return;
             }
             dragged = false;
-            CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)pageObject.objectsEX_list[selectedIndex];
+            PhotoObject box = (PhotoObject)pageObject.objectsEX_list[selectedIndex];
             if (tracker.ActivationPinPosition2 == 1)
             {
                 // The body was dragged (pin 1): the photo keeps its size and moves by the mouse's

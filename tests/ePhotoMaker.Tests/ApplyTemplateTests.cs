@@ -24,7 +24,7 @@ namespace ePhotoMaker.Tests
 
         static string[] Files(PhotoPage page)
         {
-            return page.PhotoEC_Control.PageObject.objectsEX_list.Cast<CXQPKhAJUacLKlpBqx>().Select(b => b.FileName).ToArray();
+            return page.PhotoEC_Control.PageObject.objectsEX_list.Cast<PhotoObject>().Select(b => b.FileName).ToArray();
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace ePhotoMaker.Tests
                 Assert.Equal(template.I_Template_ID.ToString(), Ui.Field<FlyProject>(window, "project").MyPager.GetPage(0).TemplateObjectIdForTempSetDetail);
                 PhotoEditorCtrl editor = Ui.Field<PhotoPage>(window, "editorPage").PhotoEC_Control;
                 Assert.Same(editor, Ui.Field<Panel>(window, "centerPanel").Controls[0]);
-                CXQPKhAJUacLKlpBqx[] boxes = editor.PageObject.objectsEX_list.Cast<CXQPKhAJUacLKlpBqx>().ToArray();
+                PhotoObject[] boxes = editor.PageObject.objectsEX_list.Cast<PhotoObject>().ToArray();
                 Assert.Equal(new[] { Color.Red.ToArgb(), Color.Green.ToArgb() }, boxes.Select(b => ((Bitmap)b.Image).GetPixel(0, 0).ToArgb()));
                 Assert.Equal(new Rectangle(450, 50, 300, 200), boxes[1].Bounds);
                 window.Dispose();
@@ -114,7 +114,7 @@ namespace ePhotoMaker.Tests
                 MainWindow main = WindowWithAPhoto();
                 ApplyTemplate(main, setId);
                 PhotoEditorCtrl editor = Ui.Field<PhotoPage>(main, "editorPage").PhotoEC_Control;
-                CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)Assert.Single(editor.PageObject.objectsEX_list);
+                PhotoObject box = (PhotoObject)Assert.Single(editor.PageObject.objectsEX_list);
                 EditorTests.Drag(editor, box, 40, 20);
                 Rectangle dragged = box.Bounds;
                 Action<string> edit = text => ((ToolStripMenuItem)main.MainMenuStrip.Items[1]).DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
@@ -145,7 +145,7 @@ namespace ePhotoMaker.Tests
 
                 Assert.Equal(perPage, manager.PageManager.Select(p => p.PhotoEC_Control.PageObject.objectsEX_list.Count).ToArray());
                 Assert.Equal(files, manager.PageManager.SelectMany(Files).ToArray());
-                Assert.Equal(new Rectangle(450, 50, 300, 200), ((CXQPKhAJUacLKlpBqx)manager.PageManager[0].PhotoEC_Control.PageObject.objectsEX_list[1]).Bounds);
+                Assert.Equal(new Rectangle(450, 50, 300, 200), ((PhotoObject)manager.PageManager[0].PhotoEC_Control.PageObject.objectsEX_list[1]).Bounds);
                 Assert.Equal(perPage.Length, manager.PageManager.Last().Index);
                 Assert.True(manager.PageManager.Last().Selected);
                 window.Dispose();

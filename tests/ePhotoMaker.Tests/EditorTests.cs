@@ -50,10 +50,10 @@ namespace ePhotoMaker.Tests
                 PhotoEditorCtrl editor = new PhotoEditorCtrl { Size = new Size(400, 300) };
                 int changes = 0;
                 editor.OperatingOver += (s, e) => changes++;
-                ((CXQPKhAJUacLKlpBqx)editor.InsertObject(null, -1)).setImageFileName(MakePhoto(Color.Red), true);
-                ((CXQPKhAJUacLKlpBqx)editor.InsertObject(null, 0)).setImageFileName(MakePhoto(Color.Blue), true);
+                ((PhotoObject)editor.InsertObject(null, -1)).setImageFileName(MakePhoto(Color.Red), true);
+                ((PhotoObject)editor.InsertObject(null, 0)).setImageFileName(MakePhoto(Color.Blue), true);
                 editor.setObject(PaperType.Both_Page, new[] { Template("imgsize=\"200,200\" imgpos=\"100,100\"", "imgsize=\"200,100\" imgpos=\"500,300\"") });
-                var boxes = editor.PageObject.objectsEX_list.Cast<CXQPKhAJUacLKlpBqx>().ToArray();
+                var boxes = editor.PageObject.objectsEX_list.Cast<PhotoObject>().ToArray();
                 Assert.Equal(new Rectangle(100, 100, 200, 200), boxes[0].Bounds);
                 Assert.Equal(new Rectangle(500, 300, 200, 100), boxes[1].Bounds);
                 Assert.Equal(Color.Blue.ToArgb(), editor.m_BmpShow.GetPixel(100, 100).ToArgb());
@@ -75,7 +75,7 @@ namespace ePhotoMaker.Tests
         /// <summary>
         /// Drags the photo's middle by (dx, dy) pixels of the editor's canvas.
         /// </summary>
-        internal static void Drag(PhotoEditorCtrl editor, CXQPKhAJUacLKlpBqx box, int dx, int dy)
+        internal static void Drag(PhotoEditorCtrl editor, PhotoObject box, int dx, int dy)
         {
             float scale = Ui.Field<float>(editor, "scale");
             int x = (int)((box.Location.X + box.Virtarwidth / 2) * scale), y = (int)((box.Location.Y + box.Virtarheight / 2) * scale);
@@ -91,7 +91,7 @@ namespace ePhotoMaker.Tests
             {
                 MainWindow main = ApplyTemplateTests.WindowWithAPhoto();
                 PhotoEditorCtrl editor = Ui.Field<PhotoPage>(main, "editorPage").PhotoEC_Control;
-                CXQPKhAJUacLKlpBqx box = (CXQPKhAJUacLKlpBqx)Assert.Single(editor.PageObject.objectsEX_list);
+                PhotoObject box = (PhotoObject)Assert.Single(editor.PageObject.objectsEX_list);
                 Rectangle placed = box.Bounds;
                 int step = (int)Math.Round(5 / Ui.Field<float>(editor, "scale"));
                 Drag(editor, box, 5, 5);
@@ -158,7 +158,7 @@ namespace ePhotoMaker.Tests
                 Form form = OpenFromToolsMenu(main, 0);
                 Assert.IsType<FormTest>(form);
                 PhotoEditorCtrl editor = form.Controls.OfType<PhotoEditorCtrl>().Single();
-                ((CXQPKhAJUacLKlpBqx)editor.InsertObject(null, -1)).setImageFileName(MakePhoto(Color.Green), true);
+                ((PhotoObject)editor.InsertObject(null, -1)).setImageFileName(MakePhoto(Color.Green), true);
                 Assert.Same(editor.m_BmpShow, form.Controls.OfType<PictureBox>().Single().Image);
                 // A key goes on to the window's controls: Tab takes the focus from the editor on.
                 Assert.True(editor.Focus());

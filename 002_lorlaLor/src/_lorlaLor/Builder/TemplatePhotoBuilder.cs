@@ -119,7 +119,7 @@ namespace _lorlaLor.Builder
                         {
                             break;
                         }
-                        CXQPKhAJUacLKlpBqx nBox = null;
+                        PhotoObject nBox = null;
                         if ((this._imagelist.Count + item.PhotoEC_Control.PageObject.objectsEX_list.Count) >= this._TempImageCount)
                         {
                             flag = true;
@@ -131,9 +131,9 @@ namespace _lorlaLor.Builder
                             {
                                 object obj2 = this._imagelist[num];
                                 this._imagelist.RemoveAt(num);
-                                if (!(obj2 is CXQPKhAJUacLKlpBqx))
+                                if (!(obj2 is PhotoObject))
                                 {
-                                    ((CXQPKhAJUacLKlpBqx) item.PhotoEC_Control.InsertObject(null, -1)).setImageFileName(obj2.ToString(), true);
+                                    ((PhotoObject) item.PhotoEC_Control.InsertObject(null, -1)).setImageFileName(obj2.ToString(), true);
                                 }
                                 else if (nBox == null)
                                 {
@@ -157,7 +157,7 @@ namespace _lorlaLor.Builder
                                             break;
                                         }
                                     }
-                                    ((CXQPKhAJUacLKlpBqx) item.PhotoEC_Control.InsertObject(nBox, -1)).setImage(item.PhotoEC_Control);
+                                    ((PhotoObject) item.PhotoEC_Control.InsertObject(nBox, -1)).setImage(item.PhotoEC_Control);
                                 }
                                 if (item.PhotoEC_Control.PageObject.objectsEX_list.Count >= this._TempImageCount)
                                 {
@@ -173,9 +173,9 @@ namespace _lorlaLor.Builder
                             {
                                 object obj3 = this._imagelist[num];
                                 this._imagelist.RemoveAt(num);
-                                if (!(obj3 is CXQPKhAJUacLKlpBqx))
+                                if (!(obj3 is PhotoObject))
                                 {
-                                    ((CXQPKhAJUacLKlpBqx) item.PhotoEC_Control.InsertObject(null, -1)).setImageFileName(obj3.ToString(), true);
+                                    ((PhotoObject) item.PhotoEC_Control.InsertObject(null, -1)).setImageFileName(obj3.ToString(), true);
                                 }
                                 else if (nBox == null)
                                 {
@@ -199,7 +199,7 @@ namespace _lorlaLor.Builder
                                             break;
                                         }
                                     }
-                                    ((CXQPKhAJUacLKlpBqx) item.PhotoEC_Control.InsertObject(nBox, -1)).setImage(item.PhotoEC_Control);
+                                    ((PhotoObject) item.PhotoEC_Control.InsertObject(nBox, -1)).setImage(item.PhotoEC_Control);
                                 }
                                 if (item.PhotoEC_Control.PageObject.objectsEX_list.Count >= this._TempImageCount)
                                 {

@@ -224,7 +224,7 @@ namespace _lorlaLor.Project
             get
             {
                 ArrayList boxes = new ArrayList();
-                foreach (CXQPKhAJUacLKlpBqx box in PhotoEC_Control.PageObject.objectsEX_list)
+                foreach (PhotoObject box in PhotoEC_Control.PageObject.objectsEX_list)
                 {
                     boxes.Add(box.I_Sequence + "," + (int)box.Virtarwidth + "," + (int)box.Virtarheight);
                 }

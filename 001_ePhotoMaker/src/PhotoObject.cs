@@ -9,7 +9,7 @@ using _lorlaLor.IO;
 
 namespace ePhotoMaker
 {
-    public class CXQPKhAJUacLKlpBqx
+    public class PhotoObject
     {
         /// <summary>
         /// Side, in page units, of a photo that no template has placed yet.
