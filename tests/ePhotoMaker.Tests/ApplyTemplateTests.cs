@@ -37,7 +37,7 @@ namespace ePhotoMaker.Tests
             File.WriteAllText(TemplatePathAgent.GetImageStr("t.xml"), xml);
             new Bitmap(8, 6).Save(TemplatePathAgent.GetImageStr("t.png"));
             _fenmeVikDB.Model.TBLTEMPLATE_SET set = new _fenmeVikDB.Model.TBLTEMPLATE_SET();
-            new TBLTEMPLATE_SET_BLL().XYNznOnJ6pLcFoYrZ(set);
+            new TBLTEMPLATE_SET_BLL().Add(set);
             DbHelperOleDb.Insert("TBLTEMPLATE", new TemplateData { I_Template_Set_ID = set.I_Template_Set_ID, I_Template_Image = "t.png", I_Template_File_Name = "t.xml" });
             return set.I_Template_Set_ID.ToString();
         }

@@ -35,15 +35,15 @@ namespace ePhotoMaker.Tests
             Default.ApplicationDataPath = NewFolder();
             LocalParameter.FetchParameterInfo();
             TBLTEMPLATE_SET set = new TBLTEMPLATE_SET();
-            set.qJ567encuQXyGcx6F1("Spring");
-            set.GfOWJdnl6QBf9KMml(new Bitmap(8, 8));
+            set.SetName("Spring");
+            set.SetReImage(new Bitmap(8, 8));
             long setId = DbHelperOleDb.Insert("TBLTEMPLATE_SET", set);
             for (int i = 0; i < 2; i++)
             {
                 string image = Path.Combine(Default.ApplicationDataPath, "page" + i + ".png");
                 new Bitmap(4, 4).Save(image);
                 DbHelperOleDb.Insert("TBLELEMENT", new TBLELEMENT { ElementID = "e" + i, ObjectName = "page" + i, OwnerNativePath = image,
-                    ElementType = "image", ElementStatus = "0", ElementText = "", UserId = LocalParameter.user.WTNHJXIr2q1uXVUBf });
+                    ElementType = "image", ElementStatus = "0", ElementText = "", UserId = LocalParameter.user.UserId });
                 DbHelperOleDb.Insert("TBLTEMPLATE_SET_DETAIL", new TBLTEMPLATE_SET_DETAIL { I_Template_Set_ID = setId.ToString(), I_Sequence = i.ToString(), ObjectName = "page" + i, ElementID = "e" + i });
             }
             return setId.ToString();

@@ -26,9 +26,9 @@ namespace ePhotoMaker.Tests
             Default.ApplicationDataPath = Path.Combine(Path.GetTempPath(), "templates-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(TemplatePathAgent.TemplateDirectory);
             TBLTEMPLATE_SET set = new TBLTEMPLATE_SET { category = "Wedding" };
-            set.qJ567encuQXyGcx6F1("Spring");
-            new TBLTEMPLATE_SET_BLL().XYNznOnJ6pLcFoYrZ(set);
-            setId = set.yt52GStPBXGtsYMXL();
+            set.SetName("Spring");
+            new TBLTEMPLATE_SET_BLL().Add(set);
+            setId = set.GetTemplateSetId();
             for (int i = 0; i < 3; i++)
             {
                 string image = "t" + i + ".png";

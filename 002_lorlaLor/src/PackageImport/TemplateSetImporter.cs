@@ -58,7 +58,7 @@ namespace PackageImport
             {
                 TBLTEMPLATE_SET templateSet = new TBLTEMPLATE_SET();
                 FillFromRow(templateSet, row);
-                templateSet.qJ567encuQXyGcx6F1(tempSet.Name);
+                templateSet.SetName(tempSet.Name);
                 _templateSets.Add(templateSet);
             }
             foreach (DataRow row in Rows(dataSet, "TBLTEMPLATE_SET_DETAIL"))
@@ -164,7 +164,7 @@ namespace PackageImport
             }
             foreach (TBLTEMPLATE_SET_DETAIL detail in _templateSetDetails)
             {
-                detail.XiCKyp4p6mLXRrdg0Q(setId.ToString());
+                detail.SetTemplateSetId(setId.ToString());
                 if (CheckTemplateSetDetail(detail))
                     AddTemplateSetDetailSql(detail, SQLDataList);
             }

@@ -1,5 +1,5 @@
 /*
- * Data access for the TBLELEMENT table; WTNHJXIr2q1uXVUBf holds the rows of the last look-up.
+ * Data access for the TBLELEMENT table; Rows holds the rows of the last look-up.
  */
 using System.Data;
 
@@ -7,6 +7,6 @@ namespace _fenmeVikDB.DAL
 {
     public class TBLELEMENT
     {
-        public DataRowCollection WTNHJXIr2q1uXVUBf { get; protected set; }
+        public DataRowCollection Rows { get; protected set; }
     }
 }

@@ -7,9 +7,9 @@ namespace _fenmeVikDB.DAL
 {
     public class TBLELEMENT_BLL : TBLELEMENT
     {
-        public void ZA3RXieI7waScwc7G0(string[] fields, string[] values)
+        public void GetListByFields(string[] fields, string[] values)
         {
-            this.WTNHJXIr2q1uXVUBf = DbHelperOleDb.QueryByFields("TBLELEMENT", fields, values).Tables[0].Rows;
+            this.Rows = DbHelperOleDb.QueryByFields("TBLELEMENT", fields, values).Tables[0].Rows;
         }
     }
 }

@@ -8,7 +8,7 @@ namespace _fenmeVikDB.DAL
 {
     public class TBLTEMPLATE_SET_BLL : TBLTEMPLATE_SET
     {
-        public List<Model.TBLTEMPLATE_SET> OPTgQ1XKACQkuhIVW(string[] fields, string[] values)
+        public List<Model.TBLTEMPLATE_SET> GetModelListByFields(string[] fields, string[] values)
         {
             return DbHelperOleDb.QueryByFields("TBLTEMPLATE_SET", fields, values).Tables[0].ToList<Model.TBLTEMPLATE_SET>();
         }
@@ -16,7 +16,7 @@ namespace _fenmeVikDB.DAL
         /// <summary>
         /// Inserts the set; the model then holds the id the table gave it.
         /// </summary>
-        public void XYNznOnJ6pLcFoYrZ(Model.TBLTEMPLATE_SET model)
+        public void Add(Model.TBLTEMPLATE_SET model)
         {
             model.I_Template_Set_ID = (int)DbHelperOleDb.Insert("TBLTEMPLATE_SET", model);
         }

@@ -7,14 +7,14 @@ namespace _fenmeVikDB.DAL
 {
     public class TBLTEMPLATE_SET_DETAIL_BLL : TBLTEMPLATE_SET_DETAIL
     {
-        public Model.TBLTEMPLATE_SET_DETAIL IRQM5Xm05wQtjNEFm(string templateSetId)
+        public Model.TBLTEMPLATE_SET_DETAIL GetListByTemplateSet(string templateSetId)
         {
             Model.TBLTEMPLATE_SET_DETAIL details = new Model.TBLTEMPLATE_SET_DETAIL();
-            details.WTNHJXIr2q1uXVUBf = DbHelperOleDb.Query("select * from TBLTEMPLATE_SET_DETAIL where I_Template_Set_ID=@p0 order by I_Sequence", templateSetId).Tables[0].Rows;
+            details.Rows = DbHelperOleDb.Query("select * from TBLTEMPLATE_SET_DETAIL where I_Template_Set_ID=@p0 order by I_Sequence", templateSetId).Tables[0].Rows;
             return details;
         }
 
-        public void XYNznOnJ6pLcFoYrZ(Model.TBLTEMPLATE_SET_DETAIL model)
+        public void Add(Model.TBLTEMPLATE_SET_DETAIL model)
         {
             DbHelperOleDb.Insert("TBLTEMPLATE_SET_DETAIL", model);
         }

@@ -38,37 +38,37 @@ namespace _fenmeVikDB.Model
         public string TemplateSetGuid { get; set; }
         public string ObjectName { get; set; }
 
-        public void UzIHuWsla6KyOIzfwH(string value)
+        public void SetElementID(string value)
         {
             this.ElementID = value;
         }
 
-        public void jSbPO9wxV7OLrbbPRo(string value)
+        public void SetOwnerNativePath(string value)
         {
             this.OwnerNativePath = value;
         }
 
-        public void tNK6koYDifGtnLoo51(string value)
+        public void SetElementType(string value)
         {
             this.ElementType = value;
         }
 
-        public void ZxDWpGKVyjHiAb0AHw(string value)
+        public void SetElementStatus(string value)
         {
             this.ElementStatus = value;
         }
 
-        public void X8P1FsYD3kHx8zLun4(string value)
+        public void SetElementText(string value)
         {
             this.ElementText = value;
         }
 
-        public void yt52GStPBXGtsYMXL(string value)
+        public void SetTemplateSetGuid(string value)
         {
             this.TemplateSetGuid = value;
         }
 
-        public void XyPaIyoboE7Qj7mDwW(string value)
+        public void SetObjectName(string value)
         {
             this.ObjectName = value;
         }

@@ -32,24 +32,24 @@ namespace _fenmeVikDB.Model
         /// </summary>
         public byte[] ReImage { get; set; }
 
-        public void BY46UUCIc28RkcddTn6(string value)
+        public void SetAni(string value)
         {
             this.Ani = value;
         }
 
-        public void qJ567encuQXyGcx6F1(string value)
+        public void SetName(string value)
         {
             this.Sz_Template_Set_Name = value;
             this.name = value;
             this.name_en = value;
         }
 
-        public void Ei0WZinnFuNV6oXY5(_lorlaLor.Handle.LocalUser user)
+        public void SetUser(_lorlaLor.Handle.LocalUser user)
         {
-            this.UserId = user.WTNHJXIr2q1uXVUBf;
+            this.UserId = user.UserId;
         }
 
-        public void GfOWJdnl6QBf9KMml(Image image)
+        public void SetReImage(Image image)
         {
             using (MemoryStream stream = new MemoryStream())
             {
@@ -58,7 +58,7 @@ namespace _fenmeVikDB.Model
             }
         }
 
-        public void Stw4mVn3EqAwqNPKU(string value)
+        public void SetSubCategoryId(string value)
         {
             this.SubCategoryId = value;
         }
@@ -66,7 +66,7 @@ namespace _fenmeVikDB.Model
         /// <summary>
         /// The set's id, given by the table when the set is inserted.
         /// </summary>
-        public string yt52GStPBXGtsYMXL()
+        public string GetTemplateSetId()
         {
             return this.I_Template_Set_ID.ToString();
         }

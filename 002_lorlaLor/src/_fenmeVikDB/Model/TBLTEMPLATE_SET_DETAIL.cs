@@ -20,48 +20,48 @@ namespace _fenmeVikDB.Model
         public string TemplateSetGuid { get; set; }
 
         /// <summary>
-        /// The detail rows of a set, as TBLTEMPLATE_SET_DETAIL_BLL.IRQM5Xm05wQtjNEFm found them.
+        /// The detail rows of a set, as TBLTEMPLATE_SET_DETAIL_BLL.GetListByTemplateSet found them.
         /// </summary>
-        public DataRowCollection WTNHJXIr2q1uXVUBf { get; set; }
+        public DataRowCollection Rows { get; set; }
 
-        public void jBdgFOc4DoByl52Ixx(string value)
+        public void SetObjectName(string value)
         {
             this.ObjectName = value;
         }
 
-        public void EHNKE1CDEsJLhIKpj(string value)
+        public void SetElementID(string value)
         {
             this.ElementID = value;
         }
 
-        public void yt52GStPBXGtsYMXL(string value)
+        public void SetTemplateSetGuid(string value)
         {
             this.TemplateSetGuid = value;
         }
 
-        public void Oesa6iHxbkQN87eO6V(string value)
+        public void SetSourceImagePath(string value)
         {
             this.SourceImagePath = value;
         }
 
-        public void dIsIME31m6pHCKtAes(string value)
+        public void SetExecuteKey(string value)
         {
             this.ExecuteKey = value;
         }
 
-        public void XiCKyp4p6mLXRrdg0Q(string value)
+        public void SetTemplateSetId(string value)
         {
             this.I_Template_Set_ID = value;
         }
 
-        public void mZEaUaQHPg79wf8fm(string value)
+        public void SetSequence(string value)
         {
             this.I_Sequence = value;
         }
 
-        public void iRvCl6pczXK6BN7WBK(_lorlaLor.Handle.LocalUser user)
+        public void SetUser(_lorlaLor.Handle.LocalUser user)
         {
-            this.UserId = user.WTNHJXIr2q1uXVUBf;
+            this.UserId = user.UserId;
         }
     }
 }

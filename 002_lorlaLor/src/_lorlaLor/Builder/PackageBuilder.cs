@@ -41,7 +41,7 @@ namespace _lorlaLor.Builder
         {
             // The cast needs the field to hold a TBLTEMPLATE_SET_DETAIL_BLL, which the constructor
             // provides.
-            TBLTEMPLATE_SET_DETAIL t_TempSetDetailCollection = ((TBLTEMPLATE_SET_DETAIL_BLL)tempSetDetailDal).IRQM5Xm05wQtjNEFm(TemplateSet_Id);
+            TBLTEMPLATE_SET_DETAIL t_TempSetDetailCollection = ((TBLTEMPLATE_SET_DETAIL_BLL)tempSetDetailDal).GetListByTemplateSet(TemplateSet_Id);
 
 
             package = new _lorlaLor.PackageInstall.Package();
@@ -50,7 +50,7 @@ namespace _lorlaLor.Builder
             package.PackageBaseInfo.PackageFileName = string.Format("{0}{1}{2}{3}{4}.exe"
                 , _fenmeVik_Const.AppPath_data
                 , _fenmeVik_Const.SplitSignature_1
-                , LocalParameter.user.X9GYtv1m533ifmlB
+                , LocalParameter.user.UserName
                 , _fenmeVik_Const.SplitSignature_1
                 , LocalParameter.yoursName);
 
@@ -64,39 +64,39 @@ namespace _lorlaLor.Builder
             package.PackageBaseInfo.IsVIP = LocalParameter.IsVip;
             // Each detail row becomes a fresh detail object that carries only ObjectName and
             // ElementID and is stamped with the current set guid instead of TemplateSet_Id.
-            foreach (DataRow dr in t_TempSetDetailCollection.WTNHJXIr2q1uXVUBf)
+            foreach (DataRow dr in t_TempSetDetailCollection.Rows)
             {
                 TBLTEMPLATE_SET_DETAIL tst = new TBLTEMPLATE_SET_DETAIL();
-                tst.jBdgFOc4DoByl52Ixx(dr["ObjectName"].ToString());
-                tst.EHNKE1CDEsJLhIKpj(dr["ElementID"].ToString());
-                tst.yt52GStPBXGtsYMXL(LocalParameter.CurTemplateSetGuid);
+                tst.SetObjectName(dr["ObjectName"].ToString());
+                tst.SetElementID(dr["ElementID"].ToString());
+                tst.SetTemplateSetGuid(LocalParameter.CurTemplateSetGuid);
 
                 package.PackageContent.AddPackageTemplateSetDetail(tst);
             }
             // Takes the first result of a lookup by TemplateSet_Id and throws when nothing
             // matches; any existing package entry for that id is removed before the record is
             // added, so it appears only once.
-            TBLTEMPLATE_SET t_tempSet = ((TBLTEMPLATE_SET_BLL)tempSetDal).OPTgQ1XKACQkuhIVW(new
+            TBLTEMPLATE_SET t_tempSet = ((TBLTEMPLATE_SET_BLL)tempSetDal).GetModelListByFields(new
                  string[] { "I_Template_Set_ID" }, new string[] { TemplateSet_Id }
                  )[0];
             package.PackageContent.RemovePackageTemplateSet(TemplateSet_Id);
             package.PackageContent.AddPackageTemplateSet(t_tempSet);
 
-            ((TBLELEMENT_BLL)elementDal).ZA3RXieI7waScwc7G0(new string[] { "UserId" }, new string[] { LocalParameter.user.WTNHJXIr2q1uXVUBf });
+            ((TBLELEMENT_BLL)elementDal).GetListByFields(new string[] { "UserId" }, new string[] { LocalParameter.user.UserId });
 
-            foreach (DataRow dr in elementDal.WTNHJXIr2q1uXVUBf)
+            foreach (DataRow dr in elementDal.Rows)
             {
                 TBLTEMPLATE tmplt = new TBLTEMPLATE();
                 // Each field is read with a direct string cast, so a DBNull in any of these
                 // columns throws InvalidCastException.
-                tmplt.UzIHuWsla6KyOIzfwH((string)dr["ElementID"]);
-                tmplt.jSbPO9wxV7OLrbbPRo((string)dr["OwnerNativePath"]);
-                tmplt.tNK6koYDifGtnLoo51((string)dr["ElementType"]);
-                tmplt.ZxDWpGKVyjHiAb0AHw((string)dr["ElementStatus"]);
-                tmplt.X8P1FsYD3kHx8zLun4((string)dr["ElementText"]);
+                tmplt.SetElementID((string)dr["ElementID"]);
+                tmplt.SetOwnerNativePath((string)dr["OwnerNativePath"]);
+                tmplt.SetElementType((string)dr["ElementType"]);
+                tmplt.SetElementStatus((string)dr["ElementStatus"]);
+                tmplt.SetElementText((string)dr["ElementText"]);
                 //自定义模板套ID
-                tmplt.yt52GStPBXGtsYMXL(LocalParameter.CurTemplateSetGuid);
-                tmplt.XyPaIyoboE7Qj7mDwW((string)dr["ObjectName"]);
+                tmplt.SetTemplateSetGuid(LocalParameter.CurTemplateSetGuid);
+                tmplt.SetObjectName((string)dr["ObjectName"]);
 
                 package.PackageContent.AddPackageTemplate(tmplt);
             }

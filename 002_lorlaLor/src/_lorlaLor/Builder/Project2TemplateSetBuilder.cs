@@ -3,7 +3,7 @@
  * foregrounds, plus a detail row per page that points into them. SaveTempSet loads the project for
  * template-set use and reports progress through the supplied delegate. It then creates and inserts
  * both set records with the same name, user, preview image and first sub-category id, and keeps
- * the string each returns from yt52GStPBXGtsYMXL. Finally it walks the pages in pairs: the even
+ * the string each returns from GetTemplateSetId. Finally it walks the pages in pairs: the even
  * page's large background path goes to the background set and the odd page's middle foreground
  * path goes to the foreground set. TempSetName and Template_set_ReImage must be set before calling
  * it.
@@ -67,28 +67,28 @@ namespace _lorlaLor.Builder
             System.Threading.Thread.Sleep(300);
             //建立模板套for background
             TBLTEMPLATE_SET t_tempSet = new TBLTEMPLATE_SET();
-            t_tempSet.BY46UUCIc28RkcddTn6(LocalParameter.ani);
-            t_tempSet.qJ567encuQXyGcx6F1(TempSetName);
-            t_tempSet.Ei0WZinnFuNV6oXY5(LocalParameter.user);
-            t_tempSet.GfOWJdnl6QBf9KMml(Template_set_ReImage);
-            t_tempSet.Stw4mVn3EqAwqNPKU(tempSetSubIds[0]);
+            t_tempSet.SetAni(LocalParameter.ani);
+            t_tempSet.SetName(TempSetName);
+            t_tempSet.SetUser(LocalParameter.user);
+            t_tempSet.SetReImage(Template_set_ReImage);
+            t_tempSet.SetSubCategoryId(tempSetSubIds[0]);
             TBLTEMPLATE_SET_BLL bll_TempSet = new TBLTEMPLATE_SET_BLL();
             // The same BLL instance inserts both set records; the string read back from each is
             // what the detail rows are tied to.
-            bll_TempSet.XYNznOnJ6pLcFoYrZ(t_tempSet);
-            string Temp_set_Bac_guid = t_tempSet.yt52GStPBXGtsYMXL();
+            bll_TempSet.Add(t_tempSet);
+            string Temp_set_Bac_guid = t_tempSet.GetTemplateSetId();
 
             reportChangingIndex(srcProject.MyPager.pPageCount * 2);
             System.Threading.Thread.Sleep(300);
             //建立模板套for foreground
             TBLTEMPLATE_SET t_tempSet01 = new TBLTEMPLATE_SET();
-            t_tempSet01.BY46UUCIc28RkcddTn6(LocalParameter.ani);
-            t_tempSet01.qJ567encuQXyGcx6F1(TempSetName);
-            t_tempSet01.Ei0WZinnFuNV6oXY5(LocalParameter.user);
-            t_tempSet01.GfOWJdnl6QBf9KMml(Template_set_ReImage);
-            t_tempSet01.Stw4mVn3EqAwqNPKU(tempSetSubIds[0]);
-            bll_TempSet.XYNznOnJ6pLcFoYrZ(t_tempSet01);
-            string Temp_set_Fore_guid = t_tempSet01.yt52GStPBXGtsYMXL();
+            t_tempSet01.SetAni(LocalParameter.ani);
+            t_tempSet01.SetName(TempSetName);
+            t_tempSet01.SetUser(LocalParameter.user);
+            t_tempSet01.SetReImage(Template_set_ReImage);
+            t_tempSet01.SetSubCategoryId(tempSetSubIds[0]);
+            bll_TempSet.Add(t_tempSet01);
+            string Temp_set_Fore_guid = t_tempSet01.GetTemplateSetId();
 
             //生成DETAIL信息
             string SourceImagePath = "";
@@ -115,29 +115,29 @@ namespace _lorlaLor.Builder
                 #region
                 SourceImagePath = curBackPage.PageBg_LargeSourceNativePath;
                 #endregion
-                tempSetDetail.Oesa6iHxbkQN87eO6V(SourceImagePath);
-                tempSetDetail.dIsIME31m6pHCKtAes(_fenmeVik_Const.ExecuteKey);
-                tempSetDetail.XiCKyp4p6mLXRrdg0Q(Temp_set_Bac_guid);
-                tempSetDetail.EHNKE1CDEsJLhIKpj(curBackPage.TemplateObjectIdForTempSetDetail);
-                tempSetDetail.mZEaUaQHPg79wf8fm(pageSq.ToString());
-                tempSetDetail.iRvCl6pczXK6BN7WBK(LocalParameter.user);
+                tempSetDetail.SetSourceImagePath(SourceImagePath);
+                tempSetDetail.SetExecuteKey(_fenmeVik_Const.ExecuteKey);
+                tempSetDetail.SetTemplateSetId(Temp_set_Bac_guid);
+                tempSetDetail.SetElementID(curBackPage.TemplateObjectIdForTempSetDetail);
+                tempSetDetail.SetSequence(pageSq.ToString());
+                tempSetDetail.SetUser(LocalParameter.user);
                 TBLTEMPLATE_SET_DETAIL tempSetDetail2 = new TBLTEMPLATE_SET_DETAIL();
                 #region
                 SourceImagePath = curForePage.PageFg_MiddleSourceNativePath;
                 #endregion
-                tempSetDetail2.Oesa6iHxbkQN87eO6V(SourceImagePath);
-                tempSetDetail2.dIsIME31m6pHCKtAes(_fenmeVik_Const.ExecuteKey);
-                tempSetDetail2.XiCKyp4p6mLXRrdg0Q(Temp_set_Fore_guid);
-                tempSetDetail2.EHNKE1CDEsJLhIKpj(curForePage.TemplateObjectIdForTempSetDetail);
-                tempSetDetail2.mZEaUaQHPg79wf8fm(pageSq.ToString());
-                tempSetDetail2.iRvCl6pczXK6BN7WBK(LocalParameter.user);
+                tempSetDetail2.SetSourceImagePath(SourceImagePath);
+                tempSetDetail2.SetExecuteKey(_fenmeVik_Const.ExecuteKey);
+                tempSetDetail2.SetTemplateSetId(Temp_set_Fore_guid);
+                tempSetDetail2.SetElementID(curForePage.TemplateObjectIdForTempSetDetail);
+                tempSetDetail2.SetSequence(pageSq.ToString());
+                tempSetDetail2.SetUser(LocalParameter.user);
                 pageSq++;
 
                 // A new BLL is made for each pair, and both rows of the pair are inserted one
                 // after the other.
                 TBLTEMPLATE_SET_DETAIL_BLL bll_tempSetDetail = new TBLTEMPLATE_SET_DETAIL_BLL();
-                bll_tempSetDetail.XYNznOnJ6pLcFoYrZ(tempSetDetail);
-                bll_tempSetDetail.XYNznOnJ6pLcFoYrZ(tempSetDetail2);
+                bll_tempSetDetail.Add(tempSetDetail);
+                bll_tempSetDetail.Add(tempSetDetail2);
             }
             if (!srcProject.MyPager.IsTBCover)
             {//背面封底
@@ -149,14 +149,14 @@ namespace _lorlaLor.Builder
                 #region
                 SourceImagePath = curBackPage.PageBg_LargeSourceNativePath;
                 #endregion
-                tempSetDetail.Oesa6iHxbkQN87eO6V(SourceImagePath);
-                tempSetDetail.dIsIME31m6pHCKtAes(_fenmeVik_Const.ExecuteKey);
-                tempSetDetail.XiCKyp4p6mLXRrdg0Q(Temp_set_Bac_guid);
-                tempSetDetail.EHNKE1CDEsJLhIKpj(curBackPage.TemplateObjectIdForTempSetDetail);
-                tempSetDetail.mZEaUaQHPg79wf8fm(pageSq.ToString());
-                tempSetDetail.iRvCl6pczXK6BN7WBK(LocalParameter.user);
+                tempSetDetail.SetSourceImagePath(SourceImagePath);
+                tempSetDetail.SetExecuteKey(_fenmeVik_Const.ExecuteKey);
+                tempSetDetail.SetTemplateSetId(Temp_set_Bac_guid);
+                tempSetDetail.SetElementID(curBackPage.TemplateObjectIdForTempSetDetail);
+                tempSetDetail.SetSequence(pageSq.ToString());
+                tempSetDetail.SetUser(LocalParameter.user);
                 TBLTEMPLATE_SET_DETAIL_BLL bll_tempSetDetail = new TBLTEMPLATE_SET_DETAIL_BLL();
-                bll_tempSetDetail.XYNznOnJ6pLcFoYrZ(tempSetDetail);
+                bll_tempSetDetail.Add(tempSetDetail);
             }
 
             //一个工程写入完成

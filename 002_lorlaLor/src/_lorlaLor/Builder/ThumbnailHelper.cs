@@ -314,8 +314,8 @@ namespace _lorlaLor.Builder
         {
             // True when the element is installed, that is, TBLELEMENT has a row with this id.
             TBLELEMENT_BLL elements = new TBLELEMENT_BLL();
-            elements.ZA3RXieI7waScwc7G0(new string[] { "ElementID" }, new string[] { element_id });
-            return elements.WTNHJXIr2q1uXVUBf.Count > 0;
+            elements.GetListByFields(new string[] { "ElementID" }, new string[] { element_id });
+            return elements.Rows.Count > 0;
         }
     }
 }

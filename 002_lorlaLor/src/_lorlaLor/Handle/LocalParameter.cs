@@ -25,12 +25,12 @@ namespace _lorlaLor.Handle
         {
             FlyReg reg = new FlyReg();
             user = new LocalUser();
-            user.X9GYtv1m533ifmlB = reg.getusername();
-            user.WTNHJXIr2q1uXVUBf = user.X9GYtv1m533ifmlB;
+            user.UserName = reg.getusername();
+            user.UserId = user.UserName;
             ani = new UserInfo().GetEncrypMac();
             IsVip = reg.IsReg();
             CurTemplateSetGuid = Guid.NewGuid().ToString();
-            return user.X9GYtv1m533ifmlB.Length > 0;
+            return user.UserName.Length > 0;
         }
     }
 }

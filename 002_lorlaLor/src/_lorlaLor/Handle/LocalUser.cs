@@ -5,7 +5,7 @@ namespace _lorlaLor.Handle
 {
     public class LocalUser
     {
-        public string X9GYtv1m533ifmlB { get; set; }
-        public string WTNHJXIr2q1uXVUBf { get; set; }
+        public string UserName { get; set; }
+        public string UserId { get; set; }
     }
 }

@@ -29,7 +29,7 @@ namespace _lorlaLor.PackageInstall
 
         public void RemovePackageTemplateSet(string templateSetId)
         {
-            templateSets.RemoveAll(s => s.yt52GStPBXGtsYMXL() == templateSetId);
+            templateSets.RemoveAll(s => s.GetTemplateSetId() == templateSetId);
         }
 
         public void AddPackageTemplateSetDetail(TBLTEMPLATE_SET_DETAIL detail)
