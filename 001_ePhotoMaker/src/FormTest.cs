@@ -12,7 +12,6 @@ using _lorlaLor;
 using _lorlaLor.IO;
 
 using System.Security.Cryptography;
-using System.Runtime.CompilerServices;
 
 namespace ePhotoMaker
 {
@@ -28,7 +27,6 @@ namespace ePhotoMaker
         private Button btn;
         PictureBox picBox;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -38,7 +36,6 @@ namespace ePhotoMaker
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.components = new Container();
@@ -69,7 +66,6 @@ namespace ePhotoMaker
             this.ResumeLayout(false);
         }
        
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FormTest()
         {
             InitializeComponent();
@@ -77,32 +73,27 @@ namespace ePhotoMaker
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void p215_btn_Click(object sender, EventArgs e)
         {
             
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void p815_btn_Click(object sender, EventArgs e)
         {
             
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void p48_8_btn_Click(object sender, EventArgs e)
         {
             
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void p35_btn_Click(object sender, EventArgs e)
         {
 
             
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void OnPhotoChanged(object sender, PhotoChangedEventArgs e)
         {
             // Assigns the bitmap reference the control exposes, so the preview shows whatever
@@ -110,7 +101,6 @@ namespace ePhotoMaker
             picBox.Image = photoEditorCtrl1.m_BmpShow;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void defaultSave_Click(object sender, EventArgs e)
         {
             // 预览保存到程序数据目录下的 preview.jpg（程序启动时已建好该目录）
@@ -121,7 +111,6 @@ namespace ePhotoMaker
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
           // The base command-key handling runs, so keys still reach the form's controls and
@@ -131,7 +120,6 @@ namespace ePhotoMaker
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void FormTest_MouseWheel(object sender, EventArgs e)
         {
             // 滚轮缩放预览

@@ -1,5 +1,4 @@
 namespace ePhotoMaker.Properties {
-    using System.Runtime.CompilerServices;
     
     
     /// <summary>
@@ -19,7 +18,6 @@ namespace ePhotoMaker.Properties {
         private static global::System.Globalization.CultureInfo resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal Resources() {
         }
         
@@ -28,7 +26,6 @@ namespace ePhotoMaker.Properties {
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -40,18 +37,15 @@ namespace ePhotoMaker.Properties {
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
             }
         }
         
         internal static System.Drawing.Bitmap check {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -59,7 +53,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap CopyIcon {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -67,7 +60,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap CutIcon {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -75,7 +67,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap DownIcon {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -83,7 +74,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap FontIcon {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -91,7 +81,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap Size1024First {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -99,7 +88,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap Size1024Second {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -107,7 +95,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap Size480First {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -115,7 +102,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap Size480Second {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -123,7 +109,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap Size640First {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -131,7 +116,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap Size640Second {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -139,7 +123,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap Size800First {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -147,7 +130,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap Size800Second {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -155,7 +137,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap paste {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -163,7 +144,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap resize {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -171,7 +151,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap rotate {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -179,7 +158,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap screen {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -187,7 +165,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap shanchu {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -195,7 +172,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap toumingdu {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -203,7 +179,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap uncheck {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -211,7 +186,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap UpIcon {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -219,7 +193,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap SelectRightIcon {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -227,7 +200,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap zhidi {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -235,7 +207,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap zhiding {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }
@@ -243,7 +214,6 @@ namespace ePhotoMaker.Properties {
         
         internal static System.Drawing.Bitmap SelectLeftIcon {
             [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;
             }

@@ -11,7 +11,6 @@ using _fenmeVikDB.DAL;
 using _lorlaLor.Project;
 using System.Xml;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 namespace _lorlaLor.Builder
 {
     /// <summary>
@@ -29,7 +28,6 @@ namespace _lorlaLor.Builder
         /// <summary>
         /// 要算出ImageSize-by-real CheckImage scope
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static float GetHmProportion(string imagefilepath, ref Size ImageSize)
         {
             // Image.FromFile keeps the file locked until the image is disposed, so the image is
@@ -39,7 +37,6 @@ namespace _lorlaLor.Builder
             Myimage.Dispose();
             return cProp;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static float GetHmProportion(Image Myimage, ref Size ImageSize)
         {
             ImageSize = Myimage.Size;
@@ -47,7 +44,6 @@ namespace _lorlaLor.Builder
             // division gives infinity rather than an exception when the height is 0.
             return ((float)ImageSize.Width) / Myimage.Size.Height;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetDefaultProportionIndex(PhotoManager Mymanager, float Hwprop,int mixusingcout)
         {
             // cnt counts the gaps visited, and --cnt turns it into the zero-based index where the
@@ -103,7 +99,6 @@ namespace _lorlaLor.Builder
         /// <summary>
         /// 返回模板XML的Images的Proportions-HW
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<float> GetXmlImageObjects(string xmlstr)
         {
             List<float> prop = new List<float>();
@@ -129,7 +124,6 @@ namespace _lorlaLor.Builder
         /// <summary>
         /// 返回模板XML中各圖片的頁名
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string[] GetXmlImagePageNames(string xmlstr)
         {
             XmlElement docEle = DocBySring(xmlstr);
@@ -156,7 +150,6 @@ namespace _lorlaLor.Builder
         /// <summary>
         /// 返回模本定義的圖片數量
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetXmlImageCount(string xmlstr)
         {
             XmlElement docEle = DocBySring(xmlstr);
@@ -167,7 +160,6 @@ namespace _lorlaLor.Builder
         /// <summary>
         ///根據XML的幀數來定義FrameKey
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string[] GetXmlElements(string xmlstr)
         {
             XmlElement docEle = DocBySring(xmlstr);
@@ -189,7 +181,6 @@ namespace _lorlaLor.Builder
             else
                 return null;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Size GetFillImageSize(Size ImageSize)
         {
             // A ratio above 0.8 is wider than 800:1000 and returns (0, 0), meaning no resize; only
@@ -222,7 +213,6 @@ namespace _lorlaLor.Builder
         /// <summary>
         /// Uses the same rules and results as GetFillImageSize.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Size GetFillPhotoImageSize(Size ImageSize)
         {
             if ((float)ImageSize.Width / ImageSize.Height > 0.8)
@@ -249,7 +239,6 @@ namespace _lorlaLor.Builder
         /// 按800X1000的範圍計算縮略圖的大小；
         /// 不需要縮放時返回Size(0, 0)
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Size GetThumbnailImageSize(Image ShowImage)
         {
             // For example, 700×1400 gives 700×1000/1400 = 500, so 500×1000, while 700×900 needs no
@@ -281,7 +270,6 @@ namespace _lorlaLor.Builder
         /// 为检测相册内照片大小是否定制过
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Size GetPhotoPageThumbSize(Image ShowImage)
         {
             // Applies the same rules as GetThumbnailImageSize.
@@ -309,7 +297,6 @@ namespace _lorlaLor.Builder
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsElementIn(string element_id)
         {
             // True when the element is installed, that is, TBLELEMENT has a row with this id.

@@ -13,7 +13,6 @@ using Microsoft.Office.Interop.PowerPoint;
 using System.IO;
 using System.Drawing;
 using _lorlaLor.Builder;
-using System.Runtime.CompilerServices;
 
 namespace _lorlaLor.Product
 {
@@ -49,7 +48,6 @@ namespace _lorlaLor.Product
         /// 將書頁轉成PDF 格式的對象
         /// </summary>
         /// <param name="ReleaseIndexChange">產品類別</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Converting(ProductReleaseIndex ReleaseIndexChange)
         {
                 // For example, outdir "out" and Pagepath "pages\p1.xml" give out\p1.pdf; the value
@@ -75,7 +73,6 @@ namespace _lorlaLor.Product
                      }
                 }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SimplePhotoBooksCreatePdf(Image[] imgs, string outfileName)
         {
             Application app = null;
@@ -141,7 +138,6 @@ namespace _lorlaLor.Product
                 try { if (app != null) app.Quit(); } catch { }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void TemplatePhotoBooksCreatePdf(Image[] imgs, int HmType, int W, int H, string TargetDir, string PageName, string[] pathArray, Size[] imgOutSizes)
         {
             Application app = null;

@@ -15,7 +15,6 @@ using System.Runtime.InteropServices;
 using _lorlaLor.Builder;
 using System.Diagnostics;
 using System.Management;
-using System.Runtime.CompilerServices;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 namespace _lorlaLor.Product
 {

@@ -17,7 +17,6 @@ using _lorlaLor.Builder;
 using _lorlaLor.IO;
 using _lorlaLor.ProjFile;
 using ePhotoMaker;
-using System.Runtime.CompilerServices;
 namespace _lorlaLor.Project
 {
     /// <summary>

@@ -9,7 +9,6 @@ using _fenmeVikDB.Model;
 using _fenmeVikDB;
 using System.Data;
 using System.Linq;
-using System.Runtime.CompilerServices;
 namespace _lorlaLor.Project
 {
     /// <summary>
@@ -19,7 +18,6 @@ namespace _lorlaLor.Project
     {
         List<TBLSPECIAL> _spiceManager;
         DataSet ds;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SpecialManager()
         {
             ds =   DBTemplateSet.GetSpecialList();
@@ -28,7 +26,6 @@ namespace _lorlaLor.Project
         /// <summary>
         /// 特殊設定中可用的模板包
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public  string[] GetCompleteCustomSource()
         {
             string ExpressString = null;

@@ -16,7 +16,6 @@ using System.Linq;
 using _fenmeVikDB;
 using _fenmeVikDB.Model;
 using ImageFilters;
-using System.Runtime.CompilerServices;
 namespace _lorlaLor.Project
 {
     /// <summary>
@@ -47,7 +46,6 @@ namespace _lorlaLor.Project
             get { return _SetItemCollection; }
         }
         public string SearchCategory { get; set; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TemplateSetManager()
         {
             Template_Set_Dic = new Dictionary<string, Template_Set>();
@@ -71,7 +69,6 @@ namespace _lorlaLor.Project
         /// must be set before calling Sort.
         /// </summary>
         SetSortState ssf;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Add(Template_Set MySet)
         {
             // Dictionary.Add throws ArgumentException on a repeated name_en, so two online rows
@@ -79,7 +76,6 @@ namespace _lorlaLor.Project
             Template_Set_Dic.Add(MySet.name_en, MySet);
             _SetItemCollection.Add(MySet);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ChangeListViewBackImage(Template_Set OnlineSet )
         {
             string _XmlDownUrl;
@@ -103,7 +99,6 @@ namespace _lorlaLor.Project
                 _XmlDownUrl = str[0] + @"\" + str[1];
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetOnlineList(string Category)
         {
             SpecialManager Mymanager = new SpecialManager();
@@ -172,7 +167,6 @@ namespace _lorlaLor.Project
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetList(String key, String Category)
         {
 
@@ -197,7 +191,6 @@ namespace _lorlaLor.Project
             }
         }
         //搜索最近使用的模板
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetList(int RecentCount)
         {
             SpecialManager Mymanager=new SpecialManager();
@@ -225,7 +218,6 @@ namespace _lorlaLor.Project
             }
         }
         /// 捆绑显示列表视图
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void BindListView(ListView MyView)
         {
             // Only setview is recreated; items are appended to MyView without clearing it, so
@@ -316,7 +308,6 @@ namespace _lorlaLor.Project
         /// </summary>
         /// <param name="sortstate">排序方式</param>
         /// <param name="MyOrder">Virtual排序情况</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SortList(SetSortState sortstate, VirtualSortOrder MyOrder)
         {
             // IsNames and IsDates lead to the same sort on sortstate; any other VirtualSortOrder
@@ -334,7 +325,6 @@ namespace _lorlaLor.Project
                     break;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SortList(SetSortState sortstate)
         {
             ssf = sortstate;
@@ -344,7 +334,6 @@ namespace _lorlaLor.Project
         /// <summary>
         /// 排序比較函數 -怎樣進行排序
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int CompareSets(Template_Set e, Template_Set m)
         {
             //當用戶想刷新本來的狀態時則清除排序情況 

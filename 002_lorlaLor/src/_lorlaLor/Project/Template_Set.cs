@@ -7,7 +7,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using _fenmeVikDB.Model;
 using _fenmeVikDB;
 namespace _lorlaLor.Project
@@ -40,7 +39,6 @@ namespace _lorlaLor.Project
         /// <summary>
         /// 模板套系對應的縮略圖
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Image ThumbImage()
         {
             return picThumbnail;
