@@ -52,8 +52,8 @@ namespace ePhotoMaker
         /// Distinct codes -1, 1, 2, 3 and 4 name which part of the tracker is engaged; activePin
         /// holds the current one and, being static, a single value serves all instances.
         /// </summary>
-        static int tkMousePin = -1;
-        static int tkBodyPin = 1;
+        internal static int tkMousePin = -1;
+        internal static int tkBodyPin = 1;
         static int tkTopLeft = 2;
         static int tkBottomRight = 3;
         static int tkRotatePin = 4;

@@ -220,7 +220,7 @@ namespace ePhotoMaker
             downPoint = e.Location;
             ShowSelection();
             tracker.StartPoint(canvas, e);
-            if (!isSelected || tracker.ActivationPinPosition2 == -1)
+            if (!isSelected || tracker.ActivationPinPosition2 == CRectTracker.tkMousePin)
             {
                 selectObject(HitObject(e.Location));
                 tracker.StartPoint(canvas, e);
@@ -232,7 +232,7 @@ namespace ePhotoMaker
             if (isSelected)
             {
                 tracker.TrackRubberBand(canvas, e);
-                dragged |= e.Button == MouseButtons.Left && tracker.ActivationPinPosition2 != -1;
+                dragged |= e.Button == MouseButtons.Left && tracker.ActivationPinPosition2 != CRectTracker.tkMousePin;
             }
         }
 
@@ -249,9 +249,9 @@ namespace ePhotoMaker
             }
             dragged = false;
             PhotoObject box = (PhotoObject)pageObject.objectsEX_list[selectedIndex];
-            if (tracker.ActivationPinPosition2 == 1)
+            if (tracker.ActivationPinPosition2 == CRectTracker.tkBodyPin)
             {
-                // The body was dragged (pin 1): the photo keeps its size and moves by the mouse's
+                // The body was dragged: the photo keeps its size and moves by the mouse's
                 // move in page units, not by the tracker's whole-pixel box.
                 box.Location = new Point(box.Location.X + (int)Math.Round((e.X - downPoint.X) / scale), box.Location.Y + (int)Math.Round((e.Y - downPoint.Y) / scale));
                 PhotoChanged();

@@ -38,18 +38,14 @@ namespace DataLoading
 
         public DataSet GetDataSet()
         {
-            DataSet set2;
             using (FileStream stream = new FileStream(this._fileName, FileMode.Open, FileAccess.Read))
             {
-                MemoryStream mStream = this.ReadToMemory(stream);
-                set2 = this.ReadDataSet(mStream);
+                return this.ReadDataSet(this.ReadToMemory(stream));
             }
-            return set2;
         }
 
         private DataSet ReadDataSet(MemoryStream source)
         {
-            DataSet set;
             using (ZipInputStream stream = new ZipInputStream(source))
             {
                 ZipEntry entry = stream.GetNextEntry();
@@ -85,9 +81,8 @@ namespace DataLoading
                     this._dataSet = new DataSet();
                     this._dataSet.ReadXml(new StringReader(document.InnerXml));
                 }
-                set = this._dataSet;
+                return this._dataSet;
             }
-            return set;
         }
 
         /// <summary>
@@ -112,8 +107,7 @@ namespace DataLoading
         {
             byte[] buffer = new byte[(int) source.Length];
             source.Read(buffer, 0, buffer.Length);
-            MemoryStream stream = new MemoryStream(buffer);
-            return stream;
+            return new MemoryStream(buffer);
         }
 
         private static string ComputeHash(byte[] data)

@@ -19,26 +19,22 @@ namespace ImageFilters
 
         public Image ToGrayscale(Image image)
         {
-            Image newImage = DrawWithMatrix(image, new float[][] {
+            return DrawWithMatrix(image, new float[][] {
                 new float[] { 0.299f, 0.299f, 0.299f, 0, 0 },
                 new float[] { 0.587f, 0.587f, 0.587f, 0, 0 },
                 new float[] { 0.114f, 0.114f, 0.114f, 0, 0 },
                 new float[] { 0, 0, 0, 1, 0 },
                 new float[] { 0, 0, 0, 0, 1 } });
-
-            return newImage;
         }
 
         public Image ToSepia(Image image)
         {
-            Image newImage = DrawWithMatrix(image, new float[][] {
+            return DrawWithMatrix(image, new float[][] {
                 new float[] { 0.393f, 0.349f, 0.272f, 0, 0 },
                 new float[] { 0.769f, 0.686f, 0.534f, 0, 0 },
                 new float[] { 0.189f, 0.168f, 0.131f, 0, 0 },
                 new float[] { 0, 0, 0, 1, 0 },
                 new float[] { 0, 0, 0, 0, 1 } });
-
-            return newImage;
         }
 
         /// <summary>
@@ -109,9 +105,7 @@ namespace ImageFilters
         public Image Preview(Image image, _lorlaLor.Builder.TemplateSetState tempateSetState)
         {
             // 缩成模板套页面的预览大小
-            Image newImage = new Bitmap(image, tempateSetState.PreviewSize);
-
-            return newImage;
+            return new Bitmap(image, tempateSetState.PreviewSize);
         }
         #endregion
     }

@@ -99,17 +99,17 @@ namespace _fenmeVik_Configuration
             // Metafile to AppBigNameImage makes this throw InvalidCastException; the same holds
             // for the two accessors below.
             if (AppBigNameImage != null) return (Bitmap)AppBigNameImage;
-            else return (Bitmap)Config.Properties.Resources.mojing_bigname;
+            else return Config.Properties.Resources.mojing_bigname;
         }
         public Bitmap GetSoftwareBig()
         {
             if (BicIcoImage != null) return (Bitmap)BicIcoImage;
-            else return (Bitmap)Config.Properties.Resources.mojing_big;
+            else return Config.Properties.Resources.mojing_big;
         }
         public Bitmap GetAboutImage()
         {
             if (AboutImage != null) return (Bitmap)AboutImage;
-            else return (Bitmap)Config.Properties.Resources.mojing_about;
+            else return Config.Properties.Resources.mojing_about;
         }
         public Bitmap GetSoftwareIcoImage()
         {

@@ -59,8 +59,7 @@ namespace _pelroRo
                         // the brush and graphics are disposed once drawn, and the bitmap it
                         // replaces once it is replaced.
                         Bitmap imageout = new Bitmap(pic.Width, pic.Height);
-                        Color mycolor = new Color();
-                        mycolor = Color.FromArgb(255, 241, 247, 251);
+                        Color mycolor = Color.FromArgb(255, 241, 247, 251);
                         SolidBrush mybrush = new SolidBrush(mycolor);
                         Graphics gpr = Graphics.FromImage(imageout);
                         gpr.FillRectangle(mybrush, new Rectangle(0, 0, imageout.Width, imageout.Height));

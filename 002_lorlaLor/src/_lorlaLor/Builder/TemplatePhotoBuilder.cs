@@ -337,11 +337,10 @@ namespace _lorlaLor.Builder
                             {
                                 continue;
                             }
-                            XmlNode node = templateNode;
                             switch (index)
                             {
                                 case 0:
-                                    page6.PhotoEC_Control.setObject(PaperType.Both_Page, new XmlNode[] { node });
+                                    page6.PhotoEC_Control.setObject(PaperType.Both_Page, new XmlNode[] { templateNode });
                                     break;
 
                                 case 1:
@@ -349,7 +348,7 @@ namespace _lorlaLor.Builder
                                     {
                                         break;
                                     }
-                                    page6.PhotoEC_Control.setObject(PaperType.Left_Page, new XmlNode[] { node });
+                                    page6.PhotoEC_Control.setObject(PaperType.Left_Page, new XmlNode[] { templateNode });
                                     flag = false;
                                     break;
 
@@ -358,7 +357,7 @@ namespace _lorlaLor.Builder
                                     {
                                         break;
                                     }
-                                    page6.PhotoEC_Control.setObject(PaperType.Right_Page, new XmlNode[] { node });
+                                    page6.PhotoEC_Control.setObject(PaperType.Right_Page, new XmlNode[] { templateNode });
                                     flag = false;
                                     break;
                             }

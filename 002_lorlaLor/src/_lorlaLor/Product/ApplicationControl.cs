@@ -99,11 +99,9 @@ namespace _lorlaLor.Product
                 releaseReport.OnReleaseIndex += new IWorkerReport.SatteEventHandler(ReleaseIndexChange.SetReleaseIndex);
                 if (this.appProcess != null)
                 {
-                    DateTime startTime = this.appProcess.StartTime;
-                    DateTime now = DateTime.Now;
-                    if (new TimeSpan(now.Ticks - startTime.Ticks).TotalMinutes < 0.5)
+                    if ((DateTime.Now - this.appProcess.StartTime).TotalMinutes < 0.5)
                     {
-                        Thread.Sleep(0x2710);
+                        Thread.Sleep(10000);
                     }
                 }
                 if (this.AppWnd == IntPtr.Zero)
@@ -288,14 +286,14 @@ namespace _lorlaLor.Product
                 if (this.bAppRunning)
                 {
                     ApiMoveWindow(this.AppWnd, 0, 0, base.Width, ProductParams.I_PPTPHOTOHEIGHT, true);
-                    ApiSetWindowPos(this.AppWnd, IntPtr.Zero, 0, 0, 0, 0, 0x220 | SWP_NOMOVE | SWP_NOSIZE);
+                    ApiSetWindowPos(this.AppWnd, IntPtr.Zero, 0, 0, 0, 0, SWP_NOOWNERZORDER | SWP_FRAMECHANGED | SWP_NOMOVE | SWP_NOSIZE);
                     this.MyStatus = "Already Running ...Resizing";
                 }
             }
             else if (this.bAppRunning)
             {
                 ApiMoveWindow(this.AppWnd, 0, 0, base.Width, base.Height, true);
-                ApiSetWindowPos(this.AppWnd, IntPtr.Zero, 0, 0, 0, 0, 0x220 | SWP_NOMOVE | SWP_NOSIZE);
+                ApiSetWindowPos(this.AppWnd, IntPtr.Zero, 0, 0, 0, 0, SWP_NOOWNERZORDER | SWP_FRAMECHANGED | SWP_NOMOVE | SWP_NOSIZE);
                 this.MyStatus = "Already Running ...Resizing";
             }
             base.OnResize(e);

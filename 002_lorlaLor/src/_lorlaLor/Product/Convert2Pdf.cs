@@ -206,7 +206,7 @@ namespace _lorlaLor.Product
                     bool OpenPDF = FunctionAPI.IsProcessOpen("POWERPNT");
                     if (OpenPDF && tmp != 0)
                     {
-                        bool IS_ZERO = Tool.StopProcess(pageCount);
+                        Tool.StopProcess(pageCount);
                         GC.Collect();
                     }
                     if (OpenPDF || tmp == 0) break;

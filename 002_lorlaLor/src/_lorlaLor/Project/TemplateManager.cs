@@ -130,8 +130,8 @@ namespace _lorlaLor.Project
                 item.I_PPngH = Convert.ToInt32(row[13]);
                 item.I_Template_Count = Convert.ToInt32(row[14]);
                 item.I_Side_Horizontal = Convert.ToInt32(row[15]);
-                item.I_Sidy_Vertical = Convert.ToInt32(row[0x10]);
-                item.I_Left_Flag = Convert.ToInt32(row[0x11]);
+                item.I_Sidy_Vertical = Convert.ToInt32(row[16]);
+                item.I_Left_Flag = Convert.ToInt32(row[17]);
                 base.Add(item);
             }
             this.SearchLastKey = Key;
@@ -226,10 +226,7 @@ namespace _lorlaLor.Project
                 sWhere = sWhere + " and I_Template_Set_ID=" + setId;
             }
             this._DataSet = this._mydal.GetListByPage(sWhere, 1, 100);
-            TBLTEMPLATE_SET tbltemplate_set = new TBLTEMPLATE_SET();
-            _fenmeVikDB.Model.TBLTEMPLATE_SET tbltemplate_set2 = new _fenmeVikDB.Model.TBLTEMPLATE_SET();
-            tbltemplate_set2 = tbltemplate_set.GetModel(Convert.ToInt32(I_Template_Set_ID));
-            this.TempLateSet_Name = tbltemplate_set2.Sz_Template_Set_Name;
+            this.TempLateSet_Name = new TBLTEMPLATE_SET().GetModel(Convert.ToInt32(I_Template_Set_ID)).Sz_Template_Set_Name;
             base.Clear();
             if (this._DataSet.Tables[0].Rows.Count != 0)
             {
@@ -252,8 +249,8 @@ namespace _lorlaLor.Project
                     item.I_PPngH = Convert.ToInt32(row[13]);
                     item.I_Template_Count = Convert.ToInt32(row[14]);
                     item.I_Side_Horizontal = Convert.ToInt32(row[15]);
-                    item.I_Sidy_Vertical = Convert.ToInt32(row[0x10]);
-                    item.I_Left_Flag = Convert.ToInt32(row[0x11]);
+                    item.I_Sidy_Vertical = Convert.ToInt32(row[16]);
+                    item.I_Left_Flag = Convert.ToInt32(row[17]);
                     base.Add(item);
                 }
                 return true;

@@ -234,8 +234,8 @@ namespace _lorlaLor.Project
                     ListViewItem lvi = new ListViewItem();
                     foreach (string sub in new string[] { "Name_EN", "Thumb_FileName", "Thumb_FilePath", "InstallPresent", "Template_Qty", "Update_Date", "File_Size", "File_Path", "File_Category", "SortTime", "DownUrl", "PhotoQty" })
                         lvi.SubItems.Add("").Name = sub;
-                    lvi.Text = ((Template_Set)it.Value).name;
-                    lvi.Tag = ((Template_Set)it.Value);
+                    lvi.Text = it.Value.name;
+                    lvi.Tag = it.Value;
                     setview.Add(it.Key, lvi);
                     MyView.Items.Add(lvi);
                     if (it.Value != null)
