@@ -109,7 +109,7 @@ namespace _lorlaLor.Builder
                     while (true)
                     {
                         int num;
-                        int num2;
+                        int pageIndex;
                         if (item.TemplateIndexList.Count != 0)
                         {
                             item.PhotoEC_Control.TemplateIndex = item.TemplateIndexList[0];
@@ -129,30 +129,30 @@ namespace _lorlaLor.Builder
                             num = this._imagelist.Count - 1;
                             while (num >= 0)
                             {
-                                object obj2 = this._imagelist[num];
+                                object photo = this._imagelist[num];
                                 this._imagelist.RemoveAt(num);
-                                if (!(obj2 is PhotoObject))
+                                if (!(photo is PhotoObject))
                                 {
-                                    ((PhotoObject) item.PhotoEC_Control.InsertObject(null, -1)).setImageFileName(obj2.ToString(), true);
+                                    ((PhotoObject) item.PhotoEC_Control.InsertObject(null, -1)).setImageFileName(photo.ToString(), true);
                                 }
                                 else if (nBox == null)
                                 {
-                                    nBox = ((ExPhotoObject) obj2).Clone();
-                                    bool flag5 = false;
-                                    for (num2 = this.manager.PageManager.PageCount - 1; num2 >= 0; num2--)
+                                    nBox = ((ExPhotoObject) photo).Clone();
+                                    bool found = false;
+                                    for (pageIndex = this.manager.PageManager.PageCount - 1; pageIndex >= 0; pageIndex--)
                                     {
-                                        PhotoPage page2 = this.manager.PageManager[num2];
-                                        for (int i = 0; i < page2.BoxVirtarWidth.Count; i++)
+                                        PhotoPage page = this.manager.PageManager[pageIndex];
+                                        for (int i = 0; i < page.BoxVirtarWidth.Count; i++)
                                         {
-                                            if (nBox.I_Sequence <= Convert.ToInt32(page2.BoxVirtarWidth[i].ToString().Split(new char[] { ',' })[0]))
+                                            if (nBox.I_Sequence <= Convert.ToInt32(page.BoxVirtarWidth[i].ToString().Split(new char[] { ',' })[0]))
                                             {
-                                                nBox.Virtarwidth = Convert.ToDouble(page2.BoxVirtarWidth[i].ToString().Split(new char[] { ',' })[1]);
-                                                nBox.Virtarheight = Convert.ToDouble(page2.BoxVirtarWidth[i].ToString().Split(new char[] { ',' })[2]);
-                                                flag5 = true;
+                                                nBox.Virtarwidth = Convert.ToDouble(page.BoxVirtarWidth[i].ToString().Split(new char[] { ',' })[1]);
+                                                nBox.Virtarheight = Convert.ToDouble(page.BoxVirtarWidth[i].ToString().Split(new char[] { ',' })[2]);
+                                                found = true;
                                                 break;
                                             }
                                         }
-                                        if (flag5)
+                                        if (found)
                                         {
                                             break;
                                         }
@@ -171,30 +171,30 @@ namespace _lorlaLor.Builder
                             num = this._imagelist.Count - 1;
                             while (num >= 0)
                             {
-                                object obj3 = this._imagelist[num];
+                                object photo = this._imagelist[num];
                                 this._imagelist.RemoveAt(num);
-                                if (!(obj3 is PhotoObject))
+                                if (!(photo is PhotoObject))
                                 {
-                                    ((PhotoObject) item.PhotoEC_Control.InsertObject(null, -1)).setImageFileName(obj3.ToString(), true);
+                                    ((PhotoObject) item.PhotoEC_Control.InsertObject(null, -1)).setImageFileName(photo.ToString(), true);
                                 }
                                 else if (nBox == null)
                                 {
-                                    nBox = ((ExPhotoObject) obj3).Clone();
-                                    bool flag6 = false;
-                                    for (num2 = count - 1; num2 >= 0; num2--)
+                                    nBox = ((ExPhotoObject) photo).Clone();
+                                    bool found = false;
+                                    for (pageIndex = count - 1; pageIndex >= 0; pageIndex--)
                                     {
-                                        PhotoPage page3 = this.manager.PageManager[num2];
-                                        for (int j = 0; j < page3.BoxVirtarWidth.Count; j++)
+                                        PhotoPage page = this.manager.PageManager[pageIndex];
+                                        for (int j = 0; j < page.BoxVirtarWidth.Count; j++)
                                         {
-                                            if (nBox.I_Sequence <= Convert.ToInt32(page3.BoxVirtarWidth[j].ToString().Split(new char[] { ',' })[0]))
+                                            if (nBox.I_Sequence <= Convert.ToInt32(page.BoxVirtarWidth[j].ToString().Split(new char[] { ',' })[0]))
                                             {
-                                                nBox.Virtarwidth = Convert.ToDouble(page3.BoxVirtarWidth[j].ToString().Split(new char[] { ',' })[1]);
-                                                nBox.Virtarheight = Convert.ToDouble(page3.BoxVirtarWidth[j].ToString().Split(new char[] { ',' })[2]);
-                                                flag6 = true;
+                                                nBox.Virtarwidth = Convert.ToDouble(page.BoxVirtarWidth[j].ToString().Split(new char[] { ',' })[1]);
+                                                nBox.Virtarheight = Convert.ToDouble(page.BoxVirtarWidth[j].ToString().Split(new char[] { ',' })[2]);
+                                                found = true;
                                                 break;
                                             }
                                         }
-                                        if (flag6)
+                                        if (found)
                                         {
                                             break;
                                         }
@@ -250,8 +250,8 @@ namespace _lorlaLor.Builder
                             {
                                 for (num = item.PhotoEC_Control.PageObject.objectsEX_list.Count; num >= (this._TempImageCount + 1); num--)
                                 {
-                                    int num3 = item.PhotoEC_Control.PageObject.objectsEX_list.IndexOf(item.PhotoEC_Control.PageObject.objectsEX_list[item.PhotoEC_Control.PageObject.objectsEX_list.Count - 1]);
-                                    item.PhotoEC_Control.delObject(num3);
+                                    int last = item.PhotoEC_Control.PageObject.objectsEX_list.IndexOf(item.PhotoEC_Control.PageObject.objectsEX_list[item.PhotoEC_Control.PageObject.objectsEX_list.Count - 1]);
+                                    item.PhotoEC_Control.delObject(last);
                                 }
                                 item.PhotoEC_Control.ClearSelectArea();
                                 item.PhotoEC_Control.selectObject(-1);
@@ -276,9 +276,9 @@ namespace _lorlaLor.Builder
                                     TemplatePhotoBuilder builder = new TemplatePhotoBuilder(this.manager, this._xml, this._imagelist);
                                     builder._I_Temp_ID = this._I_Temp_ID;
                                     builder._TempImageCount = this._TempImageCount;
-                                    PhotoPage page4 = new PhotoPage(builder);
-                                    page4.Sort_Index = count + 1;
-                                    this.manager.PageManager.Add(page4);
+                                    PhotoPage nextPage = new PhotoPage(builder);
+                                    nextPage.Sort_Index = count + 1;
+                                    this.manager.PageManager.Add(nextPage);
                                     ((MainWindow) this.manager.Owner).fManager_onPageAdd(this.manager.PageManager.PageCount);
                                     break;
                                 }
@@ -294,9 +294,9 @@ namespace _lorlaLor.Builder
                                         TemplatePhotoBuilder builder2 = new TemplatePhotoBuilder(this.manager, this._xml, this._imagelist);
                                         builder2._I_Temp_ID = this._I_Temp_ID;
                                         builder2._TempImageCount = this._TempImageCount;
-                                        PhotoPage page5 = new PhotoPage(builder2);
-                                        page5.Sort_Index = (count + (2 * (list.Count + 1))) + 1;
-                                        list.Add(page5);
+                                        PhotoPage laterPage = new PhotoPage(builder2);
+                                        laterPage.Sort_Index = (count + (2 * (list.Count + 1))) + 1;
+                                        list.Add(laterPage);
                                     }
                                 }
                                 else if (flag)
@@ -318,7 +318,7 @@ namespace _lorlaLor.Builder
                     if (flag4)
                     {
                         this._xml = null;
-                        bool flag7 = this.manager.PageManager.FindAll(new Predicate<PhotoPage>(TemplatePhotoBuilder.IsSelected)).Count > 0;
+                        bool anySelected = this.manager.PageManager.FindAll(new Predicate<PhotoPage>(TemplatePhotoBuilder.IsSelected)).Count > 0;
                         PhotoPage[] collection = new PhotoPage[this.manager.PageManager.PageCount];
                         this.manager.PageManager.CopyTo(0, collection, 0, collection.Length);
                         int index = 0;
@@ -331,33 +331,33 @@ namespace _lorlaLor.Builder
                         {
                             index = 0;
                         }
-                        foreach (PhotoPage page6 in collection)
+                        foreach (PhotoPage page in collection)
                         {
-                            if (((count < -1) && (this.manager.PageManager.PageCount == 1)) && (!page6.Selected || !flag7))
+                            if (((count < -1) && (this.manager.PageManager.PageCount == 1)) && (!page.Selected || !anySelected))
                             {
                                 continue;
                             }
                             switch (index)
                             {
                                 case 0:
-                                    page6.PhotoEC_Control.setObject(PaperType.Both_Page, new XmlNode[] { templateNode });
+                                    page.PhotoEC_Control.setObject(PaperType.Both_Page, new XmlNode[] { templateNode });
                                     break;
 
                                 case 1:
-                                    if (!page6.PageType_Left)
+                                    if (!page.PageType_Left)
                                     {
                                         break;
                                     }
-                                    page6.PhotoEC_Control.setObject(PaperType.Left_Page, new XmlNode[] { templateNode });
+                                    page.PhotoEC_Control.setObject(PaperType.Left_Page, new XmlNode[] { templateNode });
                                     flag = false;
                                     break;
 
                                 case 2:
-                                    if (page6.PageType_Left)
+                                    if (page.PageType_Left)
                                     {
                                         break;
                                     }
-                                    page6.PhotoEC_Control.setObject(PaperType.Right_Page, new XmlNode[] { templateNode });
+                                    page.PhotoEC_Control.setObject(PaperType.Right_Page, new XmlNode[] { templateNode });
                                     flag = false;
                                     break;
                             }

@@ -119,42 +119,42 @@ namespace _lorlaLor.Product
                     this.AppWnd = IntPtr.Zero;
                 }
                 _Presentation newProduct = null;
-                string pATH = FlyBookOptions.UserTempDirectory(Default.Systemdirectory) + @"\AirPhoto\fenmeVik\template\";
-                if (!Directory.Exists(pATH))
+                string templatePath = FlyBookOptions.UserTempDirectory(Default.Systemdirectory) + @"\AirPhoto\fenmeVik\template\";
+                if (!Directory.Exists(templatePath))
                 {
-                    pATH = FlyBookOptions.UserDefaultDirectory(Default.Systemdirectory) + @"\AirPhoto\UserSelf\";
-                    if (!Directory.Exists(pATH))
+                    templatePath = FlyBookOptions.UserDefaultDirectory(Default.Systemdirectory) + @"\AirPhoto\UserSelf\";
+                    if (!Directory.Exists(templatePath))
                     {
-                        pATH = Default.ApplicationStartPath + @"\template\";
+                        templatePath = Default.ApplicationStartPath + @"\template\";
                     }
                 }
-                Default.SaveProjectLog("加载模板目录" + pATH);
-                if (Directory.Exists(pATH))
+                Default.SaveProjectLog("加载模板目录" + templatePath);
+                if (Directory.Exists(templatePath))
                 {
-                    DirectoryInfo info2 = new DirectoryInfo(pATH);
-                    if (info2.GetFiles(this.PPt_Template + ".pptx").Length != 0)
+                    DirectoryInfo folder = new DirectoryInfo(templatePath);
+                    if (folder.GetFiles(this.PPt_Template + ".pptx").Length != 0)
                     {
                         try
                         {
-                            newProduct = this.ptApp.Presentations.Open(pATH + this.PPt_Template + ".pptx", Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse);
+                            newProduct = this.ptApp.Presentations.Open(templatePath + this.PPt_Template + ".pptx", Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse);
                         }
-                        catch (Exception exception1)
+                        catch (Exception exception)
                         {
-                            Default.SaveProjectLog("加载模板报错" + exception1.ToString());
+                            Default.SaveProjectLog("加载模板报错" + exception.ToString());
                         }
                         this.peConverese = (PpEntryEffect[]) Enum.GetValues(typeof(PpEntryEffect));
                         releaseReport.BeginWork();
                         releaseReport.OnProduceItems = this.peConverese.Length;
                         try
                         {
-                            _Presentation presentation2 = CreatePptFromTemplate.CreatePPT(Page, ref newProduct, GetMyImage);
+                            _Presentation presentation = CreatePptFromTemplate.CreatePPT(Page, ref newProduct, GetMyImage);
                             if (File.Exists(outputpath))
                             {
-                                presentation2.SaveAs(outputpath, PpSaveAsFileType.ppSaveAsOpenXMLPresentation, Office.MsoTriState.msoTrue);
+                                presentation.SaveAs(outputpath, PpSaveAsFileType.ppSaveAsOpenXMLPresentation, Office.MsoTriState.msoTrue);
                             }
                             else
                             {
-                                presentation2.SaveAs(outputpath, PpSaveAsFileType.ppSaveAsOpenXMLPresentation, Office.MsoTriState.msoTrue);
+                                presentation.SaveAs(outputpath, PpSaveAsFileType.ppSaveAsOpenXMLPresentation, Office.MsoTriState.msoTrue);
                             }
                             if (this.ptApp != null)
                             {
@@ -163,55 +163,55 @@ namespace _lorlaLor.Product
                             }
                             releaseReport.EndWork();
                         }
-                        catch (Exception exception2)
+                        catch (Exception exception)
                         {
                             releaseReport.EndWork();
-                            Default.SaveProjectLog("制作pptx报错：" + exception2.ToString());
+                            Default.SaveProjectLog("制作pptx报错：" + exception.ToString());
                             MessageBox.Show("导出PPT失败");
                         }
                     }
                     else
                     {
-                        MessageBoxSmall.Show(pATH + this.PPt_Template + "模板不存在,请联系客服！！");
+                        MessageBoxSmall.Show(templatePath + this.PPt_Template + "模板不存在,请联系客服！！");
                     }
                 }
                 else
                 {
-                    Directory.CreateDirectory(pATH);
-                    Directory.CreateDirectory(pATH + @"\content\");
-                    FlyProject.CopyTemplateFiles(this.PPt_Template, pATH);
-                    DirectoryInfo info4 = new DirectoryInfo(pATH);
-                    if (info4.GetFiles(this.PPt_Template + ".pptx").Length == 0)
+                    Directory.CreateDirectory(templatePath);
+                    Directory.CreateDirectory(templatePath + @"\content\");
+                    FlyProject.CopyTemplateFiles(this.PPt_Template, templatePath);
+                    DirectoryInfo folder = new DirectoryInfo(templatePath);
+                    if (folder.GetFiles(this.PPt_Template + ".pptx").Length == 0)
                     {
                         if (releaseReport != null)
                         {
                             releaseReport.EndWork();
                         }
-                        MessageBoxSmall.Show(pATH + this.PPt_Template + "模板不存在,请联系客服！！");
+                        MessageBoxSmall.Show(templatePath + this.PPt_Template + "模板不存在,请联系客服！！");
                     }
                     else
                     {
                         try
                         {
-                            newProduct = this.ptApp.Presentations.Open(pATH + this.PPt_Template + ".pptx", Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse);
+                            newProduct = this.ptApp.Presentations.Open(templatePath + this.PPt_Template + ".pptx", Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse, Office.MsoTriState.msoFalse);
                         }
-                        catch (Exception exception3)
+                        catch (Exception exception)
                         {
-                            Default.SaveProjectLog("加载模板报错" + exception3.ToString());
+                            Default.SaveProjectLog("加载模板报错" + exception.ToString());
                         }
                         this.peConverese = (PpEntryEffect[]) Enum.GetValues(typeof(PpEntryEffect));
                         releaseReport.BeginWork();
                         releaseReport.OnProduceItems = this.peConverese.Length;
                         try
                         {
-                            _Presentation presentation3 = CreatePptFromTemplate.CreatePPT(Page, ref newProduct, GetMyImage);
+                            _Presentation presentation = CreatePptFromTemplate.CreatePPT(Page, ref newProduct, GetMyImage);
                             if (File.Exists(outputpath))
                             {
-                                presentation3.SaveAs(outputpath, PpSaveAsFileType.ppSaveAsOpenXMLPresentation, Office.MsoTriState.msoTrue);
+                                presentation.SaveAs(outputpath, PpSaveAsFileType.ppSaveAsOpenXMLPresentation, Office.MsoTriState.msoTrue);
                             }
                             else
                             {
-                                presentation3.SaveAs(outputpath, PpSaveAsFileType.ppSaveAsOpenXMLPresentation, Office.MsoTriState.msoTrue);
+                                presentation.SaveAs(outputpath, PpSaveAsFileType.ppSaveAsOpenXMLPresentation, Office.MsoTriState.msoTrue);
                             }
                             if (this.ptApp != null)
                             {
@@ -220,10 +220,10 @@ namespace _lorlaLor.Product
                             }
                             releaseReport.EndWork();
                         }
-                        catch (Exception exception4)
+                        catch (Exception exception)
                         {
                             releaseReport.EndWork();
-                            Default.SaveProjectLog("制作pptx报错：" + exception4.ToString());
+                            Default.SaveProjectLog("制作pptx报错：" + exception.ToString());
                             MessageBox.Show("导出PPT失败");
                         }
                     }

@@ -202,14 +202,14 @@ namespace _lorlaLor.Product
                 // once such a process is reported open or the lookup returns 0.
                 while (app != null)
                 {
-                    int tmp = FunctionAPI.GetWindowThreadProcessId(new IntPtr(app.HWND), out pageCount);
+                    int threadId = FunctionAPI.GetWindowThreadProcessId(new IntPtr(app.HWND), out pageCount);
                     bool OpenPDF = FunctionAPI.IsProcessOpen("POWERPNT");
-                    if (OpenPDF && tmp != 0)
+                    if (OpenPDF && threadId != 0)
                     {
                         Tool.StopProcess(pageCount);
                         GC.Collect();
                     }
-                    if (OpenPDF || tmp == 0) break;
+                    if (OpenPDF || threadId == 0) break;
                 }
                 FunctionAPI.NotifyExeExit("POWERPLNT.DLL");
             }

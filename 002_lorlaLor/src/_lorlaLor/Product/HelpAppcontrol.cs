@@ -148,10 +148,10 @@ namespace _lorlaLor.Product
             {//無實際的產品EXE
                 // The fallback is a panel that fills the control and shows the notexist resource
                 // image.
-                Panel ErrorLabel = new Panel();
-                ErrorLabel.Dock = DockStyle.Fill;
-                ErrorLabel.BackgroundImage = global::_lorlaLor.Properties.Resources.notexist;
-                this.Controls.Add(ErrorLabel);
+                Panel placeholder = new Panel();
+                placeholder.Dock = DockStyle.Fill;
+                placeholder.BackgroundImage = global::_lorlaLor.Properties.Resources.notexist;
+                this.Controls.Add(placeholder);
                 this.PerformLayout();
             }
         }

@@ -64,9 +64,9 @@ namespace _lorlaLor.Product
 
 
         /// <summary>
-        /// 生成jpg
+        /// 正在进行的发布工作（生成JPG、PDF、播放程序或上传）
         /// </summary>
-        private BackgroundWorker _jpgWorker;
+        private BackgroundWorker _worker;
 
         /// <summary>
         /// Backing store for ReleaseProgressChanged; it is null while nobody is subscribed.
@@ -144,7 +144,7 @@ namespace _lorlaLor.Product
         private void ReportProgress(int value)
         {
             _text = value + "/" + _total;
-            _jpgWorker.ReportProgress(_total == 0 ? 100 : value * 100 / _total, _title + " " + _text);
+            _worker.ReportProgress(_total == 0 ? 100 : value * 100 / _total, _title + " " + _text);
         }
 
 
@@ -154,7 +154,7 @@ namespace _lorlaLor.Product
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void _jpgWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        void _worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             if (_ReleaseProgressChanged != null)
                 _ReleaseProgressChanged(this, e);
@@ -282,15 +282,15 @@ namespace _lorlaLor.Product
                 _currentIndex++;
             if (_currentIndex == workers.Length)
             {
-                _jpgWorker_ProgressChanged(this, new ProgressChangedEventArgs(100, "发布完成"));
+                _worker_ProgressChanged(this, new ProgressChangedEventArgs(100, "发布完成"));
                 return;
             }
-            _jpgWorker = new BackgroundWorker();
-            _jpgWorker.WorkerReportsProgress = true;
-            _jpgWorker.ProgressChanged += new ProgressChangedEventHandler(_jpgWorker_ProgressChanged);
-            _jpgWorker.DoWork += workers[_currentIndex++];
-            _jpgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_backgroundWorker_RunWorkerCompleted);
-            _jpgWorker.RunWorkerAsync();
+            _worker = new BackgroundWorker();
+            _worker.WorkerReportsProgress = true;
+            _worker.ProgressChanged += new ProgressChangedEventHandler(_worker_ProgressChanged);
+            _worker.DoWork += workers[_currentIndex++];
+            _worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_backgroundWorker_RunWorkerCompleted);
+            _worker.RunWorkerAsync();
         }
 
         #region BackgroundWorker_RunWorkerCompleted

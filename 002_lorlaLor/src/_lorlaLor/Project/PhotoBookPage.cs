@@ -112,14 +112,14 @@ namespace _lorlaLor.Project
         {
             get
             {
-                return null_xmlInner;
+                return _xmlInner;
             }
             set
             {
-                null_xmlInner = value;
+                _xmlInner = value;
 
                 // Null or empty text is stored but never enters the history.
-                if (!string.IsNullOrEmpty(null_xmlInner))
+                if (!string.IsNullOrEmpty(_xmlInner))
                 {
                     // The stack is created on the first non-empty assignment, so XmlStack stays
                     // null until then.
@@ -128,7 +128,7 @@ namespace _lorlaLor.Project
 
                     // A non-change push appends without moving the cursor; the loop below steps
                     // onto the new entry.
-                    XmlStack.Push(null_xmlInner,false);
+                    XmlStack.Push(_xmlInner,false);
                     // GoNext sets havnext to true only when no next entry exists, so the first
                     // successful step ends the loop. Example: history [A], cursor 0, assign B:
                     // Push gives [A, B] with cursor 0, GoNext returns B and moves the cursor to 1,
@@ -147,7 +147,7 @@ namespace _lorlaLor.Project
             }
         }
 
-        private string null_xmlInner;
+        private string _xmlInner;
         /// <summary>
         /// 设置XmlInner，但不引发更新xmldoc
         /// </summary>
@@ -155,7 +155,7 @@ namespace _lorlaLor.Project
         public void SetXmlInnerUnChangeNeedSave(string xmlinner)
         {
             // No snapshot is pushed and no CanRedoOrUnDo event fires.
-            null_xmlInner = xmlinner;
+            _xmlInner = xmlinner;
         }
         /// <summary>
         /// 判断Xml是否已经修改过并且保存

@@ -166,9 +166,9 @@ namespace _lorlaLor.Project
             // The thumbnail is fetched before it is removed so that it can be disposed once the
             // ImageList has let go of it; if the key is absent the lookup gives null and nothing
             // is disposed.
-            Image fltImg = imageList.Images[page.PhotoSourceNativePath];
+            Image thumbnail = imageList.Images[page.PhotoSourceNativePath];
             imageList.Images.RemoveByKey(page.PhotoSourceNativePath);
-            if (fltImg != null) fltImg.Dispose();
+            if (thumbnail != null) thumbnail.Dispose();
             if (deleteFiles)
             {
                 try
@@ -293,7 +293,7 @@ namespace _lorlaLor.Project
             if (!Directory.Exists(AppPath_ThumbImages)) Directory.CreateDirectory(AppPath_ThumbImages);
             // Records page names handled in this call: an existing page maps to its Guid, a new
             // page maps to its own name; Hashtable.Add throws on a repeated name.
-            System.Collections.Hashtable YinshaHas = new System.Collections.Hashtable();
+            System.Collections.Hashtable pageNames = new System.Collections.Hashtable();
 
             for (int i = 0; i < filepath.Length; i++)
             {
@@ -322,10 +322,10 @@ namespace _lorlaLor.Project
                             // When IsAllAdd is false, processing stops at the first path; for
                             // example, with three paths only the first is handled and becomes
                             // ActivePage.
-                            if (IsAllAdd) YinshaHas.Add(ph.pPageObject.PageName, ph.pPageObject.Guid);
+                            if (IsAllAdd) pageNames.Add(ph.pPageObject.PageName, ph.pPageObject.Guid);
                             else
                             {
-                                YinshaHas.Add(ph.pPageObject.PageName, ph.pPageObject.Guid);
+                                pageNames.Add(ph.pPageObject.PageName, ph.pPageObject.Guid);
                                 ActivePage = ph;
                                 break;
                             }
@@ -356,14 +356,14 @@ namespace _lorlaLor.Project
                 ph.PhotoSourceNativePath = filepath[i];//原路径
                 // A '*' is appended until the name is new: names p1, p1 and p1 become p1, p1* and
                 // p1**.
-                while (YinshaHas.ContainsKey(ph.pPageObject.PageName))
+                while (pageNames.ContainsKey(ph.pPageObject.PageName))
                 {
                     ph.pPageObject.PageName += "*";
                 }
-                if (IsAllAdd) YinshaHas.Add(ph.pPageObject.PageName, ph.pPageObject.PageName);
+                if (IsAllAdd) pageNames.Add(ph.pPageObject.PageName, ph.pPageObject.PageName);
                 else
                 {
-                    YinshaHas.Add(ph.pPageObject.PageName, ph.pPageObject.PageName);
+                    pageNames.Add(ph.pPageObject.PageName, ph.pPageObject.PageName);
                     ActivePage = ph;
                     break;
                 }
@@ -457,10 +457,10 @@ namespace _lorlaLor.Project
         {
             // Every name in NotClearNames must be a dictionary key, or the indexer throws
             // KeyNotFoundException before anything is deleted. Every page not kept is deleted.
-            List<PhotoPage> CLlb = new List<PhotoPage>();
+            List<PhotoPage> keptPages = new List<PhotoPage>();
             foreach (string name in NotClearNames)
             {
-                CLlb.Add(pageDic[name]);
+                keptPages.Add(pageDic[name]);
             }
             // The loop runs over a snapshot array, because Remove takes pages out of the list and
             // a foreach over pages itself would throw.
@@ -469,7 +469,7 @@ namespace _lorlaLor.Project
             pages.CopyTo(pageArray);
             foreach (PhotoPage page in pageArray)
             {
-                if (!CLlb.Contains(page))
+                if (!keptPages.Contains(page))
                 {
                     IO.MyFileOperator.DeleteFile(page.PhotoSourceNativePath);
                     IO.MyFileOperator.DeleteFile(page.PhotoThumbNativePath);

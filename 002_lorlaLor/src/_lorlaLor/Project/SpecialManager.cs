@@ -16,12 +16,12 @@ namespace _lorlaLor.Project
     /// </summary>
     public class SpecialManager 
     {
-        List<TBLSPECIAL> _spiceManager;
+        List<TBLSPECIAL> _specials;
         DataSet ds;
         public SpecialManager()
         {
             ds =   DBTemplateSet.GetSpecialList();
-            _spiceManager  = ds.Tables[0].ToList<TBLSPECIAL>();
+            _specials  = ds.Tables[0].ToList<TBLSPECIAL>();
         }
         /// <summary>
         /// 特殊設定中可用的模板包
@@ -30,7 +30,7 @@ namespace _lorlaLor.Project
         {
             string ExpressString = null;
 
-            foreach (TBLSPECIAL tls in _spiceManager)
+            foreach (TBLSPECIAL tls in _specials)
             {
                 // When several rows are named CustomSource, the last one in the table wins.
                 if (tls.name == "CustomSource")

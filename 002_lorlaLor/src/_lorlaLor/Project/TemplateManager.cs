@@ -77,12 +77,12 @@ namespace _lorlaLor.Project
         {
             this._searchLastKey = Key;
             base.Clear();
-            string str = "";
+            string setWhere = "";
             if (this._templatesetid != null)
             {
                 int setId;
                 int.TryParse(this._templatesetid, out setId);
-                str = " and I_Template_Set_ID=" + setId;
+                setWhere = " and I_Template_Set_ID=" + setId;
             }
             if (pageindex > this.GetPageCount(Key))
             {
@@ -91,25 +91,25 @@ namespace _lorlaLor.Project
                 {
                     if ((Key != null) || ShowAll)
                     {
-                        this._DataSet = new TBLTEMPLATE().GetListByPage(Key + str, pageindex, pagecount);
+                        this._DataSet = new TBLTEMPLATE().GetListByPage(Key + setWhere, pageindex, pagecount);
                     }
                     else
                     {
-                        this._DataSet = new TBLTEMPLATE().GetListByPage("  1=1 " + str, pageindex, pagecount);
+                        this._DataSet = new TBLTEMPLATE().GetListByPage("  1=1 " + setWhere, pageindex, pagecount);
                     }
                 }
                 catch
                 {
-                    this._DataSet = new TBLTEMPLATE().GetListByPage("  1=1  " + str, pageindex, pagecount);
+                    this._DataSet = new TBLTEMPLATE().GetListByPage("  1=1  " + setWhere, pageindex, pagecount);
                 }
             }
             else if ((Key != null) || ShowAll)
             {
-                this._DataSet = new TBLTEMPLATE().GetListByPage(Key + str, pageindex, pagecount);
+                this._DataSet = new TBLTEMPLATE().GetListByPage(Key + setWhere, pageindex, pagecount);
             }
             else
             {
-                this._DataSet = new TBLTEMPLATE().GetListByPage("  1=1  " + str, pageindex, pagecount);
+                this._DataSet = new TBLTEMPLATE().GetListByPage("  1=1  " + setWhere, pageindex, pagecount);
             }
             foreach (DataRow row in this._DataSet.Tables[0].Rows)
             {
@@ -148,11 +148,11 @@ namespace _lorlaLor.Project
                 MyView.VirtualListSize = 0;
             }
             MyView.SmallImageList = this._myImagelist;
-            int num = 0;
+            int index = 0;
             string sPath = "";
             foreach (TemplateData data in this)
             {
-                if (((num >= startIndex) && (num < (startIndex + MaxItem))) || (MyView.View != View.SmallIcon))
+                if (((index >= startIndex) && (index < (startIndex + MaxItem))) || (MyView.View != View.SmallIcon))
                 {
                     try
                     {
@@ -180,7 +180,7 @@ namespace _lorlaLor.Project
                     {
                     }
                 }
-                num++;
+                index++;
             }
             if (this._myImagelist != null)
             {
@@ -198,20 +198,20 @@ namespace _lorlaLor.Project
             {
                 key = " 1=1 ";
             }
-            string str2 = "";
+            string setWhere = "";
             if (this._templatesetid != null)
             {
                 int setId;
                 int.TryParse(this._templatesetid, out setId);
-                str2 = " and I_Template_Set_ID=" + setId;
+                setWhere = " and I_Template_Set_ID=" + setId;
             }
             try
             {
-                return this._mydal.GetListByAllRecords(key + str2).Tables[0].Rows.Count;
+                return this._mydal.GetListByAllRecords(key + setWhere).Tables[0].Rows.Count;
             }
             catch
             {
-                return this._mydal.GetListByAllRecords(" 1=1 " + str2).Tables[0].Rows.Count;
+                return this._mydal.GetListByAllRecords(" 1=1 " + setWhere).Tables[0].Rows.Count;
             }
         }
 

@@ -68,7 +68,7 @@ namespace _lorlaLor.Project
         /// The sort state stored by SortList and read by CompareSets while the sort runs, so it
         /// must be set before calling Sort.
         /// </summary>
-        SetSortState ssf;
+        SetSortState currentSortState;
         public void Add(Template_Set MySet)
         {
             // Dictionary.Add throws ArgumentException on a repeated name_en, so two online rows
@@ -290,10 +290,10 @@ namespace _lorlaLor.Project
                 // ImageIndex values assigned above.
                 MyView.SmallImageList = MyFunctions.AppMiniUI(MyImages);
                 //刷新時把所有的原來的ListViewItem計數=“1”
-                foreach (ListViewItem var in MyView.Items)
+                foreach (ListViewItem item in MyView.Items)
                 {
                     // Every item in the view, not only the new ones, has PhotoQty reset to "1".
-                    var.SubItems["PhotoQty"].Text = "1";
+                    item.SubItems["PhotoQty"].Text = "1";
                 }
             }
             catch (Exception ex)
@@ -327,7 +327,7 @@ namespace _lorlaLor.Project
         }
         public void SortList(SetSortState sortstate)
         {
-            ssf = sortstate;
+            currentSortState = sortstate;
             _SetItemCollection.Sort(CompareSets);
 
         }
@@ -338,11 +338,11 @@ namespace _lorlaLor.Project
         {
             //當用戶想刷新本來的狀態時則清除排序情況 
             // Every pair counts as equal, so the comparer stays consistent for List.Sort.
-            if (ssf == SetSortState.BackRawState)
+            if (currentSortState == SetSortState.BackRawState)
                 return 0;
             
             // AsSetTime compares SortTime alone and does not put installed sets first.
-            if (ssf == SetSortState.AsSetTime )
+            if (currentSortState == SetSortState.AsSetTime )
             {
                 if (e.SortTime.CompareTo(m.SortTime) < 0) return -1;
                 if (e.SortTime.CompareTo(m.SortTime) > 0) return 1;
@@ -354,7 +354,7 @@ namespace _lorlaLor.Project
             if (e.InstallPresent > m.InstallPresent) return -1;
             if (e.InstallPresent < m.InstallPresent) return 1;
             int tm;
-            switch (ssf)
+            switch (currentSortState)
             {
                 case SetSortState.AsCount:
                     // AsCount compares XLM only when both Path values parse as integers; otherwise
