@@ -84,11 +84,11 @@ namespace _pelroRo
         /// <summary>
         /// 设置边框宽度和相应的渐变颜色
         /// </summary>
-        private static void on_Pic(Control e, ref Bitmap m)
+        private static void on_Pic(Control control, ref Bitmap bitmap)
         {
             #region 分别渐变半圆的区，总矩形的区
             // The gradient rectangle is taken in screen coordinates, not in bitmap coordinates.
-            Rectangle rectangleBounds = e.RectangleToScreen(e.ClientRectangle);
+            Rectangle rectangleBounds = control.RectangleToScreen(control.ClientRectangle);
             Color color = System.Drawing.Color.LightSkyBlue;
             LinearGradientBrush brush = new LinearGradientBrush(rectangleBounds,
                 color,
@@ -105,12 +105,12 @@ namespace _pelroRo
             brush.WrapMode = System.Drawing.Drawing2D.WrapMode.TileFlipXY;
             #endregion
             #region 设置边框的宽度和矩形区域
-            Graphics bg = Graphics.FromImage(m);
-            bg.FillRectangle(brush, new RectangleF(0, 0, m.Width, m.Height));
+            Graphics bg = Graphics.FromImage(bitmap);
+            bg.FillRectangle(brush, new RectangleF(0, 0, bitmap.Width, bitmap.Height));
             Pen myPen = new Pen(System.Drawing.Color.LightSkyBlue);
             // The border is inset by one pixel so the pen stays inside the bitmap. For a 100×20
             // bitmap, the rectangle spans 0–99 by 0–19.
-            bg.DrawRectangle(myPen, new Rectangle(0, 0, m.Width - 1, m.Height - 1));
+            bg.DrawRectangle(myPen, new Rectangle(0, 0, bitmap.Width - 1, bitmap.Height - 1));
             myPen.Dispose();
             bg.Dispose();
             brush.Dispose();

@@ -31,10 +31,9 @@ namespace _lorlaLor.Product
         Convert_sizetype MyImgSizeRate;
         bool IsConverted;
         /// <summary>
-        /// Serves as the out argument that receives the PowerPoint process id in
-        /// TemplatePhotoBooksCreatePdf.
+        /// The PowerPoint process id, as TemplatePhotoBooksCreatePdf finds it.
         /// </summary>
-        public int pageCount;
+        public int processId;
         C2pStruct _C2pData;
         /// <summary>
         /// 轉化PDF的上下文數據
@@ -197,19 +196,19 @@ namespace _lorlaLor.Product
                 ppt.Close();
                 AppThread.Delaytime(200);
                 app.Quit();
-                // The window handle gives PowerPoint's process id in pageCount. When a POWERPNT
+                // The window handle gives PowerPoint's process id in processId. When a POWERPNT
                 // process is open and that id was found, Tool.StopProcess ends it. The loop exits
                 // once such a process is reported open or the lookup returns 0.
                 while (app != null)
                 {
-                    int threadId = FunctionAPI.GetWindowThreadProcessId(new IntPtr(app.HWND), out pageCount);
-                    bool OpenPDF = FunctionAPI.IsProcessOpen("POWERPNT");
-                    if (OpenPDF && threadId != 0)
+                    int threadId = FunctionAPI.GetWindowThreadProcessId(new IntPtr(app.HWND), out processId);
+                    bool powerPointOpen = FunctionAPI.IsProcessOpen("POWERPNT");
+                    if (powerPointOpen && threadId != 0)
                     {
-                        Tool.StopProcess(pageCount);
+                        Tool.StopProcess(processId);
                         GC.Collect();
                     }
-                    if (OpenPDF || threadId == 0) break;
+                    if (powerPointOpen || threadId == 0) break;
                 }
                 FunctionAPI.NotifyExeExit("POWERPLNT.DLL");
             }
